@@ -1,0 +1,6 @@
+/// <summary>
+/// Declares no members, so it adds only a component type to attach.
+/// </summary>
+public class T4MPlantObjSC : UnityEngine.MonoBehaviour
+{
+}
