@@ -1,7 +1,6 @@
 using ProtoBuf;
 using System;
 using System.IO;
-using Utils;
 
 //登陆游戏
 public class Action1002 : GameAction

@@ -1,5 +1,4 @@
 using System.IO;
-using Utils;
 
 //创建角色
 public class Action1003 : GameAction

@@ -1,4 +1,3 @@
-using Utils;
 
 //修改角色密码
 public class Action1006 : GameAction

@@ -1,4 +1,3 @@
-using Utils;
 
 //加解锁
 public class Action1008 : GameAction

@@ -1,4 +1,3 @@
-using Utils;
 
 //请求微信登录
 public class Action1009 : GameAction

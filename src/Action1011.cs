@@ -1,5 +1,4 @@
 using System.IO;
-using Utils;
 
 //获取角色信息
 public class Action1011 : GameAction

@@ -1,4 +1,3 @@
-using Utils;
 
 //获取角色信息改变
 public class Action1012 : GameAction

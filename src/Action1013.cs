@@ -1,4 +1,3 @@
-using Utils;
 
 
 public class Action1013 : GameAction

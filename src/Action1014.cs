@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Utils;
 
 //登陆角色服务器
 public class Action1014 : GameAction

@@ -1,4 +1,3 @@
-using Utils;
 
 //角色改名
 public class Action1016 : GameAction

@@ -1,5 +1,4 @@
 using System;
-using Utils;
 
 //购买会员
 public class Action1023 : GameAction

@@ -1,4 +1,3 @@
-using Utils;
 
 //请求会员信息
 public class Action1024 : GameAction

@@ -1,4 +1,3 @@
-using Utils;
 
 //设置密码和手机号
 public class Action1025 : GameAction

@@ -1,4 +1,3 @@
-using Utils;
 
 //获取短信验证码
 public class Action1026 : GameAction

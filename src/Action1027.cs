@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Utils;
 
 //请求删除角色
 public class Action1027 : GameAction

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Utils;
 
 //确认删除角色
 public class Action1028 : GameAction

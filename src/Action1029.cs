@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Utils;
 
 //请求取消删除
 public class Action1029 : GameAction

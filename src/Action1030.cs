@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Utils;
 
 //设置称号
 public class Action1030 : GameAction

@@ -1,5 +1,4 @@
 using System.IO;
-using Utils;
 
 //获取称号信息
 public class Action1031 : GameAction

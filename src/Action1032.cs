@@ -1,5 +1,4 @@
 using System.IO;
-using Utils;
 
 //设置仙府密码
 public class Action1032 : GameAction

@@ -1,4 +1,3 @@
-using Utils;
 
 //充值转移
 public class Action1033 : GameAction

@@ -1,4 +1,3 @@
-using Utils;
 
 //获取充值转移信息
 public class Action1034 : GameAction

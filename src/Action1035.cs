@@ -1,5 +1,4 @@
 using System;
-using Utils;
 
 //获取原来账号的充值转移信息
 public class Action1035 : GameAction

@@ -1,4 +1,3 @@
-using Utils;
 
 //请求充值余额
 public class Action1036 : GameAction

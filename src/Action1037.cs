@@ -1,4 +1,3 @@
-using Utils;
 
 //Buff死亡扣经验
 public class Action1037 : GameAction

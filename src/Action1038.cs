@@ -1,5 +1,4 @@
 using System.IO;
-using Utils;
 
 //上传硬件信息
 public class Action1038 : GameAction

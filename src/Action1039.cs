@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Utils;
 
 //账号迁移服务器
 public class Action1039 : GameAction

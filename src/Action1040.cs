@@ -1,4 +1,3 @@
-using Utils;
 
 //向二级密码服务器发出认证请求（因为经常会提升服务器性能，所以不再使用1145/1199）
 public class Action1040 : GameAction

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Utils;
 
 //目标账号是否设置过二级密码
 public class Action1041 : GameAction

@@ -1,4 +1,3 @@
-using Utils;
 
 //请求大区服务器链表
 public class Action1051 : GameAction

@@ -1,4 +1,3 @@
-using Utils;
 
 //排行榜向服务器请求数据
 public class Action1111 : GameAction

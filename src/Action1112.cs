@@ -1,4 +1,3 @@
-using Utils;
 
 //排行榜更多所有角色的队伍信息
 public class Action1112 : GameAction

@@ -1,5 +1,4 @@
 using System.Net.Sockets;
-using NetworkCommsDotNet;
 
 //查询守塔战况
 public class Action3008 : GameAction

@@ -1,5 +1,4 @@
 using System.Net.Sockets;
-using NetworkCommsDotNet;
 
 
 //修改帮会名字

@@ -1,5 +1,4 @@
 using System.Net.Sockets;
-using NetworkCommsDotNet;
 
 
 //1.伙伴查看(包括强化数据)

@@ -1,5 +1,4 @@
 using System.Net.Sockets;
-using NetworkCommsDotNet;
 
 //-----------------------------------------------------------------
 //功能：强化属性重洗

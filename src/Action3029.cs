@@ -1,5 +1,4 @@
 using System.Net.Sockets;
-using NetworkCommsDotNet;
 
 //伙伴装备宝石镶嵌
 public class Action3029 : GameAction

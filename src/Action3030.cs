@@ -1,5 +1,4 @@
 using System.Net.Sockets;
-using NetworkCommsDotNet;
 
 
 //伙伴装备强化

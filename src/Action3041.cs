@@ -1,5 +1,4 @@
 using System.Net.Sockets;
-using NetworkCommsDotNet;
 
 //求婚他人
 public class Action3041 : GameAction

@@ -1,6 +1,5 @@
 using System;
 using System.Net.Sockets;
-using NetworkCommsDotNet;
 
 //百花谷玩家位置同步
 public class Action3046 : GameAction

@@ -1,5 +1,4 @@
 using System.Net.Sockets;
-using NetworkCommsDotNet;
 
 //领取协议题库内容（每天一共五题）
 public class Action3051 : GameAction

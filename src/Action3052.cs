@@ -1,6 +1,5 @@
 using System;
 using System.Net.Sockets;
-using NetworkCommsDotNet;
 
 
 //选择协议包答案

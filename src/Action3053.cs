@@ -1,5 +1,4 @@
 using System.Net.Sockets;
-using NetworkCommsDotNet;
 
 //挑战玩家请求
 public class Action3053 : GameAction

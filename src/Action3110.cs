@@ -1,5 +1,4 @@
 using System.Net.Sockets;
-using NetworkCommsDotNet;
 
 //查看世界boss伤害排行
 public class Action3110 : GameAction

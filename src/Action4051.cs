@@ -1,12 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using ZyGames.Framework.Common;
-using ZyGames.Framework.Common.Log;
-using ZyGames.Framework.Game.Lang;
-using ZyGames.Framework.Game.Network;
-using ZyGames.Framework.Game.Service;
-using ZyGames.Framework.Net;
 
 /// <summary>
 /// Client message 4051: sends an action byte and two id strings, then decodes one equipment

@@ -1,11 +1,5 @@
 using System.IO;
 using UnityEngine;
-using ZyGames.Framework.Common;
-using ZyGames.Framework.Common.Log;
-using ZyGames.Framework.Game.Lang;
-using ZyGames.Framework.Game.Network;
-using ZyGames.Framework.Game.Service;
-using ZyGames.Framework.Net;
 
 /// <summary>
 /// Client message 4052 sends no fields and reads back the new capacity as an unsigned short.

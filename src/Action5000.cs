@@ -1,11 +1,5 @@
 using System;
 using UnityEngine;
-using ZyGames.Framework.Common;
-using ZyGames.Framework.Common.Log;
-using ZyGames.Framework.Game.Lang;
-using ZyGames.Framework.Game.Network;
-using ZyGames.Framework.Game.Service;
-using ZyGames.Framework.Net;
 
 /// <summary>
 /// Broadcast message list: an int count followed by that many records, handed to

@@ -1,11 +1,4 @@
 using UnityEngine;
-using ZyGames.Framework.Common;
-using ZyGames.Framework.Common.Log;
-using ZyGames.Framework.Game.Config;
-using ZyGames.Framework.Game.Lang;
-using ZyGames.Framework.Game.Network;
-using ZyGames.Framework.Game.Service;
-using ZyGames.Framework.Net;
 
 /// <summary>
 /// Balance update: two ints followed by two longs, passed on to YoujianDec.SetResource.

@@ -1,11 +1,5 @@
 using System;
 using UnityEngine;
-using ZyGames.Framework.Common;
-using ZyGames.Framework.Common.Log;
-using ZyGames.Framework.Game.Lang;
-using ZyGames.Framework.Game.Network;
-using ZyGames.Framework.Game.Service;
-using ZyGames.Framework.Net;
 
 /// <summary>
 /// System notice: shows the message to the player, and when the flag byte is 1 also copies it into

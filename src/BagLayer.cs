@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using System.Text;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using Message;
 
 
 /// <summary>

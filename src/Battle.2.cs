@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Fairyland.GameProtocol;
 
 // 战斗：这个类主要针对战斗过程的流程控制，只是实现了最简单的战斗流程
 public partial class Battle : GameBase

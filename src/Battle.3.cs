@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.Networking;
-using ICSharpCode.SharpZipLib.Zip;
 
 public partial class Battle : GameBase
 {

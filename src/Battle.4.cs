@@ -1,4 +1,3 @@
-using LitJson;
 using System;
 using System.Collections;
 using System.Collections.Generic;

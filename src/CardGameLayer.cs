@@ -1,4 +1,4 @@
-using Action3501;
+using static Action3501;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,9 +1,7 @@
-using DataBuffer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using X86.Protocol;
 
 /// <summary>
 /// Local practice game of hidden-piece chess against a computer opponent; keeps the board, whose

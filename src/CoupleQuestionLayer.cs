@@ -1,4 +1,3 @@
-using JsonMsg;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

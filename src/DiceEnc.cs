@@ -1,4 +1,3 @@
-using ChessComponent;
 using ProtoBuf;
 using UnityEngine;
 

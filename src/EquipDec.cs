@@ -1,8 +1,5 @@
 using System;
-using Cn.Entertainment.Matrix;
-using ConfigPropMessage;
 using UnityEngine;
-using Cn.Game.Unity;
 
 public class EquipDec
 {

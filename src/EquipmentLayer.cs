@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using Global_Data;
 using System.Collections.Generic;
 using System.Text;
 public class EquipmentLayer :GameBase

@@ -1,10 +1,7 @@
 using System;
 using UnityEngine;
-using GameMessage;
 using UnityEngine.UI;
 using System.Collections.Generic;//IEnumerator,IEnumerable
-using Config;
-using utility;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using System;
 using System.Collections.Generic;
-using SPacketFB8;
 
 public class GameBase : GesturesBaseLayer
 {

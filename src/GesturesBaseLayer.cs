@@ -1,15 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using GameDefine;
-using ZhCn;
 using System;
-using Com.Proto;
-using Newtonsoft.Json;
 using System.Collections.Generic;
-using EpForceRemaster;
-using Framework;
-using DG.Tweening;
 using UnityEngine.EventSystems;
 
 /// <summary>

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using GameUtils;
-using SQLite;
 using UnityEngine.UI;
 using System.IO;
 using UnityEngine.Networking;
-using Ellevel.GameDatabaseAuto;
 using Debug = GameUtils.Debug;
 
 public class Global 

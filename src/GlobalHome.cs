@@ -1,6 +1,4 @@
-using Battle;
 using GME;
-using LitJson;
 using ProtoBuf;
 using STLib;
 using System;

@@ -1,6 +1,4 @@
-using protocol;
 using UnityEngine;
-using ICSharpCode.SharpZipLib.Zip;
 
 /// <summary>
 /// Reply handlers for red-envelope requests; each takes the decoded server reply and pushes it into

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using protocol;
 using System.Linq;
 using UnityEngine;
 

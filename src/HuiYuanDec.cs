@@ -1,5 +1,4 @@
 using System;
-using protocol;
 
 /// <summary>
 /// Reply handler for a membership purchase or renewal.

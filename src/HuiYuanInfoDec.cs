@@ -1,5 +1,4 @@
 using System;
-using protocol;
 
 /// <summary>
 /// Reply handler listing every membership the player holds.

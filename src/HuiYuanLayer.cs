@@ -1,4 +1,3 @@
-using Packet;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

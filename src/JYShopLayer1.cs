@@ -1,5 +1,4 @@
 using UnityEngine;
-using Network;
 using UnityEngine.Events;
 using System;
 using System.Collections.Generic;

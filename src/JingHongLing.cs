@@ -1,5 +1,3 @@
-using Network;
-using Spine.Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,3 @@
-using BigGame;
-using BigGame.UI;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

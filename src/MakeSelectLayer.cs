@@ -1,4 +1,3 @@
-using BigGame;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using UnityEngine;
-using Nightmare;
 using UnityEngine.Events;
 
 public class MapDec

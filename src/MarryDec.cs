@@ -1,5 +1,4 @@
 using System;
-using Nightmare;
 using UnityEngine;
 
 public class MarryDec

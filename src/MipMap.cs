@@ -1,4 +1,3 @@
-using BigGame;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

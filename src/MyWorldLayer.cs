@@ -6,7 +6,6 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using RMDataCenter;
 using UnityEngine.AI;
 
 using UnityEngine.Events;

@@ -1,5 +1,3 @@
-using Spine;
-using Spine.Unity;
 using UnityEngine;
 using UnityEngine.AI;
 

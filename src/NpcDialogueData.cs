@@ -1,7 +1,5 @@
-using table;
 using System.IO;
 using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
-using table;
 using System;
 using System.IO;
-using LitJson;
 using UnityEngine;
 
 /// <summary>

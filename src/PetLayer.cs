@@ -5,11 +5,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using LuaInterface;
-using DynamicGestures;
-using StorySpace;
-using GestureActionSpace;
-using ScreenSpace;
 
 /// <summary>
 /// Pet management screen: list of owned pets, the selected pet's stats, aptitudes, skills and gear,

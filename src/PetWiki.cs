@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityModule.UI;
 using System.Collections.Generic;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 
-using PEProtocol;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using System.Text.RegularExpressions;

@@ -1,4 +1,3 @@
-using PW;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;

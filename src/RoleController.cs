@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.Events;
-using WindowPlatformAdaptManage;
 
 public class RoleController : FootSound
 {

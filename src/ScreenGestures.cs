@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using XLua;
 
 //手势菜单管理
 public partial class ScreenGestures

@@ -1,9 +1,6 @@
 using System;
-using MG.Util;
-using Proto;
 using UnityEngine;
 using UnityEngine.UI;
-using MG;
 
 /// <summary>
 /// Timed minigame screen: hides the world view while open, counts down from 60 seconds and reports

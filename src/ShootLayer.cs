@@ -1,9 +1,6 @@
 using System;
-using MG.Util;
-using Proto;
 using UnityEngine;
 using UnityEngine.UI;
-using MG;
 
 /// <summary>
 /// Timed shooting screen; the result with id 1 is sent only when the screen is destroyed.

@@ -1,4 +1,3 @@
-using GameCmd;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

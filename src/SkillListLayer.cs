@@ -1,6 +1,3 @@
-using DYTeaching;
-using DYTeaching.Gestures;
-using DynamicGestures.Procedure;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

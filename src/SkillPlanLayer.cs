@@ -1,13 +1,7 @@
-using GameApp;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Role;
-using Pomelo.DotNetClient;
-using Loong.Game;
-using GameMessage;
-using Common;
 
 public class SkillPlanLayer : GameBase
 {

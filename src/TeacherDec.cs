@@ -1,4 +1,3 @@
-using GameCmd;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Quarora;
 
 /// <summary>
 /// Results go to static fields, so every instance shares one MoveDir, RotateDirY and TurnId.

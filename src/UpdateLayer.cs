@@ -7,7 +7,6 @@ using System;
 using SevenZip.Compression.LZMA;
 using System.Text;
 using System.Diagnostics;
-using ICSharpCode.SharpZipLib.Zip;
 
 public class UpdateLayer : GameBase
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Build;
-using DynamicGestures;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using Quarora;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

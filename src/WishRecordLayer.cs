@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using FFEventCode = GameMsgDefine.GameEventCode;
-using FFDataKey = GameMsgDefine.GameDataCode;
-using FFMsgCode = GameMsgDefine.EventGameMsg;
-using ChatAPI;
 
 /// <summary>
 /// Panel listing who made wishes at a spot, or sound-stone records when SetDuyinRecordList is used;

@@ -1,4 +1,3 @@
-using Quarora;
 using UnityEngine;
 
 public class WishTree : MonoBehaviour

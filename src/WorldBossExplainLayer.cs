@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using FFEventCode = GameMsgDefine.GameEventCode;
 
 public class WorldBossExplainLayer : GameBase
 {

@@ -1,7 +1,3 @@
-using ChatAPI;
-using FFDataKey = GameMsgDefine.GameDataCode;
-using FFEventCode = GameMsgDefine.GameEventCode;
-using FFMsgCode = GameMsgDefine.EventGameMsg;
 using System;
 using System.Linq;
 using UnityEngine;

@@ -2,13 +2,8 @@ using System;
 using System.Collections;
 using ProtoBuf;
 using System.Collections.Generic;
-using ICSharpCode.SharpZipLib.GZip;
 using UnityEngine;
 using UnityEngine.UI;
-using Const;
-using SDK;
-using AudioSettings = SDK.AudioSettings;
-using SimpleJSON;
 namespace ET
 {
     public class RechargeLayer : GameBase

@@ -2,11 +2,8 @@ using ProtoBuf;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Const;
 using UnityEngine.UI;
-using SDK;
 using ET;
-using Hotfix;
 
 namespace ET
 {
