@@ -13,7 +13,7 @@ public class Action1023 : GameAction
 	protected override void SendParameter(NetWriter writer, ActionParam actionParam)
 	{
 		// A single byte carries the membership type.
-		writer.getByte("VipType", actionParam.Get<byte>("vipType"));
+		writer.writeByte("VipType", actionParam.Get<byte>("vipType"));
 	}
 
 	protected override void DecodePackage(NetReader reader)

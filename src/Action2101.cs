@@ -313,7 +313,7 @@ public class Action2101 : GameAction
 				AfterActionBattleEntityList[i2] = t_actionResult2;
 			}
 			t_actionResult["AfterActionBattleEntityList"] = AfterActionBattleEntityList;
-
+			{
 			int ActiveTimeSayLength = reader.getByte();
 			ActionResult[] ActiveTimeSay = new ActionResult[ActiveTimeSayLength];
 			for (int j = 0; j < ActiveTimeSayLength; ++j)
@@ -327,7 +327,7 @@ public class Action2101 : GameAction
 				ActiveTimeSay[j] = info;
 			}
 			t_actionResult["ActiveTimeSay"] = ActiveTimeSay;
-
+			}
 			reader.recordEnd();
 			actionList[i] = t_actionResult;
 		}
@@ -421,7 +421,7 @@ public class Action2101 : GameAction
 		}
 		actionResult["AfterRoundAddDelSkillList"] = AfterRoundAddDelSkillList;
 
-
+		{
 		int ActiveTimeSayLength = reader.getByte();
 		ActionResult[] ActiveTimeSay = new ActionResult[ActiveTimeSayLength];
 		for (int j = 0; j < ActiveTimeSayLength; ++j)
@@ -436,6 +436,7 @@ public class Action2101 : GameAction
 
 		}
 		actionResult["ActiveTimeSay"] = ActiveTimeSay;
+		}
 		// Item use per position: the prop id, then the free and the limited remaining counts.
 		int ConsumePropListLength = reader.getByte();
 		ActionResult[] ConsumePropList = new ActionResult[ConsumePropListLength];

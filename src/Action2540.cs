@@ -9,7 +9,7 @@ public class Action2540 : GameAction
 	protected override void SendParameter(NetWriter writer, ActionParam actionParam)
 	{
 		// The building id is written as a byte before the three int fields.
-		writer.getByte("BuildingId", actionParam.Get<byte>("buildingId"));
+		writer.writeByte("BuildingId", actionParam.Get<byte>("buildingId"));
 		writer.writeInt32("PosX", actionParam.Get<int>("posX"));
 		writer.writeInt32("PosY", actionParam.Get<int>("posY"));
 		writer.writeInt32("RoleId", actionParam.Get<int>("roleId"));

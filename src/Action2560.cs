@@ -45,7 +45,7 @@ public class Action2560 : GameAction
 		}
 		else
 		{
-			GameBase.Msg($"{roleName}申请加入队伍", $"{roleName} applies to join the team", isLang: true);
+			GameBase.Msg($"{roleName}申请加入队伍", $"{roleName} applies to join the team", isPlayTts: true);
 		}
 		// The team list is only refreshed when the team layer is currently open.
 		if (!(GameEnvironment.GetInstance.GetSceneLayerController<TeamLayer>("Team") == null))

@@ -17,7 +17,7 @@ public class Action2569 : GameAction
 		writer.writeWord("Cmd", (ushort)actionParam.Get<short>("cmd"));
 		writer.writeInt32("X", actionParam.Get<int>("x"));
 		writer.writeInt32("Y", actionParam.Get<int>("y"));
-		writer.getByte("state", actionParam.Get<byte>("state"));
+		writer.writeByte("state", actionParam.Get<byte>("state"));
 		writer.writeInt32("Cert", actionParam.Get<int>("cert"));
 		writer.writeWord("CheckKey", (ushort)actionParam.Get<short>("checkKey"));
 	}

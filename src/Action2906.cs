@@ -11,7 +11,7 @@ public class Action2906 : GameAction
 	protected override void SendParameter(NetWriter writer, ActionParam actionParam)
 	{
 		// The extend way is a byte and the mount id an int, written in this order.
-		writer.getByte("ExtendWay", actionParam.Get<byte>("extendWay"));
+		writer.writeByte("ExtendWay", actionParam.Get<byte>("extendWay"));
 		writer.writeInt32("HorseId", actionParam.Get<int>("horseId"));
 	}
 

@@ -33,7 +33,7 @@ public class Action2986 : GameAction
 		{
 			ActionResult actionResult = new ActionResult();
 			// The time arrives as a 64-bit value and is converted with DateTime.FromBinary.
-			actionResult["Time"] = DateTime.FromBinary(reader.readInt64());
+			actionResult["Time"] = DateTime.FromBinary(reader.getLong());
 			actionResult["Content"] = reader.readString();
 			array[i] = actionResult;
 		}

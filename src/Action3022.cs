@@ -1,4 +1,5 @@
 using System.Net.Sockets;
+using UnityEngine;
 
 
 //3.伙伴列表查看

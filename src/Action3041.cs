@@ -1,4 +1,5 @@
 using System.Net.Sockets;
+using UnityEngine;
 
 //求婚他人
 public class Action3041 : GameAction

@@ -1,4 +1,5 @@
 using System.Net.Sockets;
+using UnityEngine;
 
 
 //求休他人

@@ -1,5 +1,6 @@
 using System;
 using System.Net.Sockets;
+using UnityEngine;
 
 //百花谷玩家位置同步
 public class Action3046 : GameAction

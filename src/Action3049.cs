@@ -1,4 +1,5 @@
 using System.Net.Sockets;
+using UnityEngine;
 
 //求问他人
 public class Action3049 : GameAction

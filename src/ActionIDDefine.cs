@@ -771,6 +771,8 @@ public class ActionIDDefine
 
 	public const short Cst_Action3202 = 3202;
 
+	public const short Cst_Action3203 = 3203;
+
 	public const short Cst_Action3250 = 3250;
 
 	public const short Cst_Action3251 = 3251;
@@ -799,9 +801,15 @@ public class ActionIDDefine
 
 	public const short Cst_Action3551 = 3551;
 
+	public const short Cst_Action3552 = 3552;
+
+	public const short Cst_Action3553 = 3553;
+
 	public const short Cst_Action4001 = 4001;
 
 	public const short Cst_Action4002 = 4002;
+
+	public const short Cst_Action4003 = 4003;
 
 	public const short Cst_Action4050 = 4050;
 

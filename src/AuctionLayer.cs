@@ -399,7 +399,7 @@ public class AuctionLayer : GameBase
         }, ScreenArea.Screen_PartI, null, transform.Find("Auction/Console/Add/bg/Text").GetComponent<Text>());
         
         menuIdAutoAdd = CreateMenuElement(part2DetailMenuId, "", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP);
-        CreateMenuElement(menuIdAutoAdd, "", "", GesturesActionType.AT_INPUT_AUTOADD, (ref GesturesCb cb) =>
+        CreateMenuElement(menuIdAutoAdd, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {

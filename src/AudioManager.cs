@@ -11,6 +11,14 @@ using System;
 public class AudioManager
 {
     /// <summary>
+    /// Audio ids of voice lines that must not overlap: a new line stops the last one of its id.
+    /// </summary>
+    public enum VoiceOrder : ushort
+    {
+        Npc = 103,
+    }
+
+    /// <summary>
     /// Background music source, created in CreatAudioManager. Members that touch it (MusicVolume,
     /// AudioMode, the BgMusic methods) must not run before that call.
     /// </summary>
@@ -371,7 +379,7 @@ public class AudioManager
                 audioSource.volume = voiceVolume;
             else
                 audioSource.volume = soundVolume;
-            audioSource.clip = go;
+            audioSource.clip = go as AudioClip;
             if(audioSource.clip != null)
             {
                 if (audioAction != null)
@@ -425,7 +433,7 @@ public class AudioManager
             else
                 audioSource.volume = soundVolume;
 
-            audioSource.clip = go;
+            audioSource.clip = go as AudioClip;
             if (audioSource.clip != null)
             {
                 if (audioAction != null)
@@ -479,7 +487,7 @@ public class AudioManager
                 else
                     audioSource.volume = soundVolume;
 
-                audioSource.clip = go;
+                audioSource.clip = go as AudioClip;
                 if (audioSource.clip != null)
                 {
                     // The source callback also applies only to the last clip.

@@ -1,4 +1,3 @@
-using UnityEngine.Diagnostics;
 
 /// <summary>
 /// Sends bag requests using message ids 1230–1232.

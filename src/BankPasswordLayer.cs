@@ -74,21 +74,21 @@ public class BankPasswordLayer : GameBase
 		// visible fields.
 		if (!Global.GetInstance.WeChatLogin)
 		{
-			CreateMainMenuElement("当前密码", "Current Password", GesturesActionType.AT_CALLBACKTEXT, null, ScreenArea.Screen_PartI, null, oldPassword, GesturesElementControl.GEC_COM);
+			CreateMainMenuElement("当前密码", "Current Password", GesturesActionType.AT_CALLBACKTEXT, null, ScreenArea.Screen_PartI, null, oldPassword, GesturesElementControl.GEC_NONE);
 
 		}
 
-		CreateMainMenuElement("新密码", "New Password", GesturesActionType.AT_CALLBACKTEXT, null, ScreenArea.Screen_PartI, null, newPassword, GesturesElementControl.GEC_COM);
-		CreateMainMenuElement("重复新密码", "Repeat New Password", GesturesActionType.AT_CALLBACKTEXT, null, ScreenArea.Screen_PartI, null, againPassword, GesturesElementControl.GEC_COM);
-		CreateMainMenuElement("确定修改密码", "Confirm Change Password", GesturesActionType.AT_CALLBACKTEXT, null, ScreenArea.Screen_PartI, null, sureButton, GesturesElementControl.GEC_COM);
-		CreateMainMenuElement("取消修改密码", "Cancel Change Password", GesturesActionType.AT_CALLBACKTEXT, null, ScreenArea.Screen_PartI, null, canceButton, GesturesElementControl.GEC_COM);
+		CreateMainMenuElement("新密码", "New Password", GesturesActionType.AT_CALLBACKTEXT, null, ScreenArea.Screen_PartI, null, newPassword, GesturesElementControl.GEC_NONE);
+		CreateMainMenuElement("重复新密码", "Repeat New Password", GesturesActionType.AT_CALLBACKTEXT, null, ScreenArea.Screen_PartI, null, againPassword, GesturesElementControl.GEC_NONE);
+		CreateMainMenuElement("确定修改密码", "Confirm Change Password", GesturesActionType.AT_CALLBACKTEXT, null, ScreenArea.Screen_PartI, null, sureButton, GesturesElementControl.GEC_NONE);
+		CreateMainMenuElement("取消修改密码", "Cancel Change Password", GesturesActionType.AT_CALLBACKTEXT, null, ScreenArea.Screen_PartI, null, canceButton, GesturesElementControl.GEC_NONE);
 
 
 
 		// Throws if Bg/Tips or its Text is missing from the prefab.
 		Text tipsTxt = transform.Find("Bg/Tips").GetComponent<Text>();
 		// The tip is spoken from the text the label holds at this moment.
-		CreateMainMenuElement(tipsTxt.text, "", GesturesActionType.AT_SOUNDTEXT , null, ScreenArea.Screen_PartI, null, tipsTxt, GesturesElementControl.GEC_COM);
+		CreateMainMenuElement(tipsTxt.text, "", GesturesActionType.AT_SOUNDTEXT , null, ScreenArea.Screen_PartI, null, tipsTxt, GesturesElementControl.GEC_NONE);
 
 
 	}

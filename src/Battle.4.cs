@@ -241,7 +241,7 @@ public partial class Battle : GameBase
                     if (buffChange.buffId >= 1310 && buffChange.buffId <= 1314 && curRound != lastPlayThunderRound)
                     {
                         lastPlayThunderRound = curRound;
-                        AudioManager.PlayAudio("Sound/Battle/thunder", false, delayFun: false);
+                        AudioManager.PlayAudio("Sound/Battle/thunder", false, is3d: false);
                     }
                 }
                 else
@@ -251,7 +251,7 @@ public partial class Battle : GameBase
                     // when it expired or was removed by the holder.
                     if (sourcePos != 65535 && sourcePos != buffChange.posId)
                     {
-                        AudioManager.PlayAudio("Sound/Battle/delbuff", false, roles[buffChange.posId].Role3D, delayFun: false);
+                        AudioManager.PlayAudio("Sound/Battle/delbuff", false, roles[buffChange.posId].Role3D, is3d: false);
                     }
                     Log = UseEnglish ? string.Format("{3} {0}{1}</color> has lost the status <color=yellow>{2}</color>", GetRoleNameColor(buffChange.posId), roles[buffChange.posId].Name, BuffData.GetInstance.GetName(buffChange.buffId, true), GetTtsPos(buffChange.posId)) :
                         string.Format("{3}{0}{1}</color>失去状态<color=yellow>{2}</color>", GetRoleNameColor(buffChange.posId), roles[buffChange.posId].Name, BuffData.GetInstance.GetName(buffChange.buffId, true), GetTtsPos(buffChange.posId));
@@ -281,7 +281,7 @@ public partial class Battle : GameBase
                 if (buffEffect.effectType > 0 && roles[buffEffect.posId] != null)
                 {
                     byte gender = ModelData.GetInstance.GetGender(roles[buffEffect.posId].ModelId);
-                    AudioManager.PlayAudio("Voice/Environment/" + gender + "_" + buffEffect.effectType, true, roles[buffEffect.posId].Role3D, delayFun: false);
+                    AudioManager.PlayAudio("Voice/Environment/" + gender + "_" + buffEffect.effectType, true, roles[buffEffect.posId].Role3D, is3d: false);
                     AudioManager.PlayAudio("Sound/Battle/environment", false, null, 0, null, null, false);
                 }
                 SetEnviroment(buffEffect.effectValue);

@@ -24,23 +24,23 @@ public partial class Battle : GameBase
         // Besides naming the entry, this callback registers the confirm and cancel tool button
         // types with HomeMgr. The same pattern of paired SetCB calls repeats in the callback-only
         // entries below.
-        CreateMenuElement(roleHandleMenuId, "道具", "Item", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmTool); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelTool); }, ScreenArea.Screen_PartI, null, toolBtn.transform);
+        CreateMenuElement(roleHandleMenuId, "道具", "Item", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmTool); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelTool); }, ScreenArea.Screen_PartI, null, toolBtn.transform);
 
         CreateMenuElement(roleHandleMenuId, "防御", "Defense", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, defenceBtn);
         CreateMenuElement(roleHandleMenuId, "保护", "Protect", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, protectBtn);
         quitMenuId = CreateMenuElement(roleHandleMenuId, "撤退", "Retreat", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, quitBtn);
         // Entries with empty text carry no spoken label. They only run their callback when the
         // menu is built, registering button types with HomeMgr.
-        CreateMenuElement(roleHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmDefence); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelDefence); }, ScreenArea.Screen_PartI);
-        CreateMenuElement(roleHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmProtect); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelProtect); }, ScreenArea.Screen_PartI);
-        CreateMenuElement(roleHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmQuit); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelQuit); }, ScreenArea.Screen_PartI);
-        CreateMenuElement(roleHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmQuitLook); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelQuitLook); }, ScreenArea.Screen_PartI);
+        CreateMenuElement(roleHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmDefence); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelDefence); }, ScreenArea.Screen_PartI);
+        CreateMenuElement(roleHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmProtect); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelProtect); }, ScreenArea.Screen_PartI);
+        CreateMenuElement(roleHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmQuit); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelQuit); }, ScreenArea.Screen_PartI);
+        CreateMenuElement(roleHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmQuitLook); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelQuitLook); }, ScreenArea.Screen_PartI);
         CreateMenuElement(roleHandleMenuId, "技能方案", "Skill plan", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, skillPlanBtn);
-        CreateMenuElement(roleHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ShowSkillPlan); }, ScreenArea.Screen_PartI);
+        CreateMenuElement(roleHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ShowSkillPlan); }, ScreenArea.Screen_PartI);
 
         CreateMenuElement(petHandleMenuId, "宠物攻击", "Pet Attack", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, petAttackBtn);
         CreateMenuElement(petHandleMenuId, "宠物技能", "Pet Skill", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, petSkillBtn);
-        CreateMenuElement(petHandleMenuId, "宠物道具", "Pet Item", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmPetTool); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelPetTool); }, ScreenArea.Screen_PartI, null, petToolBtn.transform);
+        CreateMenuElement(petHandleMenuId, "宠物道具", "Pet Item", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmPetTool); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelPetTool); }, ScreenArea.Screen_PartI, null, petToolBtn.transform);
 
         CreateMenuElement(petHandleMenuId, "宠物防御", "Pet Defense", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, petDefenceBtn);
         CreateMenuElement(petHandleMenuId, "宠物保护", "Pet Protect", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, petProtectBtn);
@@ -51,24 +51,24 @@ public partial class Battle : GameBase
         // registers the escape button type.
         CreateMenuElement(waitMenuId, "请等待", "Waiting", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI);
 
-        CreateMenuElement(waitMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.Escape); }, ScreenArea.Screen_PartI);
+        CreateMenuElement(waitMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.Escape); }, ScreenArea.Screen_PartI);
 
 
-        CreateMenuElement(actionMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.Auto); }, ScreenArea.Screen_PartI);
+        CreateMenuElement(actionMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.Auto); }, ScreenArea.Screen_PartI);
         // These callback entries are added to the pet menu after its visible entries, so they come
         // last in its order.
-        CreateMenuElement(petHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmAttack); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelHandle); }, ScreenArea.Screen_PartI);
-        CreateMenuElement(petHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmPetSkill); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelPetSkill); }, ScreenArea.Screen_PartI);
-        CreateMenuElement(petHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { }, ScreenArea.Screen_PartI);
+        CreateMenuElement(petHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmAttack); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelHandle); }, ScreenArea.Screen_PartI);
+        CreateMenuElement(petHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmPetSkill); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelPetSkill); }, ScreenArea.Screen_PartI);
+        CreateMenuElement(petHandleMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { }, ScreenArea.Screen_PartI);
 
         // Attack confirmation also registers the click-attack button type, in addition to the
         // confirm and cancel pair.
-        CreateMenuElement(actionMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmAttack); HomeMgr.GetInstance.SetCB(CB_BtnType.ClickAttack); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelHandle); }, ScreenArea.Screen_PartI);
+        CreateMenuElement(actionMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmAttack); HomeMgr.GetInstance.SetCB(CB_BtnType.ClickAttack); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelHandle); }, ScreenArea.Screen_PartI);
         // Both normal and special skill confirm and cancel types are registered in a single entry.
-        CreateMenuElement(actionMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmSkill); HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmEquipSkill); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelSkill); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelEquipSkill); }, ScreenArea.Screen_PartI);
-        CreateMenuElement(actionMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmSummon); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelSummon); }, ScreenArea.Screen_PartI);
+        CreateMenuElement(actionMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmSkill); HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmEquipSkill); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelSkill); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelEquipSkill); }, ScreenArea.Screen_PartI);
+        CreateMenuElement(actionMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ConfirmSummon); HomeMgr.GetInstance.SetCB(CB_BtnType.CancelSummon); }, ScreenArea.Screen_PartI);
         CreateMenuElement(actionMenuId, "技能方案", "Skill plan", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, skillPlanBtn);
-        CreateMenuElement(actionMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (DateTime date, string uiPath) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ShowSkillPlan); }, ScreenArea.Screen_PartI);
+        CreateMenuElement(actionMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => { HomeMgr.GetInstance.SetCB(CB_BtnType.ShowSkillPlan); }, ScreenArea.Screen_PartI);
 
 
         enemyTargetListMenuId = CreateMainDynamicElement("", "", (params0) =>

@@ -22,7 +22,7 @@ public partial class Battle : GameBase{
                     // Recording starts before the channel is set and the flag is raised; the
                     // channel chosen here decides where the recorded voice goes.
                     GameEnvironment.GetInstance.StartRecordVoice();
-                    Global.GetInstance.Fairyland.CurVoiceChannel = (int)WorldVoiceEnum.Human;
+                    Global.GetInstance.Fairyland.CurVoiceChannel = (int)GME.TxGMEChannelList.TGCL_WORLD;
                     isRecordVoice = true;
                 }
             }    
@@ -42,7 +42,7 @@ public partial class Battle : GameBase{
                     }
 
                     GameEnvironment.GetInstance.StartRecordVoice();
-                    Global.GetInstance.Fairyland.CurVoiceChannel = (int)WorldVoiceEnum.Union;
+                    Global.GetInstance.Fairyland.CurVoiceChannel = (int)GME.TxGMEChannelList.TGCL_GUILD;
                     isRecordVoice = true;
                 }
                 //附近频道开关
@@ -165,7 +165,7 @@ public partial class Battle : GameBase{
                 }
 
                 GameEnvironment.GetInstance.StartRecordVoice();
-                Global.GetInstance.Fairyland.CurVoiceChannel = (int)WorldVoiceEnum.Team;
+                Global.GetInstance.Fairyland.CurVoiceChannel = (int)GME.TxGMEChannelList.TGCL_TEAM;
                 isRecordVoice = true;
             }
             //播报血气真气斗气

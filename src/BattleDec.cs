@@ -106,7 +106,7 @@ public class BattleDec
                 }
                 text = text.Substring(num + 1);
             }
-            GameBase.Msg(749, _hade: false, senderName, text);
+            GameBase.Msg(749, isPlayTts: false, senderName, text);
             ChatInfo chatInfo = new ChatInfo();
             chatInfo.senderName = senderName;
             chatInfo.msg = text;
@@ -722,7 +722,7 @@ public class BattleDec
     /// </summary>
     public static void OnBattleSlow(ActionResult actionResult)
     {
-        GameBase.Msg("请勿使用任何第三方工具！", "Do not use any third-party tools!", _hade: true);
+        GameBase.Msg("请勿使用任何第三方工具！", "Do not use any third-party tools!", isPlayTts: true);
         GameEnvironment.GetInstance.ForceQuitAfterDelay();
     }
 }

@@ -163,8 +163,8 @@ public class BattleRemLayer : GameBase
                 // Channel 0 is the gang channel, 1 is world, and OnUpload uses 2 for the
                 // server-wide list.
                 ChatEnc.ShareBattle(0, battleRem);
-            }, enTts: "Gang");
-            ms.AddOption("世界", () => { ChatEnc.ShareBattle(1, battleRem); }, enTts: "World");
+            }, enname: "Gang");
+            ms.AddOption("世界", () => { ChatEnc.ShareBattle(1, battleRem); }, enname: "World");
         });
     }
 
@@ -176,7 +176,7 @@ public class BattleRemLayer : GameBase
         Global.GetInstance.Fairyland.UseItemPasswordSure(
             "上传战斗录像后，录像将保存15天，期间本服所有玩家都可以在全服记录界面查看。上传需要50仙石，你确定要上传吗？",
             t => { ChatEnc.ShareBattle(2, battleRem); },
-            enTts:
+            encontent:
             "After uploading the battle data, it will be saved for 15 days, during which all players on this server can view it on the server recording interface. Uploading requires 50 immortal stones. Are you sure you want to upload?");
     }
 
@@ -333,7 +333,7 @@ public class BattleRemLayer : GameBase
             // created below.
             contentArray = battleRem.content.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
             DelAllChildElement(contentMenuId);
-            CreateMenuElement(contentMenuId, "战斗回放", "Battle replay", GesturesActionType.AT_CALLBACKTEXT, cb =>
+            CreateMenuElement(contentMenuId, "战斗回放", "Battle replay", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
                 {
                     if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
                     {
@@ -342,47 +342,47 @@ public class BattleRemLayer : GameBase
                         curIndex = index;
                         OnReplay();
                     }
-                }, target: transform.Find("Bg/ReplayBtn"));
-            CreateMenuElement(contentMenuId, "分享", "Share", GesturesActionType.AT_CALLBACKTEXT, cb =>
+                }, UIObject: transform.Find("Bg/ReplayBtn"));
+            CreateMenuElement(contentMenuId, "分享", "Share", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
             {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
                 {
                     curIndex = index;
                     OnShare();
                 }
-            }, target: transform.Find("Bg/ShareBtn"));
-            CreateMenuElement(contentMenuId, "上传", "Upload", GesturesActionType.AT_CALLBACKTEXT, cb =>
+            }, UIObject: transform.Find("Bg/ShareBtn"));
+            CreateMenuElement(contentMenuId, "上传", "Upload", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
             {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
                 {
                     curIndex = index;
                     OnUpload();
                 }
-            }, target: transform.Find("Bg/UploadBtn"));
-            CreateMenuElement(contentMenuId, "复制", "Copy", GesturesActionType.AT_CALLBACKTEXT, cb =>
+            }, UIObject: transform.Find("Bg/UploadBtn"));
+            CreateMenuElement(contentMenuId, "复制", "Copy", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
             {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
                 {
                     curIndex = index;
                     OnCopy();
                 }
-            }, target: transform.Find("Bg/CopyBtn"));
-            CreateMenuElement(contentMenuId, "保存", "Save", GesturesActionType.AT_CALLBACKTEXT, cb =>
+            }, UIObject: transform.Find("Bg/CopyBtn"));
+            CreateMenuElement(contentMenuId, "保存", "Save", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
             {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
                 {
                     curIndex = index;
                     OnSave();
                 }
-            }, target: transform.Find("Bg/SaveBtn"));
-            CreateMenuElement(contentMenuId, "删除", "Delete", GesturesActionType.AT_CALLBACKTEXT, cb =>
+            }, UIObject: transform.Find("Bg/SaveBtn"));
+            CreateMenuElement(contentMenuId, "删除", "Delete", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
             {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
                 {
                     curIndex = index;
                     OnDelete();
                 }
-            }, target: transform.Find("Bg/DeleteBtn"));
+            }, UIObject: transform.Find("Bg/DeleteBtn"));
             // Destroy is deferred to the end of the frame, so childCount stays fixed while this
             // loop walks it, and the rows added below are not removed.
             for (int i = 0; i < contentRoot.childCount; i++)
@@ -396,14 +396,14 @@ public class BattleRemLayer : GameBase
                 var text = Instantiate(contentItem, contentRoot).GetComponent<Text>();
                 text.text = content;
                 CreateMenuElement(contentMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
-                    cb =>
+                    (ref GesturesCb cb) =>
                     {
                         if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
                         {
                             // Each log line is spoken without rich-text tags when focused.
                             cb.SoundString = GlobalMethod.GetRichTextString(content);
                         }
-                    }, target: text);
+                    }, UIObject: text);
             }
 
             JumpToLayer(contentMenuId, -1);
@@ -434,11 +434,11 @@ public class BattleRemLayer : GameBase
                 go.GetComponent<Toggle>().isOn = true;
                 go.GetComponent<EXUI>().onClick.Invoke();
             }
-        }, battleRemList, target: titleListUIWarpContent);
+        }, battleRemList, UIObject: titleListUIWarpContent);
         CreateMainMenuElement("全服战斗记录", "Server battle records", GesturesActionType.AT_SOUNDTEXT,
-            target: transform.Find("Bg/AllBtn").GetComponent<Button>());
+            UIObject: transform.Find("Bg/AllBtn").GetComponent<Button>());
         contentMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT,
-            controlType: GesturesElementControl.GEC_LR_SKIP);
+            ctrl: GesturesElementControl.GEC_LR_SKIP);
         JumpToLayer(0, 0);
     }
 

@@ -71,7 +71,7 @@ public class BattleShareRemLayer : GameBase
                 go.GetComponent<Toggle>().isOn = true;
                 go.GetComponent<EXUI>().onClick.Invoke();
             }
-        }, battleRems, target: titleListUIWarpContent);
+        }, battleRems, UIObject: titleListUIWarpContent);
         JumpToLayer(titleListMenuId, -1);
     }
 

@@ -53,13 +53,13 @@ public class ChatHongbao : GameBase
         CreateMainMenuElement("遮挡字符序号", 
             "Mask Character Index", 
             GesturesActionType.AT_SOUNDTEXT, null, 
-            ScreenArea.Screen_PartI, null, cCount_inputField, GesturesElementControl.None, 
+            ScreenArea.Screen_PartI, null, cCount_inputField, GesturesElementControl.GEC_NONE, 
             "从第几个字符开始遮挡，填0或不填则不遮挡", 
             "Start masking from which character? Fill 0 or leave empty for no masking.");
         CreateMainMenuElement("遮挡字符长度", 
             "Mask Character Length", 
             GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, cLength_inputField, 
-            GesturesElementControl.None, "遮挡几个字符，填0或不填则不遮挡", 
+            GesturesElementControl.GEC_NONE, "遮挡几个字符，填0或不填则不遮挡", 
             "How many characters to mask? Fill 0 or leave empty for no masking.");
         CreateMainMenuElement("确定发送", "Confirm Send", 
             GesturesActionType.AT_SOUNDTEXT, null, 

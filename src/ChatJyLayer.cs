@@ -2570,7 +2570,7 @@ public class ChatJyLayer : GameBase
                     ChatEnc.ReqRoleInfo(chatInfo.senderId);
                 }
             }
-        }, broadChatList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,_warpContent:broadChatListUIWrapContent,_operator: GesturesElementControl.GEC_LR_SKIP);
+        }, broadChatList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,UIObject:broadChatListUIWrapContent,ctrl: GesturesElementControl.GEC_LR_SKIP);
 
         // The last session index opened from the session menu. Swiping down in a conversation
         // returns focus to that row.
@@ -2595,7 +2595,7 @@ public class ChatJyLayer : GameBase
                 }
                 privateIndex = param.Index;
             }
-        }, privateChatList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,_warpContent:privateChatHeadListUIWrapContent,_operator: GesturesElementControl.GEC_LR_SKIP);
+        }, privateChatList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,UIObject:privateChatHeadListUIWrapContent,ctrl: GesturesElementControl.GEC_LR_SKIP);
 
         privateChannelBodyMenuId = CreateMainDynamicElement("私聊频道聊天信息", "Private Chat Messages", (DGCallbackParams param) =>
         {
@@ -2652,7 +2652,7 @@ public class ChatJyLayer : GameBase
                 backBtn.onClick.Invoke();
                 JumpToLayer(privateChannelMenuId, privateIndex, ScreenArea.Screen_PartI);
             }
-        }, privateBodyList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,_warpContent:privateChatBodyListUIWrapContent,_operator: GesturesElementControl.GEC_LR_SKIP);
+        }, privateBodyList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,UIObject:privateChatBodyListUIWrapContent,ctrl: GesturesElementControl.GEC_LR_SKIP);
 
         teamChannelMenuId = CreateMainDynamicElement("队伍频道聊天记录", "Team Channel History", (DGCallbackParams param) =>
         {
@@ -2703,7 +2703,7 @@ public class ChatJyLayer : GameBase
                     ChatEnc.ReqRoleInfo(chatInfo.senderId);
                 }
             }
-        }, teamChatList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,_warpContent:teamChatListUIWrapContent,_operator: GesturesElementControl.GEC_LR_SKIP);
+        }, teamChatList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,UIObject:teamChatListUIWrapContent,ctrl: GesturesElementControl.GEC_LR_SKIP);
 
         factionChannelMenuId = CreateMainDynamicElement("帮派频道聊天记录", "Gang Channel History", (DGCallbackParams param) =>
         {
@@ -2767,7 +2767,7 @@ public class ChatJyLayer : GameBase
                     ChatEnc.ReqRoleInfo(chatInfo.senderId);
                 }
             }
-        }, factionChatList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,_warpContent:factionChatListUIWrapContent,_operator: GesturesElementControl.GEC_LR_SKIP);
+        }, factionChatList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,UIObject:factionChatListUIWrapContent,ctrl: GesturesElementControl.GEC_LR_SKIP);
 
         worldChannelMenuId = CreateMainDynamicElement("世界频道聊天记录", "World Channel History", (DGCallbackParams param) =>
         {
@@ -2834,7 +2834,7 @@ public class ChatJyLayer : GameBase
                     ChatEnc.ReqRoleInfo(chatInfo.senderId);
                 }
             }
-        }, worldChatList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,_warpContent:worldChatListUIWrapContent,_operator: GesturesElementControl.GEC_LR_SKIP);
+        }, worldChatList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,UIObject:worldChatListUIWrapContent,ctrl: GesturesElementControl.GEC_LR_SKIP);
 
         mapChannelMenuId = CreateMainDynamicElement("跨服频道聊天记录", "Cross-Server Channel History", (DGCallbackParams param) =>
         {
@@ -2885,7 +2885,7 @@ public class ChatJyLayer : GameBase
                     ChatEnc.ReqRoleInfo(chatInfo.senderId,chatInfo.senderName);
                 }
             }
-        }, mapChatList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,_warpContent:mapChatListUIWrapContent,_operator: GesturesElementControl.GEC_LR_SKIP);
+        }, mapChatList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,UIObject:mapChatListUIWrapContent,ctrl: GesturesElementControl.GEC_LR_SKIP);
 
         systemChannelMenuId = CreateMainDynamicElement("系统频道聊天记录", "System Channel History", (DGCallbackParams param) =>
         {
@@ -2908,6 +2908,6 @@ public class ChatJyLayer : GameBase
                 }
                 PlatformAdaptManage.GetInstance.PlayTextSound(msgContent, PlatformAdaptManage.E_TTS_TYPE.ETT_FIRST, true);
             }
-        }, systemChatList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,_warpContent:systemChatListUIWrapContent,_operator: GesturesElementControl.GEC_LR_SKIP);
+        }, systemChatList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT,UIObject:systemChatListUIWrapContent,ctrl: GesturesElementControl.GEC_LR_SKIP);
     }
 }

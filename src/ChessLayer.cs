@@ -495,7 +495,7 @@ public partial class ChessLayer : GameBase
             // If it was the local player's own turn, the announcement uses the chat channel;
             // otherwise it uses the info channel. isRedRound has not been switched yet at this
             // point.
-            PlatformAdaptManage.GetInstance.PlayTextSound(UseEnglish ? lastActionInfoEn : lastActionInfo, isRedRound == imRed ? PlatformAdaptManage.E_TTS_TYPE.ETT_CHAT : PlatformAdaptManage.E_TTS_TYPE.ETT_INFO, true);
+            PlatformAdaptManage.GetInstance.PlayTextSound(UseEnglish ? lastActionInfoEn : lastActionInfo, isRedRound == imRed ? PlatformAdaptManage.E_TTS_TYPE.ETT_CHAT : PlatformAdaptManage.E_TTS_TYPE.ETT_COMMON, true);
         }
         else
         {
@@ -551,7 +551,7 @@ public partial class ChessLayer : GameBase
             lastActionInfo = string.Format("{0}，{1}{2}{3}{4}", (sx + 1), sy + 1, GetChessName(_ChessMap[dx, dy]), ansWerZh, koldChess != 255 ? "吃" + GetChessName(koldChess)[1] : null);
 
             lastActionInfoEn = string.Format("{0}, {1} {2} {3}{4}", (sx + 1), sy + 1, GetChessNameEn(_ChessMap[dx, dy]), ansWerEn, koldChess != 255 ? " Eat " + GetChessNameEn(koldChess) : null);
-            PlatformAdaptManage.GetInstance.PlayTextSound(UseEnglish ? lastActionInfoEn : lastActionInfo, isRedRound == imRed ? PlatformAdaptManage.E_TTS_TYPE.ETT_CHAT : PlatformAdaptManage.E_TTS_TYPE.ETT_INFO,true);
+            PlatformAdaptManage.GetInstance.PlayTextSound(UseEnglish ? lastActionInfoEn : lastActionInfo, isRedRound == imRed ? PlatformAdaptManage.E_TTS_TYPE.ETT_CHAT : PlatformAdaptManage.E_TTS_TYPE.ETT_COMMON,true);
         }
 
         // The turn flips only once the server or computer player reports the move, not when the

@@ -97,7 +97,7 @@ public class DialogLayer : GameBase
                     }
                 }
             },
-            ScreenArea.Screen_PartI, null, contentText, GesturesElementControl.GEC_Target_Control);
+            ScreenArea.Screen_PartI, null, contentText, GesturesElementControl.GEC_NONE);
 
         // Sets the current sound for Screen_PartI to element 0 of the content element created
         // above.
@@ -222,7 +222,7 @@ public class DialogLayer : GameBase
                             }
                         }
                     },
-                    ScreenArea.Screen_PartI, null, op, GesturesElementControl.GEC_Target_Control);
+                    ScreenArea.Screen_PartI, null, op, GesturesElementControl.GEC_NONE);
                 isfrist = false;
             }
             else
@@ -239,7 +239,7 @@ public class DialogLayer : GameBase
                             PlatformAdaptManage.GetInstance.PlayTextSound("请把焦点左右滑动切换到主线任务选项", PlatformAdaptManage.E_TTS_TYPE.ETT_FIRST, true);
                         }
                     },
-                ScreenArea.Screen_PartI, null, op, GesturesElementControl.GEC_Target_Control);
+                ScreenArea.Screen_PartI, null, op, GesturesElementControl.GEC_NONE);
             }
         }
         else
@@ -259,7 +259,7 @@ public class DialogLayer : GameBase
                         }
                     }
                 },
-                ScreenArea.Screen_PartI, null, op, GesturesElementControl.GEC_Target_Control);
+                ScreenArea.Screen_PartI, null, op, GesturesElementControl.GEC_NONE);
         }
     }
 

@@ -550,7 +550,7 @@ public class DiceLayer : GameBase
             {
                 cb.SoundString = PlatformAdaptManage.GetInstance.UseEnglish ? @"My points: " + myNum1 + ", " + myNum2 + ", " + myNum3 : @"我的点数：" + myNum1 + @"，" + myNum2 + @"，" + myNum3;
             }
-        }, transform: transform.Find("Bg/Num1"));
+        }, UIObject: transform.Find("Bg/Num1"));
         //对方的点数
         CreateMainMenuElement(@"", @"", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
@@ -565,7 +565,7 @@ public class DiceLayer : GameBase
                     cb.SoundString = PlatformAdaptManage.GetInstance.UseEnglish ? @"Opponent's points: Unknown" : @"对方点数：未知";
                 }
             }
-        }, transform: transform.Find("Bg/Num2"));
+        }, UIObject: transform.Find("Bg/Num2"));
         //对方的选择
         CreateMainMenuElement(@"", @"", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
@@ -594,7 +594,7 @@ public class DiceLayer : GameBase
                 // two spoken menus rely on curN and curM directly.
                 curIsN = true;
             }
-        }, transform: transform.Find("Bg/Select/n"));
+        }, UIObject: transform.Find("Bg/Select/n"));
         //选择叫数数量
         for (byte i = 1; i <= 6; i++)
         {
@@ -609,7 +609,7 @@ public class DiceLayer : GameBase
                     // the face. Both indexes depend on the order these elements are created in.
                     JumpToLayer(0, 3);
                 }
-            }, transform: transform.Find("SelectBg/SelectNum/" + i));
+            }, UIObject: transform.Find("SelectBg/SelectNum/" + i));
         }
         //选择叫数点数
         int mMenu = CreateMainMenuElement(@"", @"", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
@@ -618,7 +618,7 @@ public class DiceLayer : GameBase
             {
                 cb.SoundString = PlatformAdaptManage.GetInstance.UseEnglish ? @"Set bid points, current " + curM : @"设置叫数点数，当前" + curM;
             }
-        }, transform: transform.Find("Bg/Select/m"));
+        }, UIObject: transform.Find("Bg/Select/m"));
         for (byte i = 1; i <= 6; i++)
         {
             byte idx = i;
@@ -630,12 +630,12 @@ public class DiceLayer : GameBase
                     transform.Find("Bg/Select/m").GetComponent<Text>().text = idx + @"";
                     JumpToLayer(0, 4);
                 }
-            }, transform: transform.Find("SelectBg/SelectNum/" + i));
+            }, UIObject: transform.Find("SelectBg/SelectNum/" + i));
         }
         //选择相信并叫数
-        CreateMainMenuElement(@"相信并叫数", @"Believe and Bid", GesturesActionType.AT_SOUNDTEXT, transform: transform.Find("Bg/Select/yes").GetComponent<Button>());
+        CreateMainMenuElement(@"相信并叫数", @"Believe and Bid", GesturesActionType.AT_SOUNDTEXT, UIObject: transform.Find("Bg/Select/yes").GetComponent<Button>());
         //选择不信
-        CreateMainMenuElement(@"不信", @"Disbelieve", GesturesActionType.AT_SOUNDTEXT, transform: transform.Find("Bg/Select/no").GetComponent<Button>());
+        CreateMainMenuElement(@"不信", @"Disbelieve", GesturesActionType.AT_SOUNDTEXT, UIObject: transform.Find("Bg/Select/no").GetComponent<Button>());
         //右侧标题和总游戏时间
         CreateMainMenuElement(@"", @"", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
@@ -690,6 +690,6 @@ public class DiceLayer : GameBase
                     }
                 }
             }
-        }, transform: transform.Find("Bg/TitleBg"));
+        }, UIObject: transform.Find("Bg/TitleBg"));
     }
 }

@@ -1,5 +1,3 @@
-using Dt;
-using Protocol;
 
 /// <summary>
 /// Client-side senders for equipment upgrades. Each method packs named fields into an ActionParam

@@ -368,7 +368,7 @@ public class FingerGestures : MonoBehaviour
     /// result starts at -1 and is passed by ref, so -1 comes back unless DelSreenElement writes to
     /// it.
     /// </summary>
-    public int DelElement(int nElemId, ScreenArea area)
+    public int DelElement(int nElemId, ScreenArea area = ScreenArea.Screen_PartI)
     {
         area = this.ScreenDistinguish(area);
         int result = -1;
@@ -393,7 +393,7 @@ public class FingerGestures : MonoBehaviour
         this.screenList[(int)area].DelAllElement();
     }
 
-    public void DelAllChildElement(int elemId, ScreenArea area)
+    public void DelAllChildElement(int elemId, ScreenArea area = ScreenArea.Screen_PartI)
     {
         area = this.ScreenDistinguish(area);
         this.screenList[(int)area].DelAllChildElement(elemId, null);

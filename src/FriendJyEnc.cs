@@ -1,5 +1,4 @@
 using UnityEngine;
-using Dt;
 using Protocol;
 
 /// <summary>

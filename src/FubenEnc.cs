@@ -1,4 +1,3 @@
-using Dt;
 using Protocol;
 using UnityEngine;
 

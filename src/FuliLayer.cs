@@ -44,7 +44,7 @@ public class FuliLayer : GameBase
 		this.InitFindExp();
 		// Selects the first toggle and runs its handler so a section is open on show. Every Init*
 		// above must run first, so their listeners are registered before this call.
-		Toggle component = base.transform.Find("Bg/Title/Viewport/Content").GetComponentsInChildren<global::UnityEngine.UI.Toggle>()[0];
+		Toggle component = base.transform.Find("Bg/Title/Viewport/Content").GetComponentsInChildren<Toggle>()[0];
 		component.isOn = true;
 		component.GetComponent<EXUI>().onClick.Invoke();
 	}

@@ -1,5 +1,4 @@
 using GME;
-using PBMessage;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -379,7 +378,7 @@ public class GameEnvironment : MonoBehaviour
                 GlobalHome home = Global.GetInstance.Fairyland;
                 for (int i = 0; i < home.LandCount(); ++i)
                 {
-                    PBMessage.AbsHomeLand land = home.FindLandByIndex(i);
+                    LandInfoItem land = home.FindLandByIndex(i);
                     if (land.Status == 1)
                     {
                         land.MatureLeftTime--;

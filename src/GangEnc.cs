@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Dt;
 using Protocol;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using Protocol;
-using Dt;
 
 /// <summary>
 /// 鬼界寻仙

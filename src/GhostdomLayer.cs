@@ -72,7 +72,7 @@ public class GhostdomLayer : GameBase
 			GameBase.CreateMakeSure(msgText, delegate
 			{
 				GhostdomEnc.GetSignUpGhostExplore();
-			}, null, text, useUI: false);
+			}, null, text, downNotClose: false);
 		});
 		((UnityEvent)((Component)base.transform.Find("Bg/Rule/FlyBtn")).GetComponent<Button>().onClick).AddListener(delegate
 		{
@@ -84,7 +84,7 @@ public class GhostdomLayer : GameBase
 				// player leaves this screen to enter the map.
 				GhostdomEnc.GetTransferGhostExploreMap();
 				Object.Destroy(base.gameObject);
-			}, null, text, useUI: false);
+			}, null, text, downNotClose: false);
 		});
 		((UnityEvent)((Component)base.transform.Find("Bg/Title/Btn")).GetComponent<Button>().onClick).AddListener(delegate
 		{
@@ -322,7 +322,7 @@ public class GhostdomLayer : GameBase
 							{
 								sceneLayerController.AddSystemChat(chatInformation);
 							}
-						}, useUI: false, msgText);
+						}, isSend: false, msgText);
 					}
 				}
 			};

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using GameUtils;
 using UnityEngine.UI;
 using System.IO;
 using UnityEngine.Networking;
-using Debug = GameUtils.Debug;
 
 public class Global 
 {
@@ -223,7 +221,7 @@ public class Global
                 SynEntityMgr.Confirm(false);
                 if (disconnectNotify <= 1)
                 {//断开服务器通知
-                    GameUtils.Debug.Log("DisconnectNotify=" + disconnectNotify);
+                    Debug.Log("DisconnectNotify=" + disconnectNotify);
                     // The counter only grows here and is compared with "> 3", so four silent
                     // Reconnect(false) attempts happen before the player is asked to reconnect by
                     // hand.
@@ -269,7 +267,7 @@ public class Global
                 LoginLayer login = GameEnvironment.GetInstance.GetSceneLayerController<LoginLayer>("Login");
                 if (login != null)
                 {
-                    GameUtils.Debug.LogError("DisconnectNotify = " + disconnectNotify);
+                    Debug.LogError("DisconnectNotify = " + disconnectNotify);
                     login.OnGetServerListFail();
                 }
             }
@@ -281,7 +279,7 @@ public class Global
     private void ForceDisconnect()
     {
         _FairylandNet.OnQuit();
-        GameObject box = GameBase.CreateMakeSelect((obj) =>
+        GameBase.CreateMakeSelect((obj) =>
         {
             string mystr = PlatformAdaptManage.GetInstance.UseEnglish ?
                 "Your account has already been logged in on another device. Are you sure you want to log in again?" :
@@ -310,11 +308,11 @@ public class Global
                 {
                     UserLoginEnc.LoginFairyland(false);
                 }
-            },type:0);
+            }, autoClickTime: 0);
             //返回登录
             mystr = PlatformAdaptManage.GetInstance.UseEnglish ? "Return to login" : "返回登录";
-            obj.AddOption(mystr, SettingLayer.OnQuitAction,type: 0);
-            obj.SetType(MakeSelectLayer.MakeSelectLayerType.AFFIRM);
+            obj.AddOption(mystr, SettingLayer.OnQuitAction, autoClickTime: 0);
+            obj.SetType((byte)MakeSelectLayer.MakeSelectLayerType.AFFIRM);
         });
     }
     /// <summary>
@@ -323,7 +321,7 @@ public class Global
     private void AutoReconnectToFairyland()
     {
         _FairylandNet.OnQuit();
-        GameObject box = GameBase.CreateMakeSelect((obj) =>
+        GameBase.CreateMakeSelect((obj) =>
         {
             string mystr = PlatformAdaptManage.GetInstance.UseEnglish ?
                 "Disconnected from the server, are you sure you want to reconnect? It will automatically reconnect in 10 seconds" :
@@ -346,8 +344,8 @@ public class Global
                 // through.
                 GameEnvironment.GetInstance.canQuit = true;
                 Application.Quit();
-            },type:0);
-            obj.SetType(MakeSelectLayer.MakeSelectLayerType.AFFIRM);
+            }, autoClickTime: 0);
+            obj.SetType((byte)MakeSelectLayer.MakeSelectLayerType.AFFIRM);
         });
     }
     //断开连接后重连
@@ -425,7 +423,7 @@ public class Global
                                     () =>
                                         {
                                             UserLoginEnc.LoginFairyland(true);
-                                        },type:0);
+                                        }, autoClickTime: 0);
                                     //退出登录
                                     selectLayer.AddOption(PlatformAdaptManage.GetInstance.UseEnglish ? "Cancel" : "取消",
                                     () =>
@@ -437,8 +435,8 @@ public class Global
                                           {
                                               SettingLayer.OnQuitAction();
                                           }
-                                      },type:0);
-                                    selectLayer.SetType(MakeSelectLayer.MakeSelectLayerType.AFFIRM);
+                                      }, autoClickTime: 0);
+                                    selectLayer.SetType((byte)MakeSelectLayer.MakeSelectLayerType.AFFIRM);
                                 });
                             }
                             else if (nErrCode != 99)//99 报错信息为"Server busy, try again later.

@@ -11,6 +11,14 @@ using UnityEngine.UI;
 
 public class GlobalHome
 {
+    /// <summary>
+    /// Mode of a dungeon entry (FubenDec Mode): Personal enters the player's own dungeon at once.
+    /// </summary>
+    public enum FubenMode : byte
+    {
+        Personal = 1,
+    }
+
 
     public JudgeRank judgerank = new JudgeRank();
 
@@ -1694,7 +1702,7 @@ public class GlobalHome
     /// 根据NPCID添加NPC到地图
     /// </summary>
     /// <param name="npcId"></param>
-    public void AddNpc(ushort npcId, NpcTrigger npc, bool isNav, bool isShowName, bool isFirst = false)
+    public void AddNpc(ushort npcId, NpcTrigger npc, bool isNav = true, bool isShowName = true, bool isFirst = false)
     {
         GameEnvironment.GetInstance.AddFuncLoop(() =>
         {
@@ -1929,7 +1937,7 @@ public class GlobalHome
     /// 根据NPCID在地图删除NPC
     /// </summary>
     /// <param name="npcId"></param>
-    public void RemoveNpc(ushort npcId, bool isFromServer, float checkTime = 10f)
+    public void RemoveNpc(ushort npcId, bool isFromServer = false, float checkTime = 10f)
     {
 
         if (isFromServer)
@@ -3040,7 +3048,7 @@ public class GlobalHome
 
         if (my.mapType == captain.mapType)
         {
-            if (my.mapID == captain.mapID || (my.mapType == (int)MapType.WORLDMAP && (my.mapID == 0 || captain.mapID == 0)))
+            if (my.mapID == captain.mapID || (my.mapType == (int)ScreenMapType.SMT_World && (my.mapID == 0 || captain.mapID == 0)))
             {
                 AnimationMethod.GetInstance.DoInTime(() =>
                 {
@@ -3050,7 +3058,7 @@ public class GlobalHome
             }
             else
             {
-                if (my.mapType == (int)MapType.FUBEN)
+                if (my.mapType == (int)ScreenMapType.SMT_InstanceZones)
                 {
                     string message = PlatformAdaptManage.GetInstance.UseEnglish ? "You and the captain are not on the same scene. Did you teleport to the captain's scene?" : "你和队长不在同一个地图，是否传送到队长所在地图";
                     UnityAction action = () =>
@@ -3088,7 +3096,7 @@ public class GlobalHome
             return;
         }
 
-        if (my.mapType == (int)MapType.WORLDMAP && captain.mapType == (int)MapType.FUBEN)
+        if (my.mapType == (int)ScreenMapType.SMT_World && captain.mapType == (int)ScreenMapType.SMT_InstanceZones)
         {
             string message = PlatformAdaptManage.GetInstance.UseEnglish ? "You and the captain are not on the same scene. Did you teleport to the captain's scene?" : "你和队长不在同一个地图，是否传送到队长所在地图";
             UnityAction action = () =>

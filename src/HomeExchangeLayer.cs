@@ -1079,7 +1079,7 @@ public class HomeExchangeLayer : GameBase
 		}
 
 
-			CreateSelectTool<HomeBagInfoItem >(Global.GetInstance.Fairyland.TradeBagInfoItems(),(HomeBagInfoItem  selectObj) =>
+			CreateSelectTool(Global.GetInstance.Fairyland.TradeBagInfoItems(),(HomeBagInfoItem  selectObj) =>
 				{
 
 					selectUUID=selectObj.ItemUUID;

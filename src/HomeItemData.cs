@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using ProtoBuf;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 
 //宿舍道具相关数据

@@ -900,14 +900,14 @@ public class HorseLayer : GameBase
                         //跳转
                         JumpToLayer(part1DetailMenuId, -1, ScreenArea.Screen_PartI, true);
                     }
-                }, horseItemList, ScreenArea.Screen_PartI, listGestures: this.horseUIUIWarpContent);
+                }, horseItemList, ScreenArea.Screen_PartI, UIObject: this.horseUIUIWarpContent);
         }
         else
         {
             CreateMainMenuElement("你没有任何坐骑", "You don't have any mounts");
         }
         CreateMainMenuElement("坐骑图鉴", "Mount Handbook",
-            nextBtn: transform.Find("Bg/HorseWikiBtn").GetComponent<Button>());
+            UIObject: transform.Find("Bg/HorseWikiBtn").GetComponent<Button>());
 
         part1DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP);
         part2DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP);
@@ -936,7 +936,7 @@ public class HorseLayer : GameBase
                 JumpToLayer(part1MenuId,
                      GetCurrentSound(part1MenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
-        }, ScreenArea.Screen_PartI, listGestures: transform.Find("Bg/HorseMainPanel/XiShuPanel"));
+        }, ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/HorseMainPanel/XiShuPanel"));
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
@@ -979,7 +979,7 @@ public class HorseLayer : GameBase
                 JumpToLayer(part1MenuId,
                      GetCurrentSound(part1MenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
-        }, ScreenArea.Screen_PartI, listGestures: transform.Find("Bg/HorseMainPanel/LevelPanel"));
+        }, ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/HorseMainPanel/LevelPanel"));
 
 
         // Eight skill elements are created, one for each slot skill1 to skill8. ShowSkillDec
@@ -1014,7 +1014,7 @@ public class HorseLayer : GameBase
                      GetCurrentSound(part1DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
                     skillBtn.GetComponent<EXUI>().onPointerExit.Invoke();
                 }
-            }, ScreenArea.Screen_PartI, listGestures:
+            }, ScreenArea.Screen_PartI, UIObject:
             transform.Find(string.Format("Bg/HorseMainPanel/SkillPanel/ViewPort/Content/skill{0}", index + 1)));
 
         }
@@ -1030,8 +1030,8 @@ public class HorseLayer : GameBase
             {
                 JumpToLayer(part1MenuId, GetCurrentSound(part1MenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
-        }, ScreenArea.Screen_PartI, listGestures: transform.Find("Bg/HorseMainPanel/SkillPanel"),
-            description: "坐骑技能信息详情上滑进入", descriptionEn: "Swipe up for mount skill details");
+        }, ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/HorseMainPanel/SkillPanel"),
+            DetailText: "坐骑技能信息详情上滑进入", EnDetailText: "Swipe up for mount skill details");
 
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
@@ -1060,7 +1060,7 @@ public class HorseLayer : GameBase
                      GetCurrentSound(part1MenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         },
-        ScreenArea.Screen_PartI, listGestures: transform.Find("Bg/HorseMainPanel/PropertyPanel"));
+        ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/HorseMainPanel/PropertyPanel"));
 
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
@@ -1086,7 +1086,7 @@ public class HorseLayer : GameBase
                      GetCurrentSound(part1MenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         },
-        ScreenArea.Screen_PartI, listGestures: transform.Find("Bg/HorseMainPanel/XiShuPanel/RideBtn"), description: "坐骑骑乘和休息状态的切换", descriptionEn: "Switch between Ride and Rest state");
+        ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/HorseMainPanel/XiShuPanel/RideBtn"), DetailText: "坐骑骑乘和休息状态的切换", EnDetailText: "Switch between Ride and Rest state");
 
         CreateMenuElement(part1DetailMenuId, "升星", "Star Up", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
@@ -1100,7 +1100,7 @@ public class HorseLayer : GameBase
                      GetCurrentSound(part1MenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         },
-        ScreenArea.Screen_PartI, listGestures: transform.Find("Bg/HorseMainPanel/XiShuPanel/StarBtn").GetComponent<Button>(), description: "提升坐骑的星级，解锁技能栏和坐骑等级限制", descriptionEn: "Star Up mount to unlock skill slots and max level");
+        ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/HorseMainPanel/XiShuPanel/StarBtn").GetComponent<Button>(), DetailText: "提升坐骑的星级，解锁技能栏和坐骑等级限制", EnDetailText: "Star Up mount to unlock skill slots and max level");
         CreateMenuElement(part1DetailMenuId, "放生", "Release", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
@@ -1113,7 +1113,7 @@ public class HorseLayer : GameBase
                      GetCurrentSound(part1MenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         },
-        ScreenArea.Screen_PartI, listGestures: transform.Find("Bg/HorseMainPanel/XiShuPanel/FangShengBtn").GetComponent<Button>(), description: "放生坐骑", descriptionEn: "Release the mount");
+        ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/HorseMainPanel/XiShuPanel/FangShengBtn").GetComponent<Button>(), DetailText: "放生坐骑", EnDetailText: "Release the mount");
         CreateMenuElement(part1DetailMenuId, "提升", "Upgrade", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
@@ -1126,7 +1126,7 @@ public class HorseLayer : GameBase
                      GetCurrentSound(part1MenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         },
-        ScreenArea.Screen_PartI, listGestures: transform.Find("Bg/HorseMainPanel/LevelPanel/UpdateBtn").GetComponent<Button>(), description: "提升坐骑的属性，附加到人物属性上", descriptionEn: "Upgrade mount stats, added to character stats");
+        ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/HorseMainPanel/LevelPanel/UpdateBtn").GetComponent<Button>(), DetailText: "提升坐骑的属性，附加到人物属性上", EnDetailText: "Upgrade mount stats, added to character stats");
         CreateMenuElement(part1DetailMenuId, "领悟", "Comprehend", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
@@ -1139,7 +1139,7 @@ public class HorseLayer : GameBase
                      GetCurrentSound(part1MenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         },
-        ScreenArea.Screen_PartI, listGestures: transform.Find("Bg/HorseMainPanel/LevelPanel/ComprehendBtn").GetComponent<Button>(), description: "领悟坐骑技能，技能有属性加成", descriptionEn: "Comprehend skills for stats bonus");
+        ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/HorseMainPanel/LevelPanel/ComprehendBtn").GetComponent<Button>(), DetailText: "领悟坐骑技能，技能有属性加成", EnDetailText: "Comprehend skills for stats bonus");
         CreateMenuElement(part1DetailMenuId, "变魂", "Soul Switch", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
@@ -1152,7 +1152,7 @@ public class HorseLayer : GameBase
                      GetCurrentSound(part1MenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         },
-        ScreenArea.Screen_PartI, listGestures: transform.Find("Bg/HorseMainPanel/LevelPanel/SwitchSoulBtn").GetComponent<Button>(), description: "变换为其他坐骑，属性与技能更换", descriptionEn: "Switch to another mount, stats and skills change");
+        ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/HorseMainPanel/LevelPanel/SwitchSoulBtn").GetComponent<Button>(), DetailText: "变换为其他坐骑，属性与技能更换", EnDetailText: "Switch to another mount, stats and skills change");
         CreateMenuElement(part1DetailMenuId, "变身", "Transform", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
@@ -1165,8 +1165,8 @@ public class HorseLayer : GameBase
                      GetCurrentSound(part1MenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         },
-        ScreenArea.Screen_PartI, listGestures: transform.Find("Bg/HorseMainPanel/LevelPanel/SwitchBtn").GetComponent<Button>(),
-            description: "将外观更换为其他同级别坐骑，属性与技能不变", descriptionEn: "Change appearance to another mount of same level, stats and skills unchanged");
+        ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/HorseMainPanel/LevelPanel/SwitchBtn").GetComponent<Button>(),
+            DetailText: "将外观更换为其他同级别坐骑，属性与技能不变", EnDetailText: "Change appearance to another mount of same level, stats and skills unchanged");
 
         // Sixteen entries line up with the 16 lines of the property text, from the stats header
         // down to Boldness.
@@ -1324,7 +1324,7 @@ public class HorseLayer : GameBase
                          GetCurrentSound(part1DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
                 }
             }, ScreenArea.Screen_PartI,
-            listGestures: transform.Find("Bg/HorseMainPanel/PropertyPanel/Text"));
+            UIObject: transform.Find("Bg/HorseMainPanel/PropertyPanel/Text"));
         }
     }
 }

@@ -242,12 +242,12 @@ public class HorseWiki : GameBase
         // to horseList the same way the touch list does.
         petListMenuId = CreateMainDynamicElement("坐骑图鉴", "Mount Handbook", (param) =>
         {
-            if (param.Type == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+            if (param.Type == ActionCallBackUpdate.Update_cb_SoundText)
             {
 
                 PlatformAdaptManage.GetInstance.PlayTextSound(HorseData.GetInstance.GetName(horseList[param.Index]), PlatformAdaptManage.E_TTS_TYPE.ETT_FIRST, true);
             }
-            else if (param.Type == StaticData.ActionCallBackUpdate.Update_cb_DownAction)
+            else if (param.Type == ActionCallBackUpdate.Update_cb_DownAction)
             {
 
                 // Stops speech a short moment later, after the screen is destroyed below, so the
@@ -261,7 +261,7 @@ public class HorseWiki : GameBase
 
                 Destroy(gameObject);
             }
-            else if (param.Type == StaticData.ActionCallBackUpdate.Update_cb_function)
+            else if (param.Type == ActionCallBackUpdate.Update_cb_function)
             {
                 // Selecting a mount by voice fills the panel first, then jumps to the first detail
                 // entry so it reads the new mount.
@@ -270,7 +270,7 @@ public class HorseWiki : GameBase
 
             }
         }, horseList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT,
-       wcontent: transform.Find("Wiki/Petlist/Viewport").GetComponent<UIWarpContent>());
+       UIObject: transform.Find("Wiki/Petlist/Viewport").GetComponent<UIWarpContent>());
 
 
 
@@ -284,7 +284,7 @@ public class HorseWiki : GameBase
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
       (ref GesturesCb cb) => {
 
-          if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+          if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
           {
               if (PlatformAdaptManage.GetInstance.UseEnglish)
               {
@@ -297,7 +297,7 @@ public class HorseWiki : GameBase
        
              
           }
-          else if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_DownAction)
+          else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction)
           {
 
               JumpToLayer(petListMenuId, GetCurrentSound(petListMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI);
@@ -309,7 +309,7 @@ public class HorseWiki : GameBase
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
         (ref GesturesCb cb) => {
 
-            if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+            if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 if (PlatformAdaptManage.GetInstance.UseEnglish)
                 {
@@ -324,18 +324,18 @@ public class HorseWiki : GameBase
 
                
             }
-            else if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_DownAction)
+            else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction)
             {
 
                 JumpToLayer(petListMenuId, GetCurrentSound(petListMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI);
             }
         }, ScreenArea.Screen_PartI, null, transform.Find("Wiki/Info/Label1/MoveSpeed").GetComponent<Text>(),
-        tts_cn: "成长移动速度表示每次提升星级增加的移动速度", tts_en: "Growth Move Speed indicates the move speed increased per star level upgrade");
+        DetailText: "成长移动速度表示每次提升星级增加的移动速度", EnDetailText: "Growth Move Speed indicates the move speed increased per star level upgrade");
 
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
         (ref GesturesCb cb) => {
 
-            if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+            if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 if (PlatformAdaptManage.GetInstance.UseEnglish)
                 {
@@ -348,18 +348,18 @@ public class HorseWiki : GameBase
 
              
             }
-            else if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_DownAction)
+            else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction)
             {
 
                 JumpToLayer(petListMenuId, GetCurrentSound(petListMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI);
             }
         }, ScreenArea.Screen_PartI, null, transform.Find("Wiki/Info/Label1/Hp").GetComponent<Text>(),
-        tts_cn: "成长血气表示每次提升等级增加的血气", tts_en: "Growth HP indicates the HP increased per level upgrade");
+        DetailText: "成长血气表示每次提升等级增加的血气", EnDetailText: "Growth HP indicates the HP increased per level upgrade");
 
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
         (ref GesturesCb cb) => {
 
-            if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+            if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 if (PlatformAdaptManage.GetInstance.UseEnglish)
                 {
@@ -372,18 +372,18 @@ public class HorseWiki : GameBase
 
             
             }
-            else if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_DownAction)
+            else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction)
             {
 
                 JumpToLayer(petListMenuId, GetCurrentSound(petListMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI);
             }
         }, ScreenArea.Screen_PartI, null, transform.Find("Wiki/Info/Label1/Mp").GetComponent<Text>(),
-        tts_cn: "成长真气表示每次提升等级增加的真气", tts_en: "Growth MP indicates the MP increased per level upgrade");
+        DetailText: "成长真气表示每次提升等级增加的真气", EnDetailText: "Growth MP indicates the MP increased per level upgrade");
 
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
         (ref GesturesCb cb) => {
 
-            if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+            if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 if (PlatformAdaptManage.GetInstance.UseEnglish)
                 {
@@ -398,19 +398,19 @@ public class HorseWiki : GameBase
 
       
             }
-            else if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_DownAction)
+            else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction)
             {
 
                 JumpToLayer(petListMenuId, GetCurrentSound(petListMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI);
             }
         }, ScreenArea.Screen_PartI, null, transform.Find("Wiki/Info/Label1/Mana").GetComponent<Text>(),
-        tts_cn: "成长灵力表示每次提升等级增加的灵力", tts_en: "Growth Mana indicates the Mana increased per level upgrade");
+        DetailText: "成长灵力表示每次提升等级增加的灵力", EnDetailText: "Growth Mana indicates the Mana increased per level upgrade");
 
 
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
         (ref GesturesCb cb) => {
 
-            if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+            if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 if (PlatformAdaptManage.GetInstance.UseEnglish)
                 {
@@ -423,18 +423,18 @@ public class HorseWiki : GameBase
 
                
             }
-            else if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_DownAction)
+            else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction)
             {
 
                 JumpToLayer(petListMenuId, GetCurrentSound(petListMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI);
             }
         }, ScreenArea.Screen_PartI, null, transform.Find("Wiki/Info/Label1/Speed").GetComponent<Text>(),
-        tts_cn: "成长速度表示每次提升等级增加的速度", tts_en: "Growth Speed indicates the Speed increased per level upgrade");
+        DetailText: "成长速度表示每次提升等级增加的速度", EnDetailText: "Growth Speed indicates the Speed increased per level upgrade");
 
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
         (ref GesturesCb cb) => {
 
-            if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+            if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 if (PlatformAdaptManage.GetInstance.UseEnglish)
                 {
@@ -446,7 +446,7 @@ public class HorseWiki : GameBase
                 }
 
             }
-            else if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_DownAction)
+            else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction)
             {
 
                 JumpToLayer(petListMenuId, GetCurrentSound(petListMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI);
@@ -457,7 +457,7 @@ public class HorseWiki : GameBase
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
         (ref GesturesCb cb) => {
 
-            if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+            if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 if (PlatformAdaptManage.GetInstance.UseEnglish)
                 {
@@ -470,7 +470,7 @@ public class HorseWiki : GameBase
 
           
             }
-            else if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_DownAction)
+            else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction)
             {
 
                 JumpToLayer(petListMenuId, GetCurrentSound(petListMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI);
@@ -480,7 +480,7 @@ public class HorseWiki : GameBase
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
         (ref GesturesCb cb) => {
 
-            if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+            if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 if (PlatformAdaptManage.GetInstance.UseEnglish)
                 {
@@ -492,7 +492,7 @@ public class HorseWiki : GameBase
                 }
 
             }
-            else if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_DownAction)
+            else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction)
             {
 
                 JumpToLayer(petListMenuId, GetCurrentSound(petListMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI);
@@ -502,7 +502,7 @@ public class HorseWiki : GameBase
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
         (ref GesturesCb cb) => {
 
-            if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+            if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 if (PlatformAdaptManage.GetInstance.UseEnglish)
                 {
@@ -515,7 +515,7 @@ public class HorseWiki : GameBase
 
              
             }
-            else if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_DownAction)
+            else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction)
             {
 
                 JumpToLayer(petListMenuId, GetCurrentSound(petListMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI);
@@ -525,7 +525,7 @@ public class HorseWiki : GameBase
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
         (ref GesturesCb cb) => {
 
-            if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+            if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 if (PlatformAdaptManage.GetInstance.UseEnglish)
                 {
@@ -538,7 +538,7 @@ public class HorseWiki : GameBase
 
               
             }
-            else if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_DownAction)
+            else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction)
             {
 
                 JumpToLayer(petListMenuId, GetCurrentSound(petListMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI);
@@ -552,7 +552,7 @@ public class HorseWiki : GameBase
         // refills in place, so its length follows the selected mount without rebuilding the menu.
         CreateDynamicElement(part1DetailMenuId, "", "", param => {
 
-            if (param.Type == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+            if (param.Type == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 // Reading a skill item reuses ShowSkillDec so voice and pointer show the same
                 // popup text.
@@ -560,7 +560,7 @@ public class HorseWiki : GameBase
             }
         }, nowSkillIdList,ScreenArea.Screen_PartI,GesturesActionType.AT_CALLBACKTEXT,(ref GesturesCb cb)=> {
 
-            if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+            if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 if (PlatformAdaptManage.GetInstance.UseEnglish)
                 {
@@ -572,12 +572,12 @@ public class HorseWiki : GameBase
                 }
 
             }
-            else if (cb.UpdateType == StaticData.ActionCallBackUpdate.Update_cb_DownAction)
+            else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction)
             {
 
                 JumpToLayer(petListMenuId, GetCurrentSound(petListMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI);
             }
-        }, dyctl_obj: transform.Find("Wiki/Info/skillPanel"));
+        }, UIObject: transform.Find("Wiki/Info/skillPanel"));
 
 
  

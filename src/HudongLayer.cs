@@ -155,9 +155,9 @@ public class HudongLayer : GameBase
 
         // Each voice entry wraps the matching toggle, so choosing it by voice sets the same
         // channel field as touch.
-        CreateMainMenuElement("发送到队伍", "Send to Team", child: transform.Find("Bg/channel/team").GetComponent<Toggle>());
-        CreateMainMenuElement("发送到帮派", "Send to Faction", child: transform.Find("Bg/channel/gang").GetComponent<Toggle>());
-        CreateMainMenuElement("发送到世界", "Send to World", child: transform.Find("Bg/channel/world").GetComponent<Toggle>());
+        CreateMainMenuElement("发送到队伍", "Send to Team", UIObject: transform.Find("Bg/channel/team").GetComponent<Toggle>());
+        CreateMainMenuElement("发送到帮派", "Send to Faction", UIObject: transform.Find("Bg/channel/gang").GetComponent<Toggle>());
+        CreateMainMenuElement("发送到世界", "Send to World", UIObject: transform.Find("Bg/channel/world").GetComponent<Toggle>());
 
 
         CreateMainDynamicElement("互动消息", "Interaction Message",
@@ -167,14 +167,14 @@ public class HudongLayer : GameBase
                       // valid index.
                       ushort id = hudongIdList[param.Index];
 
-                      if (param.Type == StaticData.ActionCallBackUpdate.Update_cb_SoundText)
+                      if (param.Type == ActionCallBackUpdate.Update_cb_SoundText)
                       {
 
                           PlatformAdaptManage.GetInstance.PlayTextSound(LanguageData.GetInstance.GetHudong(id), PlatformAdaptManage.E_TTS_TYPE.ETT_FIRST, true);
 
 
                       }
-                      else if (param.Type == StaticData.ActionCallBackUpdate.Update_cb_function)
+                      else if (param.Type == ActionCallBackUpdate.Update_cb_function)
                       {
 
                           OnSendHudong(id);

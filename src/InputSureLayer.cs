@@ -153,7 +153,7 @@ public class InputSureLayer : GameBase
             if (maxNum != 255) //=255为没有总数量或者默认值，最大显示 
             {
                 CreateMainMenuElement("最大数量", "Maximum quantity", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, MaxBtn
-                , GesturesElementControl.Element_Enable, "设置输入框内容为可以输入的最大数量", "Set the input box content to the maximum quantity that can be entered");
+                , GesturesElementControl.GEC_NONE, "设置输入框内容为可以输入的最大数量", "Set the input box content to the maximum quantity that can be entered");
             }
         }
         CreateMainMenuElement("确定", "Confirm", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {

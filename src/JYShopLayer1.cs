@@ -663,7 +663,7 @@ public class JYShopLayer1 : GameBase {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText) {
                 transform.Find("Bg/RandomToggle").GetComponent<Toggle>().isOn = true;
             }
-        }, null, randomUIWrapContent, GesturesElementControl.Default, "珍宝会员专属商店，每日0点刷新优惠商品，最低享受7折优惠", "Treasure VIP Exclusive Store. Discounted items refresh daily at 0:00, with up to 30% off.");
+        }, null, randomUIWrapContent, GesturesElementControl.GEC_NONE, "珍宝会员专属商店，每日0点刷新优惠商品，最低享受7折优惠", "Treasure VIP Exclusive Store. Discounted items refresh daily at 0:00, with up to 30% off.");
 
         // The id is kept so an empty exchange reply can remove this entry, and so the entry can
         // jump into its own goods list.
@@ -702,11 +702,11 @@ public class JYShopLayer1 : GameBase {
         }, ScreenArea.Screen_PartI, null, transform.Find("Bg/ExchangeLayer/CurCoinBg"));
 
         CreateMainMenuElement("充值", "Recharge", GesturesActionType.AT_SOUNDTEXT,null, ScreenArea.Screen_PartI,
-            null, transform.Find("Bg/RechargeBtn").GetComponent<Button>(),GesturesElementControl.Default);
+            null, transform.Find("Bg/RechargeBtn").GetComponent<Button>(),GesturesElementControl.GEC_NONE);
         CreateMainMenuElement("拍卖行，每天16点到22点开放", "Auction House, open daily from 16:00 to 22:00", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI,
-            null, transform.Find("Bg/AuctionBtn").GetComponent<Button>(), GesturesElementControl.Default);
+            null, transform.Find("Bg/AuctionBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE);
         CreateMainMenuElement("会员", "VIP", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI,
-            null, transform.Find("Bg/VipBtn").GetComponent<Button>(), GesturesElementControl.Default);
+            null, transform.Find("Bg/VipBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE);
         // An empty container that UpdateShopListShow fills with one entry for each category
         // present.
         sortListMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI

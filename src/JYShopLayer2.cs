@@ -207,7 +207,7 @@ public class JYShopLayer2 : GameBase
                             // buy button.
                             InputNumber(item);
                         }
-                    }, xianbiShopList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT, null, null, xianbiUIWrapContent, GesturesElementControl.Control_Normal);
+                    }, xianbiShopList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT, null, null, xianbiUIWrapContent, GesturesElementControl.GEC_NONE);
 
 
 
@@ -229,7 +229,7 @@ public class JYShopLayer2 : GameBase
 
                     }
                 }
-            }, ScreenArea.Screen_PartI, null, transform.Find("Bg/CurCoinBg"), GesturesElementControl.Control_Normal
+            }, ScreenArea.Screen_PartI, null, transform.Find("Bg/CurCoinBg"), GesturesElementControl.GEC_NONE
         );
     }
 }

@@ -235,7 +235,7 @@ public class JYShopLayer3 : GameBase
                 {
                     InputNumber(item);
                 }
-            }, yaoshanShopList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT, null, null, yaoshanUIWrapContent, GesturesElementControl.Control_Normal);
+            }, yaoshanShopList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT, null, null, yaoshanUIWrapContent, GesturesElementControl.GEC_NONE);
 
 
 
@@ -255,7 +255,7 @@ public class JYShopLayer3 : GameBase
                         cb.SoundString = $"您当前拥有帮贡{transform.Find("Bg/CurCoinBg/CurCoin").GetComponent<Text>().text}";
                     }
                 }
-            }, ScreenArea.Screen_PartI, null, transform.Find("Bg/CurCoinBg"), GesturesElementControl.Control_Normal
+            }, ScreenArea.Screen_PartI, null, transform.Find("Bg/CurCoinBg"), GesturesElementControl.GEC_NONE
         );
     }
 }

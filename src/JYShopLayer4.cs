@@ -233,7 +233,7 @@ public class JYShopLayer4 : GameBase
                     // button.
                     InputNumber(item);
                 }
-            }, bangpaiShopList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT, null, null, bangpaiUIWrapContent, GesturesElementControl.Control_Normal);
+            }, bangpaiShopList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT, null, null, bangpaiUIWrapContent, GesturesElementControl.GEC_NONE);
 
 
 
@@ -253,7 +253,7 @@ public class JYShopLayer4 : GameBase
                         cb.SoundString = $"您当前拥有帮贡{transform.Find("Bg/CurCoinBg/CurCoin").GetComponent<Text>().text}";
                     }
                 }
-            }, ScreenArea.Screen_PartI, null, transform.Find("Bg/CurCoinBg"), GesturesElementControl.Control_Normal
+            }, ScreenArea.Screen_PartI, null, transform.Find("Bg/CurCoinBg"), GesturesElementControl.GEC_NONE
         );
     }
 }

@@ -28,7 +28,7 @@ public class JYShopLayer5 : GameBase
         expUIWrapContent.Init(0, 0);
 
         UpdateCurrency();
-        HomeLogicEnc.ReqHomeShopInfoList((byte)EShopType.ShopType_Exp);
+        HomeLogicEnc.ReqHomeShopInfoList((byte)ConStr.HomeShopType.PetEquipStore);
     }
 
     public void UpdateCurrency()
@@ -40,7 +40,7 @@ public class JYShopLayer5 : GameBase
     public void OnBuyItemSuccess()
     {
         UpdateCurrency();
-        HomeLogicEnc.ReqHomeShopInfoList((byte)EShopType.ShopType_Exp);
+        HomeLogicEnc.ReqHomeShopInfoList((byte)ConStr.HomeShopType.PetEquipStore);
         if (!string.IsNullOrEmpty(buyInfoLog))
         {
             ChatJyLayer chatLayer = GameEnvironment.GetInstance.GetSceneLayerController<ChatJyLayer>("ChatJy");
@@ -132,7 +132,7 @@ public class JYShopLayer5 : GameBase
                             return;
                         }
 
-                        HomeLogicEnc.BuyHomeShopItem(item.GoodID, number, (byte)EShopType.ShopType_Exp, 0);
+                        HomeLogicEnc.BuyHomeShopItem(item.GoodID, number, (byte)ConStr.HomeShopType.PetEquipStore, 0);
 
                         if (PlatformAdaptManage.GetInstance.UseEnglish)
                             buyInfoLog = string.Format("Spent {0} experience to exchange {1} {2}", totalCost, number, HomeItemData.GetInstance.GetItemName(item.ItemID));

@@ -27,7 +27,7 @@ public class JYShopLayer6 : GameBase
         bangpaiUIWrapContent.onInitializeItem = OnInitializeSeedItem;
         bangpaiUIWrapContent.Init(0, 0);
 
-        HomeLogicEnc.ReqHomeShopInfoList((byte)EShopType.ShopType_BangZhan);
+        HomeLogicEnc.ReqHomeShopInfoList((byte)ConStr.HomeShopType.AdventureMedalShop);
     }
 
     public void UpdateCurrency(int curMoney)
@@ -40,7 +40,7 @@ public class JYShopLayer6 : GameBase
     public void OnBuyItemSuccess(int curMoney)
     {
         UpdateCurrency(curMoney);
-        HomeLogicEnc.ReqHomeShopInfoList((byte)EShopType.ShopType_BangZhan);
+        HomeLogicEnc.ReqHomeShopInfoList((byte)ConStr.HomeShopType.AdventureMedalShop);
         if (!string.IsNullOrEmpty(buyInfoLog))
         {
             ChatJyLayer chatLayer = GameEnvironment.GetInstance.GetSceneLayerController<ChatJyLayer>("ChatJy");
@@ -133,7 +133,7 @@ public class JYShopLayer6 : GameBase
                             return;
                         }
 
-                        HomeLogicEnc.BuyHomeShopItem(item.GoodID, number, (byte)EShopType.ShopType_BangZhan, 0);
+                        HomeLogicEnc.BuyHomeShopItem(item.GoodID, number, (byte)ConStr.HomeShopType.AdventureMedalShop, 0);
 
                         if (PlatformAdaptManage.GetInstance.UseEnglish)
                             buyInfoLog = string.Format("Spent {0} Ice and Fire Song Contribution to exchange for {1} {2}", totalCost, number, HomeItemData.GetInstance.GetItemName(item.ItemID));

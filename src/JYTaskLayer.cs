@@ -590,7 +590,7 @@ public class JYTaskLayer : GameBase
         {
             //发送协议，判断
             JYTaskItemEnc.GiveUpTask(connectedTaskList[nowConnectedTaskIndex]);
-        }, type1: "Are you sure you want to give up this quest?");
+        }, entext: "Are you sure you want to give up this quest?");
     }
     /// <summary>
     /// 放弃任务成功，移动已经赋值
@@ -750,7 +750,7 @@ public class JYTaskLayer : GameBase
                     // panel.
                     transform.Find("Bg/ConnectedTaskBtn").GetComponent<Toggle>().isOn = true;
                 }
-            }, null, connectedTaskUIWarpContent, desc: "查看已接任务的详细信息，对任务处理功能", desc1: "View details of accepted quests and process them");
+            }, null, connectedTaskUIWarpContent, DetailText: "查看已接任务的详细信息，对任务处理功能", EnDetailText: "View details of accepted quests and process them");
 
         part2MenuId = CreateMainDynamicElement("可接任务", "Available Quests", (param) =>
             {
@@ -769,15 +769,15 @@ public class JYTaskLayer : GameBase
                 {
                     transform.Find("Bg/AccessibleTaskBtn").GetComponent<Toggle>().isOn = true;
                 }
-            }, null, accessibleTaskUIWarpContent, desc: "查看可接任务的详细信息，对任务处理功能", desc1: "View details of available quests and accept them");
+            }, null, accessibleTaskUIWarpContent, DetailText: "查看可接任务的详细信息，对任务处理功能", EnDetailText: "View details of available quests and accept them");
 
-        CreateMainMenuElement("任务回忆", "Quest Recall",GesturesActionType.AT_SOUNDTEXT, button: taskMemButton);
+        CreateMainMenuElement("任务回忆", "Quest Recall",GesturesActionType.AT_SOUNDTEXT, UIObject: taskMemButton);
 
         // Detail entries on the accepted side are indexed 0 description, 1 reward, 2 type, 3 give
         // up, 4 track. The jump targets below depend on this creation order.
-        part1DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, control: GesturesElementControl.GEC_LR_SKIP);
+        part1DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, ctrl: GesturesElementControl.GEC_LR_SKIP);
         // Detail entries on the available side are indexed 0 description, 1 reward, 2 accept.
-        part2DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, control: GesturesElementControl.GEC_LR_SKIP);
+        part2DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, ctrl: GesturesElementControl.GEC_LR_SKIP);
 
         CreateMenuElement(part1DetailMenuId,"", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
@@ -799,7 +799,7 @@ public class JYTaskLayer : GameBase
                 JumpToLayer(part1MenuId, GetCurrentSound(part1MenuId));
             }
         },
-            text: connectedTaskDecValue.transform.parent);
+            UIObject: connectedTaskDecValue.transform.parent);
         CreateMenuElement(part1DetailMenuId,"", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
@@ -835,7 +835,7 @@ public class JYTaskLayer : GameBase
                 JumpToLayer(part1MenuId, GetCurrentSound(part1MenuId));
             }
         },
-            text: connectedTaskRewardValue.transform.parent);
+            UIObject: connectedTaskRewardValue.transform.parent);
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
@@ -856,7 +856,7 @@ public class JYTaskLayer : GameBase
                 JumpToLayer(part1MenuId, GetCurrentSound(part1MenuId));
             }
         },
-            text: connectedTaskTypeValue.transform.parent);
+            UIObject: connectedTaskTypeValue.transform.parent);
 
         CreateMenuElement(part1DetailMenuId,"", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
@@ -893,7 +893,7 @@ public class JYTaskLayer : GameBase
             {
                 JumpToLayer(part1MenuId, GetCurrentSound(part1MenuId));
             }
-        }, text: giveUpButton.transform, desc: "放弃已经接取的当前任务", desc1: "Give up the currently accepted quest");
+        }, UIObject: giveUpButton.transform, DetailText: "放弃已经接取的当前任务", EnDetailText: "Give up the currently accepted quest");
 
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
@@ -923,7 +923,7 @@ public class JYTaskLayer : GameBase
                 JumpToLayer(part1MenuId, GetCurrentSound(part1MenuId));
             }
         },
-            text: trackButton.transform, desc: "自动导航到任务点", desc1: "Auto-navigate to the quest location");
+            UIObject: trackButton.transform, DetailText: "自动导航到任务点", EnDetailText: "Auto-navigate to the quest location");
 
         CreateMenuElement(part2DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
@@ -942,7 +942,7 @@ public class JYTaskLayer : GameBase
                 JumpToLayer(part2MenuId, GetCurrentSound(part2MenuId));
             }
         },
-            text: accessibleTaskDecValue.transform.parent);
+            UIObject: accessibleTaskDecValue.transform.parent);
         CreateMenuElement(part2DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
             if (isReward)
             {
@@ -973,7 +973,7 @@ public class JYTaskLayer : GameBase
                 }
             }
         },
-            text: accessibleTaskRewardValue.transform.parent);
+            UIObject: accessibleTaskRewardValue.transform.parent);
         CreateMenuElement(part2DetailMenuId, "接取任务", "Accept Quest", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
             {
@@ -987,7 +987,7 @@ public class JYTaskLayer : GameBase
                 JumpToLayer(part2MenuId, GetCurrentSound(part2MenuId));
             }
         },
-            text: fetchButton, desc: "接取已选择的任务类型的任务", desc1: "Accept the selected quest");
+            UIObject: fetchButton, DetailText: "接取已选择的任务类型的任务", EnDetailText: "Accept the selected quest");
         
     }
 

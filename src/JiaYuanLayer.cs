@@ -270,10 +270,10 @@ public class JiaYuanLayer : MonoBehaviour
             // they carry the player's RoleId. The dialog is skipped when no element matches.
             if (buildingDic.Count == 0 || (Global.GetInstance.Fairyland.ShareHome == 0 && !buildingBeDic.ContainsValue(0)) || (Global.GetInstance.Fairyland.ShareHome != 0 && !buildingBeDic.ContainsValue(Global.GetInstance.Fairyland.RoleId)))
             {
-                obj.SetContent("管家", "你还没有放置任何元素。", hidecancle: true, null, "Housekeeper", "You haven't placed any elements yet.");
+                obj.SetContent("管家", "你还没有放置任何元素。", isAutoSpeak: true, null, "Housekeeper", "You haven't placed any elements yet.");
                 return;
             }
-            obj.SetContent("管家", "请选择你要收起的元素。", hidecancle: true, null, "Housekeeper", "Please select the element you want to retract.");
+            obj.SetContent("管家", "请选择你要收起的元素。", isAutoSpeak: true, null, "Housekeeper", "Please select the element you want to retract.");
             foreach (var kv in buildingDic)
             {
                 var uuid = kv.Key;
@@ -306,7 +306,7 @@ public class JiaYuanLayer : MonoBehaviour
 
     void Start()
     {
-        Global.GetInstance.Fairyland.CurMapId = (ushort)GameMapId.MYHOME;
+        Global.GetInstance.Fairyland.CurMapId = (byte)GameMapId.MYHOME;
         LastDateTime = DateTime.Now;
         field = transform.transform.Find("Field");
         GlobalHome home = Global.GetInstance.Fairyland;
@@ -374,7 +374,7 @@ public class JiaYuanLayer : MonoBehaviour
 
                 GameBase.CreateDialog((obj) =>
                 {
-                    obj.SetContent("管家", "一个人在这里好无聊啊，好想出去走走。", hidecancle: false, null, "Housekeeper", "It's so boring to be alone here, I really want to go out for a walk.");
+                    obj.SetContent("管家", "一个人在这里好无聊啊，好想出去走走。", isAutoSpeak: false, null, "Housekeeper", "It's so boring to be alone here, I really want to go out for a walk.");
                     obj.AddOption("管理田园", () =>
                     {
                        GameEnvironment.GetInstance.LoadScene("ManagerJy");
@@ -399,7 +399,7 @@ public class JiaYuanLayer : MonoBehaviour
             {
                 GameBase.CreateDialog((obj) =>
                 {
-                    obj.SetContent("管家", "欢迎来到我家。", hidecancle: true, null, "Housekeeper", "Welcome to my home.");
+                    obj.SetContent("管家", "欢迎来到我家。", isAutoSpeak: true, null, "Housekeeper", "Welcome to my home.");
                     obj.AddOption("送我回家", () =>
                     {
                         MyWorldLayer.GetInstance.OnHomeBtn(true);
@@ -428,7 +428,7 @@ public class JiaYuanLayer : MonoBehaviour
                 {
                     GameBase.CreateDialog((obj) =>
                     {
-                        obj.SetContent(npc1.npcName, "此田园还未建设。", hidecancle: true, null, null, "This field has not been cultivated yet.");
+                        obj.SetContent(npc1.npcName, "此田园还未建设。", isAutoSpeak: true, null, null, "This field has not been cultivated yet.");
                     });
                 }
             });
@@ -490,7 +490,7 @@ public class JiaYuanLayer : MonoBehaviour
     {
         if (field.Find($"Field{landID + 1}/opened").gameObject.activeInHierarchy)
         {
-            GameEnvironment.GetInstance.LoadScene("FieldDetail", loadCb: (obj) =>
+            GameEnvironment.GetInstance.LoadScene("FieldDetail", cb: (obj) =>
             {
                 var curLayerScript = GameEnvironment.GetInstance.GetSceneLayerController<FieldDetailLayer>("FieldDetail");
                 curLayerScript.curLandID = landID;
@@ -577,7 +577,7 @@ public class JiaYuanLayer : MonoBehaviour
             {
                 GameBase.CreateDialog((obj) =>
                 {
-                    obj.SetContent(npc.npcName, "爹娘老是不和我玩，呜呜。", hidecancle: false, null, null, "My parents always don't play with me, sob.");
+                    obj.SetContent(npc.npcName, "爹娘老是不和我玩，呜呜。", isAutoSpeak: false, null, null, "My parents always don't play with me, sob.");
                     obj.AddOption("查看子女信息", () =>
                     {
                         KidEnc.OnGetKidInfo(uuid);
@@ -591,7 +591,7 @@ public class JiaYuanLayer : MonoBehaviour
             {
                 GameBase.CreateDialog((obj) =>
                 {
-                    obj.SetContent(npc.npcName, "爹娘老是不和我玩，呜呜。", hidecancle: false, null, null, "My parents always don't play with me, sob.");
+                    obj.SetContent(npc.npcName, "爹娘老是不和我玩，呜呜。", isAutoSpeak: false, null, null, "My parents always don't play with me, sob.");
                     obj.AddOption("查看子女信息", () =>
                     {
                         KidEnc.OnGetKidInfo(uuid);
@@ -605,7 +605,7 @@ public class JiaYuanLayer : MonoBehaviour
             {
                 GameBase.CreateDialog((obj) =>
                 {
-                    obj.SetContent(npc.npcName, "欢迎来到我家。", hidecancle:true, null, null, "Welcome to my home.");
+                    obj.SetContent(npc.npcName, "欢迎来到我家。", isAutoSpeak:true, null, null, "Welcome to my home.");
                 });
             });
         }
@@ -620,7 +620,7 @@ public class JiaYuanLayer : MonoBehaviour
     {
         GameBase.CreateDialog((obj) =>
         {
-            obj.SetContent("管家", "请选择你要更换的家园风格", hidecancle: false, null, "Housekeeper", "Please choose the home style you want to change to.");
+            obj.SetContent("管家", "请选择你要更换的家园风格", isAutoSpeak: false, null, "Housekeeper", "Please choose the home style you want to change to.");
             // The current style is left off the list, so only the other two styles are offered.
             // Style 0 is grassland, 1 is snowfield and 2 is town.
             if (Global.GetInstance.Fairyland.HomeType != 0)
@@ -660,7 +660,7 @@ public class JiaYuanLayer : MonoBehaviour
     {
         GameBase.CreateDialog((obj) =>
         {
-            obj.SetContent("管家", "请选择搬家的目标", hidecancle: false, null, "Housekeeper", "Please choose the target for moving.");
+            obj.SetContent("管家", "请选择搬家的目标", isAutoSpeak: false, null, "Housekeeper", "Please choose the target for moving.");
             // When the home is not shared, the move target is the spouse. When it is shared, the
             // target is shown as the player's own name.
             if(Global.GetInstance.Fairyland.ShareHome == 0)

@@ -615,10 +615,10 @@ public class LangyaFudiLayer : GameBase
         #region 窗口菜单
         // The four detail groups are created before their children so their ids exist when the
         // child elements are attached.
-        part1DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, artAreaType: ScreenArea.Screen_PartI, control: GesturesElementControl.GEC_LR_SKIP);
-        part2DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, artAreaType: ScreenArea.Screen_PartI, control: GesturesElementControl.GEC_LR_SKIP);
-        part3DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, artAreaType: ScreenArea.Screen_PartI, control: GesturesElementControl.GEC_LR_SKIP);
-        part4DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, artAreaType: ScreenArea.Screen_PartI, control: GesturesElementControl.GEC_LR_SKIP);
+        part1DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, area: ScreenArea.Screen_PartI, ctrl: GesturesElementControl.GEC_LR_SKIP);
+        part2DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, area: ScreenArea.Screen_PartI, ctrl: GesturesElementControl.GEC_LR_SKIP);
+        part3DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, area: ScreenArea.Screen_PartI, ctrl: GesturesElementControl.GEC_LR_SKIP);
+        part4DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, area: ScreenArea.Screen_PartI, ctrl: GesturesElementControl.GEC_LR_SKIP);
         
         #region 修炼规则
         for (int i = 0; i < transform.Find("Bg/Rule/Viewport/Content").childCount; i++)
@@ -631,7 +631,7 @@ public class LangyaFudiLayer : GameBase
                 {
                     cb.SoundString = GlobalMethod.ReplaceSymbol(item.text);
                 }
-            }, artAreaType: ScreenArea.Screen_PartI, curText: item);
+            }, area: ScreenArea.Screen_PartI, UIObject: item);
         }
         #endregion
 
@@ -660,21 +660,21 @@ public class LangyaFudiLayer : GameBase
                 nowIndex = param.Index;
                 JumpToLayer(part3DetailMenuId, -1, ScreenArea.Screen_PartI, true);
             }
-        }, memberList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, curContent: transform.Find("Bg/Right/Rank/ScrollView/Viewport").GetComponent<UIWarpContent>());
+        }, memberList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, UIObject: transform.Find("Bg/Right/Rank/ScrollView/Viewport").GetComponent<UIWarpContent>());
         CreateMenuElement(part2DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 cb.SoundString = transform.Find("Bg/Right/Other/State").GetComponent<Text>().text;
             }
-        }, artAreaType: ScreenArea.Screen_PartI, curText: transform.Find("Bg/Right/Other/State"));
+        }, area: ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/Right/Other/State"));
         CreateMenuElement(part2DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 cb.SoundString = transform.Find("Bg/Right/Other/Energy").GetComponent<Text>().text;
             }
-        }, artAreaType: ScreenArea.Screen_PartI, curText: transform.Find("Bg/Right/Other/Energy"));
+        }, area: ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/Right/Other/Energy"));
         CreateMenuElement(part2DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
@@ -685,14 +685,14 @@ public class LangyaFudiLayer : GameBase
             {
                 transform.Find("Bg/Right/Other/ShopBtn").GetComponent<Button>().onClick.Invoke();
             }
-        }, curText: transform.Find("Bg/Right/Other/Number"), curButton: null, tips: "点击打开商城购买挑战次数", tipsEn: "Click to open shop and buy challenges");
+        }, UIObject: transform.Find("Bg/Right/Other/Number"), objRef: null, DetailText: "点击打开商城购买挑战次数", EnDetailText: "Click to open shop and buy challenges");
         CreateMenuElement(part2DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
             {
                 cb.SoundString = useTimeText.text;
             }
-        }, artAreaType: ScreenArea.Screen_PartI, curText: transform.Find("Bg/Right/Other/Time"));
+        }, area: ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/Right/Other/Time"));
         CreateMenuElement(part2DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
@@ -703,7 +703,7 @@ public class LangyaFudiLayer : GameBase
             {
                 transform.Find("Bg/Right/Other/StartBtn").GetComponent<Button>().onClick.Invoke();
             }
-        }, curText: transform.Find("Bg/Right/Other/StartBtn").GetComponent<Button>(), tips: "可以参加和取消对应等级的仙池修炼", tipsEn: "Can join or cancel practice for corresponding level");
+        }, UIObject: transform.Find("Bg/Right/Other/StartBtn").GetComponent<Button>(), DetailText: "可以参加和取消对应等级的仙池修炼", EnDetailText: "Can join or cancel practice for corresponding level");
         #endregion
 
         #region 语音聊天
@@ -753,9 +753,9 @@ public class LangyaFudiLayer : GameBase
                     OnStopRecordVoice(true);
                 }
             },
-            curContent: transform.Find("Bg/Right/VoiceList/Viewport").GetComponent<UIWarpContent>(),
-            tips: "修炼中的人才可以进行语音聊天",
-            tipsEn: "Only practicing players can voice chat");
+            UIObject: transform.Find("Bg/Right/VoiceList/Viewport").GetComponent<UIWarpContent>(),
+            DetailText: "修炼中的人才可以进行语音聊天",
+            EnDetailText: "Only practicing players can voice chat");
 
         CreateMenuElement(part2DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
@@ -784,7 +784,7 @@ public class LangyaFudiLayer : GameBase
                 // A down action cancels rather than sends.
                 OnStopRecordVoice(true);
             }
-        }, curText: transform.Find("Bg/Right/RecordVoiceBtn").GetComponent<Button>(), tips: "修炼中的人才可以进行语音聊天", tipsEn: "Only practicing players can voice chat");
+        }, UIObject: transform.Find("Bg/Right/RecordVoiceBtn").GetComponent<Button>(), DetailText: "修炼中的人才可以进行语音聊天", EnDetailText: "Only practicing players can voice chat");
         #endregion
 
         #region 仙池详细信息面板
@@ -796,7 +796,7 @@ public class LangyaFudiLayer : GameBase
             {
                 ChatEnc.RankRoleInfo(memberList[nowIndex].id);
             }
-        }, artAreaType: ScreenArea.Screen_PartI);
+        }, area: ScreenArea.Screen_PartI);
         CreateMenuElement(part3DetailMenuId, "挑战", "Challenge", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
@@ -820,7 +820,7 @@ public class LangyaFudiLayer : GameBase
                     JumpToLayer(xianchiMenuId, GetCurrentSound(xianchiMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
                 }
             }
-        }, artAreaType: ScreenArea.Screen_PartI);
+        }, area: ScreenArea.Screen_PartI);
         #endregion
         
         #region 称号详细信息
@@ -834,7 +834,7 @@ public class LangyaFudiLayer : GameBase
                 {
                     cb.SoundString = item.text;
                 }
-            }, artAreaType: ScreenArea.Screen_PartI, curText: item);
+            }, area: ScreenArea.Screen_PartI, UIObject: item);
         }
         #endregion
         

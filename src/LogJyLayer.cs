@@ -123,13 +123,13 @@ public class LogJyLayer : GameBase {
                 PlatformAdaptManage.GetInstance.PlayTextSound(str, PlatformAdaptManage.E_TTS_TYPE.ETT_FIRST, true);
             }
         }, logList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT, null, null, logUIWarpContent,
-        GesturesElementControl.GEC_LEFTRIGHTCONTROLSCENE, null, null);
+        GesturesElementControl.GEC_NONE, null, null);
 
         // One voice menu element per day toggle; it reads the toggle label aloud, and activating
         // it turns the toggle on, which loads that day.
         for (byte i = 0; i < 3; i++) {
              var toggle = transform.Find(string.Format("Bg/Tgl{0}", i + 1)).GetComponent<Toggle>();
-            CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, cb => {
+            CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
                 if(cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText) {
                     string str = toggle.transform.Find("Text").GetComponent<Text>().text;
                     PlatformAdaptManage.GetInstance.PlayTextSound(str, PlatformAdaptManage.E_TTS_TYPE.ETT_FIRST, true);

@@ -753,7 +753,7 @@ public class LoginLayer : GameBase
         CreateMainMenuElement("使用繁体", "Use Traditional Chinese", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, traditionalToggle);
         CreateMainMenuElement("图像显示", "Image Display", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, imageToggle);
         CreateMainMenuElement("游戏帮助", "Game Help", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, helpButton);
-        CreateMainMenuElement("TTS朗读设置", "TTS Reading Settings", GesturesActionType.AT_FUNCTION, (ref GesturesCb cb) =>
+        CreateMainMenuElement("TTS朗读设置", "TTS Reading Settings", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
             {
@@ -807,7 +807,7 @@ public class LoginLayer : GameBase
                 OnSelectServer();
             }
         }, ScreenArea.Screen_PartI, null, selectServerButton.transform);
-        CreateMenuElement(loginMenuId, "代理IP设置", "Proxy IP Settings", GesturesActionType.AT_FUNCTION, (ref GesturesCb cb) =>
+        CreateMenuElement(loginMenuId, "代理IP设置", "Proxy IP Settings", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
             {

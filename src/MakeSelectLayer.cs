@@ -10,6 +10,14 @@ using UnityEngine.UI;
 /// chosen.
 /// </summary>
 public class MakeSelectLayer : GameBase {
+    /// <summary>
+    /// Dialog types for SetType; AFFIRM (1) must be answered by one of its options.
+    /// </summary>
+    public enum MakeSelectLayerType : byte
+    {
+        AFFIRM = 1,
+    }
+
     [SerializeField]
     private Button closeBtn;
     [SerializeField]
@@ -25,7 +33,7 @@ public class MakeSelectLayer : GameBase {
             Destroy(gameObject);
             DestroyCallback?.Invoke();
         });
-        CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, cb => {
+        CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
             if(cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText) {
                 cb.SoundString = ttsText;
             } else if(cb.UpdateType == ActionCallBackUpdate.Update_cb_function) {
@@ -64,7 +72,7 @@ public class MakeSelectLayer : GameBase {
         Destroy(gameObject);
     }
 
-    public void AddOption(string name, UnityEngine.Events.UnityAction action, int autoClickTime = 0, string enname = null) {
+    public void AddOption(string name, UnityEngine.Events.UnityAction action = null, int autoClickTime = 0, string enname = null) {
         name = PlatformAdaptManage.GetInstance.UseEnglish && !string.IsNullOrEmpty(enname) ? enname : name;
         var buttonGroup = transform.Find("Bg/OptionRoot");
         buttonGroup.gameObject.SetActive(true);
@@ -109,7 +117,7 @@ public class MakeSelectLayer : GameBase {
             }
         }
 
-        CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, cb => {
+        CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
             if(cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText) {
                 cb.SoundString = name;
             } else if(cb.UpdateType == ActionCallBackUpdate.Update_cb_function) {

@@ -22,7 +22,7 @@ public class MapDec
         // Confirm(false) runs before the map change and RecvConfirm only after it, so the map
         // change sits between the two confirmation calls.
         SynEntityMgr.Confirm(false);
-        Global.GetInstance.Fairyland.ChangeMapOrPos(bId, fPosX, fPosY);
+        Global.GetInstance.Fairyland.ChangeMapOrPos(bId, fPosX, fPosY, (short)0);
         MyWorldLayer.GetInstance.ChangeHomeBtn(false);
 
         SynEntityMgr.RecvConfirm(actionResult);

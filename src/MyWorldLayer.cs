@@ -1077,7 +1077,7 @@ public class MyWorldLayer : GameBase
                 // 检查交互委托是否为空，防止出现空指针异常
                 if (npc.onClick != null)
                 {
-                    npc.onClick();
+                    npc.onClick.Invoke();
                 }
             }
             else
@@ -1087,7 +1087,7 @@ public class MyWorldLayer : GameBase
                     // isRoleIn is checked again on arrival, because automove can end short of the
                     // NPC's trigger range.
                     if(npc.onClick!=null&&npc.isRoleIn)
-                        npc.onClick();
+                        npc.onClick.Invoke();
                 });
             }
         });
@@ -1789,7 +1789,7 @@ public class MyWorldLayer : GameBase
                     cb.SoundString = UseEnglish ? string.Format("{0}, click to switch the line", transform.Find("MapLineBg/MapLine").GetComponent<Text>().text): string.Format("{0}，点击切换分线", transform.Find("MapLineBg/MapLine").GetComponent<Text>().text);
                 }
             }, null, mapLineListUIWarpContent,
-            GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "同地图玩家过多时会将玩家分到不同线路，不同线路的玩家即时在相同坐标也互相看不到", null);
+            GesturesElementControl.GEC_NONE, "同地图玩家过多时会将玩家分到不同线路，不同线路的玩家即时在相同坐标也互相看不到", null);
 
     }
     public void DeleteFenXianTts()
@@ -1820,10 +1820,10 @@ public class MyWorldLayer : GameBase
     /// </summary>
     public override void AddComponentTts()
     {
-        CreateMainMenuElement("对话", "Dialogue", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, okBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "与Npc进行交流", "Interact and converse with NPC");
+        CreateMainMenuElement("对话", "Dialogue", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, okBtn, GesturesElementControl.GEC_NONE, "与Npc进行交流", "Interact and converse with NPC");
 
        
-        CreateMainMenuElement("角色", "Role", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, roleBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "查看角色详细信息情况", "View detailed role information");
+        CreateMainMenuElement("角色", "Role", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, roleBtn, GesturesElementControl.GEC_NONE, "查看角色详细信息情况", "View detailed role information");
 
         CreateMainDynamicElement("角色状态", "Role status",
             (DGCallbackParams cb) => {
@@ -1874,7 +1874,7 @@ public class MyWorldLayer : GameBase
                     }
                     cb.SoundString = sb.ToString();
                 }
-            }, null, playerBuffUIWarpContent, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM);
+            }, null, playerBuffUIWarpContent, GesturesElementControl.GEC_NONE);
 
         // The returned id is kept so that the guide gate, CleanNpcList and the C shortcut can
         // refer to this menu.
@@ -1915,7 +1915,7 @@ public class MyWorldLayer : GameBase
                         // 检查交互委托是否为空，防止出现空指针异常
                         if (npc.onClick != null)
                         {
-                            npc.onClick();
+                            npc.onClick.Invoke();
                         }
                     }
                     else
@@ -1925,7 +1925,7 @@ public class MyWorldLayer : GameBase
                             // Arrival check as in the on-screen list. The NPC is triggered only if
                             // the player is actually inside its range.
                             if (npc.onClick != null && npc.isRoleIn)
-                                npc.onClick();
+                                npc.onClick.Invoke();
                         });
                     }
                 }
@@ -1945,7 +1945,7 @@ public class MyWorldLayer : GameBase
                     if (!transform.Find("RoleList/NpcSel").GetComponent<Toggle>().isOn)
                         transform.Find("RoleList/NpcSel").GetComponent<Toggle>().isOn = true;
                 }
-            }, null, npcNavListUIWarpContent, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "查看当前地图所有npc，可自动寻路至选择的npc处", "View all NPC on the current map and automatically navigate to the selected NPC");
+            }, null, npcNavListUIWarpContent, GesturesElementControl.GEC_NONE, "查看当前地图所有npc，可自动寻路至选择的npc处", "View all NPC on the current map and automatically navigate to the selected NPC");
 
         playerListMenuId = CreateMainDynamicElement("附近玩家", "Nearby players",
             (DGCallbackParams cb) => {
@@ -1985,55 +1985,55 @@ public class MyWorldLayer : GameBase
                     if (!transform.Find("RoleList/PlayerSel").GetComponent<Toggle>().isOn)
                         transform.Find("RoleList/PlayerSel").GetComponent<Toggle>().isOn = true;
                 }
-            }, null, playerListUIWarpContent, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "查看当前位置周围所有在线的玩家，选择一个玩家可与之交互", "View all online players around your current location and select one to interact with");
+            }, null, playerListUIWarpContent, GesturesElementControl.GEC_NONE, "查看当前位置周围所有在线的玩家，选择一个玩家可与之交互", "View all online players around your current location and select one to interact with");
 
 
-        CreateMainMenuElement("队伍", "Team", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, teamBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "与其他玩家一起组队游戏会更有乐趣", "Playing in a team with other players will be more fun");
+        CreateMainMenuElement("队伍", "Team", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, teamBtn, GesturesElementControl.GEC_NONE, "与其他玩家一起组队游戏会更有乐趣", "Playing in a team with other players will be more fun");
 
-        CreateMainMenuElement("好友", "Friend", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, friendBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "查看你的好友、申请添加你为好友的人和被你屏蔽的人", "View your friends, people who have applied to add you as a friend, and people you have blocked");
+        CreateMainMenuElement("好友", "Friend", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, friendBtn, GesturesElementControl.GEC_NONE, "查看你的好友、申请添加你为好友的人和被你屏蔽的人", "View your friends, people who have applied to add you as a friend, and people you have blocked");
 
-        CreateMainMenuElement("任务", "Task", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, taskBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "查看已经接取或可以接取的任务", "View the tasks that have been accepted or can be accepted");
+        CreateMainMenuElement("任务", "Task", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, taskBtn, GesturesElementControl.GEC_NONE, "查看已经接取或可以接取的任务", "View the tasks that have been accepted or can be accepted");
 
-        CreateMainMenuElement("日程", "Schedule", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, scheduleBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "查看活动任务情况", "Check the status of activities and tasks");
+        CreateMainMenuElement("日程", "Schedule", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, scheduleBtn, GesturesElementControl.GEC_NONE, "查看活动任务情况", "Check the status of activities and tasks");
  
-        CreateMainMenuElement("传送", "Teleport", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, flyBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "在这里可以将你传送到你想到的地图", "Here, you can teleport to the map you want");
-        int subMenu1 = CreateMainMenuElement("助战", "Support", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "打开宠物、子女、伙伴、坐骑等功能", "Activate features such as pets, children, partners, and mounts");
+        CreateMainMenuElement("传送", "Teleport", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, flyBtn, GesturesElementControl.GEC_NONE, "在这里可以将你传送到你想到的地图", "Here, you can teleport to the map you want");
+        int subMenu1 = CreateMainMenuElement("助战", "Support", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_NONE, "打开宠物、子女、伙伴、坐骑等功能", "Activate features such as pets, children, partners, and mounts");
 
-        CreateMenuElement(subMenu1, "宠物", "Pet", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, petBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "查看宠物详细信息情况", "View detailed information about pets");
+        CreateMenuElement(subMenu1, "宠物", "Pet", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, petBtn, GesturesElementControl.GEC_NONE, "查看宠物详细信息情况", "View detailed information about pets");
 
-        CreateMenuElement(subMenu1, "子女", "Children", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, kidBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "查看你已经携带出游的子女信息", "Check the information of your children who have been traveling with you");
+        CreateMenuElement(subMenu1, "子女", "Children", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, kidBtn, GesturesElementControl.GEC_NONE, "查看你已经携带出游的子女信息", "Check the information of your children who have been traveling with you");
 
-        CreateMenuElement(subMenu1, "伙伴", "Partner", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, partnerBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "查看你的伙伴信息，在打绝大部分非玩家对战的战斗时，如队伍人数不满，将会使用队长的出战伙伴来补全队伍人数", "Check your partner information. During most non-player versus battles, if the team is short of members, the captain's combat partner will be used to make up the team");
+        CreateMenuElement(subMenu1, "伙伴", "Partner", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, partnerBtn, GesturesElementControl.GEC_NONE, "查看你的伙伴信息，在打绝大部分非玩家对战的战斗时，如队伍人数不满，将会使用队长的出战伙伴来补全队伍人数", "Check your partner information. During most non-player versus battles, if the team is short of members, the captain's combat partner will be used to make up the team");
 
-        CreateMenuElement(subMenu1, "坐骑", "Mount", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, horseBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "查看你所拥有的坐骑信息", "View the information of the mounts you own");
+        CreateMenuElement(subMenu1, "坐骑", "Mount", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, horseBtn, GesturesElementControl.GEC_NONE, "查看你所拥有的坐骑信息", "View the information of the mounts you own");
 
-        int subMenu2 = CreateMainMenuElement("提升", "Enhance", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "打开装备、技能、战灵、命魂、灵脉等功能", "Activate functions such as equipment, skills, battle spirits, life souls, and spirit meridians");
+        int subMenu2 = CreateMainMenuElement("提升", "Enhance", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_NONE, "打开装备、技能、战灵、命魂、灵脉等功能", "Activate functions such as equipment, skills, battle spirits, life souls, and spirit meridians");
 
-        CreateMenuElement(subMenu2, "装备", "Equipment", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, equipBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "查看你的装备信息", "Check your equipment information");
+        CreateMenuElement(subMenu2, "装备", "Equipment", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, equipBtn, GesturesElementControl.GEC_NONE, "查看你的装备信息", "Check your equipment information");
 
-        CreateMenuElement(subMenu2, "技能", "Skill", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, skillBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "查看你的技能信息", "Check your skill information");
+        CreateMenuElement(subMenu2, "技能", "Skill", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, skillBtn, GesturesElementControl.GEC_NONE, "查看你的技能信息", "Check your skill information");
 
-        CreateMenuElement(subMenu2, "战灵", "War Spirit", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, WarSpiritBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "操作战灵的各种功能", "Various functions of operating War Spirit");
+        CreateMenuElement(subMenu2, "战灵", "War Spirit", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, WarSpiritBtn, GesturesElementControl.GEC_NONE, "操作战灵的各种功能", "Various functions of operating War Spirit");
 
-        CreateMenuElement(subMenu2, "命魂", "Life soul", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, soulBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "操作命魂的各种功能", "Various functions of operating Life soul");
+        CreateMenuElement(subMenu2, "命魂", "Life soul", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, soulBtn, GesturesElementControl.GEC_NONE, "操作命魂的各种功能", "Various functions of operating Life soul");
 
-        CreateMenuElement(subMenu2, "灵脉", "Spirit meridian", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, lingmaiBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "操作灵脉的各种功能", "Various functions of operating Spirit meridian");
+        CreateMenuElement(subMenu2, "灵脉", "Spirit meridian", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, lingmaiBtn, GesturesElementControl.GEC_NONE, "操作灵脉的各种功能", "Various functions of operating Spirit meridian");
 
-        CreateMainMenuElement("帮派", "Gang", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, gangBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "加入帮派与更多玩家一起游戏", "Join a gang and play with more players");
+        CreateMainMenuElement("帮派", "Gang", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, gangBtn, GesturesElementControl.GEC_NONE, "加入帮派与更多玩家一起游戏", "Join a gang and play with more players");
 
-        CreateMainMenuElement("背包", "Backpack", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, packBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "你拥有的所有游戏道具都存放在背包中", "All game items you own are stored in your backpack");
+        CreateMainMenuElement("背包", "Backpack", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, packBtn, GesturesElementControl.GEC_NONE, "你拥有的所有游戏道具都存放在背包中", "All game items you own are stored in your backpack");
 
-        CreateMainMenuElement("邮件", "Mail", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, mailBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "系统发送的奖励可在邮件领取", "The rewards sent by the system can be claimed via mail");
+        CreateMainMenuElement("邮件", "Mail", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, mailBtn, GesturesElementControl.GEC_NONE, "系统发送的奖励可在邮件领取", "The rewards sent by the system can be claimed via mail");
 
-        CreateMainMenuElement("商城", "Mall", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, shopBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "在商城可花费仙石或灵石购买部分游戏道具", "In the mall, you can purchase some game items with immortal stones or spirit stones");
+        CreateMainMenuElement("商城", "Mall", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, shopBtn, GesturesElementControl.GEC_NONE, "在商城可花费仙石或灵石购买部分游戏道具", "In the mall, you can purchase some game items with immortal stones or spirit stones");
 
-        CreateMainMenuElement("福利", "Welfare", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, fuliBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "查看各种优惠活动", "Check out various promotional activities");
+        CreateMainMenuElement("福利", "Welfare", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, fuliBtn, GesturesElementControl.GEC_NONE, "查看各种优惠活动", "Check out various promotional activities");
 
-        CreateMainMenuElement("排行榜", "Rank", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, rankBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "查看游戏内玩家各项数据排行", "View the rankings of various player statistics within the game");
+        CreateMainMenuElement("排行榜", "Rank", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, rankBtn, GesturesElementControl.GEC_NONE, "查看游戏内玩家各项数据排行", "View the rankings of various player statistics within the game");
 
-        CreateMainMenuElement("设置", "Setting", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, settingBtn, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "对游戏功能、消息、声音等进行设置", "Set game functions, messages, sounds, etc");
+        CreateMainMenuElement("设置", "Setting", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, settingBtn, GesturesElementControl.GEC_NONE, "对游戏功能、消息、声音等进行设置", "Set game functions, messages, sounds, etc");
        
-        int subMenu3 = CreateMainMenuElement("信标导航", "Beacon navigation", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "使用信标定位导航功能", "Use beacon positioning and navigation function");
+        int subMenu3 = CreateMainMenuElement("信标导航", "Beacon navigation", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_NONE, "使用信标定位导航功能", "Use beacon positioning and navigation function");
 
         CreateMenuElement(subMenu3,
             string.Empty,
@@ -2052,7 +2052,7 @@ public class MyWorldLayer : GameBase
                     else
                     { PlatformAdaptManage.GetInstance.PlayTextSound("未选择", "Not selected"); }
                 }
-            }, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "在编辑信标时无法手动移动角色，移动操作会以每秒20米的速度移动信标位置", "When editing a beacon, you cannot manually move the character; instead, the movement operation will shift the beacon position at a speed of 20 meters per second");
+            }, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_NONE, "在编辑信标时无法手动移动角色，移动操作会以每秒20米的速度移动信标位置", "When editing a beacon, you cannot manually move the character; instead, the movement operation will shift the beacon position at a speed of 20 meters per second");
 
         CreateMenuElement(subMenu3, "寻路至信标所在位置",
             "Navigate to the location of the beacon",
@@ -2089,7 +2089,7 @@ public class MyWorldLayer : GameBase
                         PlatformAdaptManage.GetInstance.PlayTextSound("无法寻路至信标所在位置", "Unable to navigate to the beacon location");
                     }
                 }
-            }, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "尝试自动寻路至信标所在位置", "Attempt to automatically navigate to the beacon's location");
+            }, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_NONE, "尝试自动寻路至信标所在位置", "Attempt to automatically navigate to the beacon's location");
 
         CreateMenuElement(subMenu3,
             string.Empty,
@@ -2108,7 +2108,7 @@ public class MyWorldLayer : GameBase
                     else
                     { PlatformAdaptManage.GetInstance.PlayTextSound("未选择", "Not selected"); }
                 }
-            }, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GSCT_COMMON_ELEM_CONFIRM, "启用信标后将在角色当前所在位置创建一个不断发出声音的信标", "After enabling the beacon, a beacon that continuously emits sound will be created at the current location of the character");
+            }, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_NONE, "启用信标后将在角色当前所在位置创建一个不断发出声音的信标", "After enabling the beacon, a beacon that continuously emits sound will be created at the current location of the character");
     }
 
     /// <summary>

@@ -48,6 +48,37 @@ public class NpcDialogueDataCell : table_csharp_interface
 
 public class NpcDialogueData
 {
+    /// <summary>
+    /// Feature bits in the low four bits of a dungeon NPC's Type (FubenDec.OnCreateNpc).
+    /// </summary>
+    public enum MessageLayout : byte
+    {
+        CaptionChat = 1,
+        TaskNpc = 2,
+        CommonNpc = 4,
+    }
+
+    /// <summary>
+    /// How a dungeon NPC's talk is shown (FubenDec TalkType); 0 is an ordinary dialog.
+    /// </summary>
+    public enum NpcTalkType : byte
+    {
+        VoiceQuestion = 1,
+        ClassQuestion = 2,
+        NpcVoice = 3,
+        NoClicNpcTalk = 4,
+    }
+
+    /// <summary>
+    /// State of a dungeon NPC in the server's list; 1 shows it, as MapDec reads it too.
+    /// </summary>
+    public enum NpcState : byte
+    {
+        Hide = 0,
+        Display = 1,
+        Delete = 2,
+    }
+
     private static NpcDialogueData instance;
     public static NpcDialogueData GetInstance
     {

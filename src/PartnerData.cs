@@ -88,9 +88,9 @@ public class PartnerData {
         QpDBProxy.GetInstance.ExecuteSyncQuery(string.Format("SELECT [SkillLine] FROM Partner_JY WHERE [ID] = {0}", id), delegate (string[,] dbResult, int nRows, int nColoms) {
             // The string is split again on every iteration and inside the body; the result is the
             // same each time, only the cost repeats.
-            for (int i = 0; i < dbResult[0, 0].Split(';'[0]).Length; i++)
+            for (int i = 0; i < dbResult[0, 0].Split(';').Length; i++)
             {
-                array.Add(int.Parse(dbResult[0, 0].Split(';'[0])[i]));
+                array.Add(int.Parse(dbResult[0, 0].Split(';')[i]));
             }
 
         });

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 
 using UnityEngine;
-using UnityEngine.U2D;
 using UnityEngine.UI;
 
 /// <summary>

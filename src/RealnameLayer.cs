@@ -169,7 +169,7 @@ public class RealnameLayer : GameBase
                 {
                     PlatformAdaptManage.GetInstance.PlayTextSound(tips.text, PlatformAdaptManage.E_TTS_TYPE.ETT_FIRST);
                 }
-            }, ScreenArea.Screen_PartI, null, tips, GesturesElementControl.EEC_NONE);
+            }, ScreenArea.Screen_PartI, null, tips, GesturesElementControl.GEC_NONE);
 
         // The id is kept so that changeBtn can jump into this submenu, whose children are added
         // below.
@@ -183,7 +183,7 @@ public class RealnameLayer : GameBase
             {
                 changeBtn.onClick.Invoke();
             }
-        }, ScreenArea.Screen_PartI, null, changeBtn.transform, GesturesElementControl.EEC_NONE);
+        }, ScreenArea.Screen_PartI, null, changeBtn.transform, GesturesElementControl.GEC_NONE);
         CreateMenuElement(changeMenuId, transform.Find("Bg/Input/Bg/Tips").GetComponent<Text>().text, "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, transform.Find("Bg/Input/Bg/Tips"));
         CreateMenuElement(changeMenuId, "姓名", "Name", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, nameInput);
         CreateMenuElement(changeMenuId, "身份证号", "ID Number", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, idnoInput);

@@ -204,7 +204,7 @@ public class RoleController : FootSound
 			}
 			instance.DestroyFollowPet();
 			UnityEngine.Object.Destroy(instance.gameObject);
-			AudioManager.EnableAudioListener(enable: true);
+			AudioManager.EnableAudioListener(isEnabled: true);
 			instance = null;
 			GameEnvironment.GetInstance.synMgr.EntityDict.Clear();
 		}
@@ -300,7 +300,7 @@ public class RoleController : FootSound
 	{
 		// Only one listener is active at a time: the role's own while it is enabled, the global
 		// one otherwise.
-		AudioManager.EnableAudioListener(enable: false);
+		AudioManager.EnableAudioListener(isEnabled: false);
 		GetComponent<AudioListener>().enabled = true;
 		if (followPet != null)
 		{
@@ -310,7 +310,7 @@ public class RoleController : FootSound
 
 	private void OnDisable()
 	{
-		AudioManager.EnableAudioListener(enable: true);
+		AudioManager.EnableAudioListener(isEnabled: true);
 		GetComponent<AudioListener>().enabled = false;
 		if (followPet != null)
 		{
@@ -526,7 +526,7 @@ public class RoleController : FootSound
 		{
 			Global.GetInstance.Fairyland.TraceNpcData = dest;
 			Global.GetInstance.Fairyland.TraceAction = action;
-			MyWorldLayer.GetInstance.OnHomeBtn(isTips: false);
+			MyWorldLayer.GetInstance.OnHomeBtn(forceHome: false);
 		}
 		else if (curMapId > 100 || curMapId == 11)
 		{

@@ -180,7 +180,7 @@ public class SelectToolLayer : GameBase
 
                 Destroy(gameObject);
             }
-        }, toolList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT, buttonUIWrapContent: toolListUIWrapContent);
+        }, toolList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT, UIObject: toolListUIWrapContent);
 
         JumpToLayer(UiListIndex, -1, ScreenArea.Screen_PartI);
     }

@@ -43,7 +43,7 @@ public class SetPasswordLayer : GameBase
         // A code can only be requested once a phone number has been entered.
         if (string.IsNullOrEmpty(input3.text))
         {
-            GameBase.Msg(str: "手机号不能为空", str_English: "Phone number cannot be empty", true);
+            GameBase.Msg(text: "手机号不能为空", entext: "Phone number cannot be empty", true);
             return;
         }
         UserLoginEnc.GetSmsVerificationCode(input3.text);
@@ -58,19 +58,19 @@ public class SetPasswordLayer : GameBase
         // message.
         if (input1.text != input2.text)
         {
-            GameBase.Msg(str: "两次输入密码不一致", str_English: "Passwords do not match", true);
+            GameBase.Msg(text: "两次输入密码不一致", entext: "Passwords do not match", true);
             return;
         }
         if (input1.text == "")
         {
-            GameBase.Msg(str: "密码不能为空", str_English: "Password cannot be empty", true);
+            GameBase.Msg(text: "密码不能为空", entext: "Password cannot be empty", true);
             return;
         }
         // The phone is optional: with no phone the code is not required; with a phone the code
         // must be filled in.
         if ("" != input3.text && input4.text == "")//有手机号没验证码
         {
-            GameBase.Msg(str: "验证码不能为空", str_English: "Verification code cannot be empty", true);
+            GameBase.Msg(text: "验证码不能为空", entext: "Verification code cannot be empty", true);
             return;
         }
         // Only the encrypted password is passed on; the phone and code are sent as typed.
@@ -79,13 +79,13 @@ public class SetPasswordLayer : GameBase
     public override void AddComponentTts()
     {
         // The tip is the first spoken element, and SetCurrentSound(0, 0) focuses it.
-        CreateMainMenuElement(tip.text, "", GesturesActionType.AT_SOUNDTEXT, buttonText: tip);
-        CreateMainMenuElement("密码", "Password", GesturesActionType.AT_SOUNDTEXT, buttonText: input1);
-        CreateMainMenuElement("重复密码", "Repeat Password", GesturesActionType.AT_SOUNDTEXT, buttonText: input2);
-        CreateMainMenuElement("输入手机号", "Enter Phone Number", GesturesActionType.AT_SOUNDTEXT, buttonText: input3);
-        CreateMainMenuElement("获取验证码", "Get Verification Code", GesturesActionType.AT_SOUNDTEXT, buttonText: gbkBtn);
-        CreateMainMenuElement("输入验证码", "Enter Verification Code", GesturesActionType.AT_SOUNDTEXT, buttonText: input4);
-        CreateMainMenuElement("确定", "Confirm", GesturesActionType.AT_SOUNDTEXT, buttonText: sureBtn);
+        CreateMainMenuElement(tip.text, "", GesturesActionType.AT_SOUNDTEXT, UIObject: tip);
+        CreateMainMenuElement("密码", "Password", GesturesActionType.AT_SOUNDTEXT, UIObject: input1);
+        CreateMainMenuElement("重复密码", "Repeat Password", GesturesActionType.AT_SOUNDTEXT, UIObject: input2);
+        CreateMainMenuElement("输入手机号", "Enter Phone Number", GesturesActionType.AT_SOUNDTEXT, UIObject: input3);
+        CreateMainMenuElement("获取验证码", "Get Verification Code", GesturesActionType.AT_SOUNDTEXT, UIObject: gbkBtn);
+        CreateMainMenuElement("输入验证码", "Enter Verification Code", GesturesActionType.AT_SOUNDTEXT, UIObject: input4);
+        CreateMainMenuElement("确定", "Confirm", GesturesActionType.AT_SOUNDTEXT, UIObject: sureBtn);
         SetCurrentSound(0, 0);
     }
     public override void FingerDown(int nFingerClick, int nID)

@@ -38,12 +38,12 @@ public class SetPasswordWechatLayer : GameBase
     {
         if (input1.text != input2.text)
         {
-            GameBase.Msg(str: "两次输入密码不一致", str_English: "The entered passwords do not match", true);
+            GameBase.Msg(text: "两次输入密码不一致", entext: "The entered passwords do not match", true);
             return;
         }
         if (input1.text == "")
         {
-            GameBase.Msg(str: "密码不能为空", str_English: "Password cannot be empty", true);
+            GameBase.Msg(text: "密码不能为空", entext: "Password cannot be empty", true);
             return;
         }
         StartCoroutine(WeixinModifyLoginPwd());
@@ -71,7 +71,7 @@ public class SetPasswordWechatLayer : GameBase
         // Any transport error is reported as a connection failure, and the body is not parsed.
         if (req.error != null)
         {
-            GameBase.Msg(str: "网络连接失败", str_English: "Network connection failed", true);
+            GameBase.Msg(text: "网络连接失败", entext: "Network connection failed", true);
         }
         else
         {
@@ -80,14 +80,14 @@ public class SetPasswordWechatLayer : GameBase
            JsRegisterRet js= JsonUtility.FromJson<JsRegisterRet>(req.text);
             if (js.issucceed)
             {
-                GameBase.Msg(str: "设置登录密码成功", str_English: "Login password set successfully", true);
+                GameBase.Msg(text: "设置登录密码成功", entext: "Login password set successfully", true);
                 // The layer is destroyed only on success; on failure it stays open so the player
                 // can retry.
                 Destroy(gameObject);
             }
             else
             {
-                GameBase.Msg(str: "设置登录密码失败，" + js.error, str_English: "Failed to set login password, " + js.error, true);
+                GameBase.Msg(text: "设置登录密码失败，" + js.error, entext: "Failed to set login password, " + js.error, true);
             }
         }
 
@@ -95,10 +95,10 @@ public class SetPasswordWechatLayer : GameBase
     }
     public override void AddComponentTts()
     {
-        CreateMainMenuElement(tip.text, "", GesturesActionType.AT_SOUNDTEXT, buttonText: tip);
-        CreateMainMenuElement("登录密码", "Login Password", GesturesActionType.AT_SOUNDTEXT, buttonText: input1);
-        CreateMainMenuElement("重复登录密码", "Repeat Login Password", GesturesActionType.AT_SOUNDTEXT, buttonText: input2);
-        CreateMainMenuElement("确定", "Confirm", GesturesActionType.AT_SOUNDTEXT, buttonText: sureBtn);
+        CreateMainMenuElement(tip.text, "", GesturesActionType.AT_SOUNDTEXT, UIObject: tip);
+        CreateMainMenuElement("登录密码", "Login Password", GesturesActionType.AT_SOUNDTEXT, UIObject: input1);
+        CreateMainMenuElement("重复登录密码", "Repeat Login Password", GesturesActionType.AT_SOUNDTEXT, UIObject: input2);
+        CreateMainMenuElement("确定", "Confirm", GesturesActionType.AT_SOUNDTEXT, UIObject: sureBtn);
         SetCurrentSound(0, 0);
     }
     public override void FingerDown(int nFingerClick, int nID)

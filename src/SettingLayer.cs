@@ -987,7 +987,7 @@ public class SettingLayer : GameBase {
                    }
                },
                 ScreenArea.Screen_PartI,
-                null, functionToggle.GetComponent<Image>(), GesturesElementControl.Control_NotClick, "对游戏操作方式的设定","Settings for game operation mode");
+                null, functionToggle.GetComponent<Image>(), GesturesElementControl.GEC_NONE, "对游戏操作方式的设定","Settings for game operation mode");
 
         msgMenuId = CreateMainMenuElement("消息设置", "Message Settings", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
@@ -998,7 +998,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, msgToggle.transform.GetComponent<Image>(), GesturesElementControl.Control_NotClick, "信息功能设定","Message function settings");
+            null, msgToggle.transform.GetComponent<Image>(), GesturesElementControl.GEC_NONE, "信息功能设定","Message function settings");
 
         audioMenuId = CreateMainMenuElement("声音设置", "Sound Settings", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
@@ -1009,7 +1009,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, audioToggle.transform.GetComponent<Image>(), GesturesElementControl.Control_NotClick, "对游戏音乐，音效，语音的设定", "Settings for game music, sound effects, and voice");
+            null, audioToggle.transform.GetComponent<Image>(), GesturesElementControl.GEC_NONE, "对游戏音乐，音效，语音的设定", "Settings for game music, sound effects, and voice");
 
         graphMenuId = CreateMainMenuElement("图像设置", "Graphics Settings", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
@@ -1020,7 +1020,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, graphToggle.transform.GetComponent<Image>(), GesturesElementControl.Control_NotClick, "对游戏内渲染图像的设定", "Settings for in-game graphics rendering");
+            null, graphToggle.transform.GetComponent<Image>(), GesturesElementControl.GEC_NONE, "对游戏内渲染图像的设定", "Settings for in-game graphics rendering");
 
 
 
@@ -1033,7 +1033,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, SecurityButton, GesturesElementControl.Control_NotClick);
+            null, SecurityButton, GesturesElementControl.GEC_NONE);
 
         CreateMainMenuElement("凌云文集", "Lingyun Collection", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
@@ -1044,7 +1044,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, wenjiButton, GesturesElementControl.Control_NotClick, "凌云玩家写的优秀文章合集", "Collection of excellent articles by Lingyun players");
+            null, wenjiButton, GesturesElementControl.GEC_NONE, "凌云玩家写的优秀文章合集", "Collection of excellent articles by Lingyun players");
 
         CreateMainMenuElement("公告", "Notice", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
@@ -1055,7 +1055,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, noticeButton, GesturesElementControl.Control_NotClick, "游戏内最新的玩法及活动说明", "Latest gameplay and event descriptions");
+            null, noticeButton, GesturesElementControl.GEC_NONE, "游戏内最新的玩法及活动说明", "Latest gameplay and event descriptions");
 
         helpid = CreateMainMenuElement("帮助", "Help", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
@@ -1082,7 +1082,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, helpButton, GesturesElementControl.Control_NotClick, "帮助玩家更深入的理解游戏操作以及玩法", "Help players understand game operations and gameplay");
+            null, helpButton, GesturesElementControl.GEC_NONE, "帮助玩家更深入的理解游戏操作以及玩法", "Help players understand game operations and gameplay");
 
 
         CreateMainMenuElement("战斗记录", "Battle Record", GesturesActionType.AT_CALLBACKTEXT,
@@ -1094,7 +1094,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, battleRemButton, GesturesElementControl.Control_NotClick, "查看玩家进行战斗次数以及回顾战斗信息", "View battle count and review battle info");
+            null, battleRemButton, GesturesElementControl.GEC_NONE, "查看玩家进行战斗次数以及回顾战斗信息", "View battle count and review battle info");
 
 #if (!UNITY_ANDROID && !UNITY_IOS) || UNITY_EDITOR
         CreateMainMenuElement("查看延时", "Check Delay", GesturesActionType.AT_CALLBACKTEXT,
@@ -1106,7 +1106,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, viewDelayButton, GesturesElementControl.Control_NotClick, "查看当前网络延时", "Check current network delay");
+            null, viewDelayButton, GesturesElementControl.GEC_NONE, "查看当前网络延时", "Check current network delay");
 #endif
             CreateMainMenuElement("意见反馈", "Feedback", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
@@ -1128,7 +1128,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, feedbackButton, GesturesElementControl.Control_NotClick, "反馈对游戏的意见或建议给客服", "Send feedback or suggestions to customer service");
+            null, feedbackButton, GesturesElementControl.GEC_NONE, "反馈对游戏的意见或建议给客服", "Send feedback or suggestions to customer service");
 
         CreateMainMenuElement("注销登录", "Log Out", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
@@ -1139,32 +1139,32 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, quitButton, GesturesElementControl.Control_NotClick, "返回登录游戏界面", "Return to login screen");
+            null, quitButton, GesturesElementControl.GEC_NONE, "返回登录游戏界面", "Return to login screen");
 
         CreateMainMenuElement("退出游戏", "Quit Game", GesturesActionType.AT_SOUNDTEXT,
             null,
             ScreenArea.Screen_PartI,
-            null, quitGameButton, GesturesElementControl.Control_NotClick);
+            null, quitGameButton, GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(functionMenuId, "宠物跟随", "Pet Follow", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, petFollowToggle, GesturesElementControl.Control_NotClick, "宠物出战时跟随自己", "Pet follows you when active");
+            null, petFollowToggle, GesturesElementControl.GEC_NONE, "宠物出战时跟随自己", "Pet follows you when active");
 
         CreateMenuElement(functionMenuId, "朗读坐标", "Read Coordinates", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, speakPosToggle, GesturesElementControl.Control_NotClick, "停下时朗读角色当前所在坐标", "Read current coordinates when stopped");
+            null, speakPosToggle, GesturesElementControl.GEC_NONE, "停下时朗读角色当前所在坐标", "Read current coordinates when stopped");
 
         CreateMenuElement(functionMenuId, "朗读方向", "Read Direction", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, speakDirToggle, GesturesElementControl.Control_NotClick, "转向时朗读角色面朝方位", "Read facing direction when turning");
+            null, speakDirToggle, GesturesElementControl.GEC_NONE, "转向时朗读角色面朝方位", "Read facing direction when turning");
 
         CreateMenuElement(functionMenuId, "朗读前方", "Read Forward", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, speakForwardToggle, GesturesElementControl.Control_NotClick, "转向完朗读前方信息", "Read info ahead after turning");
+            null, speakForwardToggle, GesturesElementControl.GEC_NONE, "转向完朗读前方信息", "Read info ahead after turning");
 
         CreateMenuElement(functionMenuId, "自动朗读区域", "Auto Read Region", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, speakRegionToggle, GesturesElementControl.Control_NotClick, "跨区域时自动朗读区域", "Auto read region when crossing regions");
+            null, speakRegionToggle, GesturesElementControl.GEC_NONE, "跨区域时自动朗读区域", "Auto read region when crossing regions");
 
         CreateMenuElement(functionMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
@@ -1232,159 +1232,159 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, hidePlayerButton.transform, GesturesElementControl.Control_NotClick, "不显示周围玩家，可节省性能, 屏蔽周围玩家无法跟随，适合网络不好时使用","Hide surrounding players to save performance, unable to follow, suitable for bad network");
+            null, hidePlayerButton.transform, GesturesElementControl.GEC_NONE, "不显示周围玩家，可节省性能, 屏蔽周围玩家无法跟随，适合网络不好时使用","Hide surrounding players to save performance, unable to follow, suitable for bad network");
 
         CreateMenuElement(functionMenuId, "锁定方向", "Lock Direction", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, lockDirToggle, GesturesElementControl.Control_NotClick, "锁定为八个方向", "Lock to eight directions");
+            null, lockDirToggle, GesturesElementControl.GEC_NONE, "锁定为八个方向", "Lock to eight directions");
 
         CreateMenuElement(functionMenuId, "禁止横行与后退", "Disable Strafing/Backing", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, onlyMoveForwardToggle, GesturesElementControl.Control_NotClick, "只能向前移动，左右后都为转向", "Only move forward, left/right/back turn");
+            null, onlyMoveForwardToggle, GesturesElementControl.GEC_NONE, "只能向前移动，左右后都为转向", "Only move forward, left/right/back turn");
 
         CreateMenuElement(functionMenuId, "朗读消息发送时间", "Read Message Time", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, speakTimeToggle, GesturesElementControl.Control_NotClick, "查看聊天消息记录时朗读消息发送时间", "Read time when viewing chat history");
+            null, speakTimeToggle, GesturesElementControl.GEC_NONE, "查看聊天消息记录时朗读消息发送时间", "Read time when viewing chat history");
 
         CreateMenuElement(functionMenuId, "自动朗读焦点详情", "Auto Read Focus Detail", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, detailTtsToggle, GesturesElementControl.Control_NotClick, "开启后将在朗读焦点后紧跟着朗读焦点详情", "Read details immediately after focus");
+            null, detailTtsToggle, GesturesElementControl.GEC_NONE, "开启后将在朗读焦点后紧跟着朗读焦点详情", "Read details immediately after focus");
         CreateMenuElement(functionMenuId, "自动朗读战斗伤害", "Auto Read Battle Damage", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, battleDamageTtsToggle, GesturesElementControl.Control_NotClick, "开启后将在朗读战斗中的伤害", "Read damage during battle");
+            null, battleDamageTtsToggle, GesturesElementControl.GEC_NONE, "开启后将在朗读战斗中的伤害", "Read damage during battle");
         CreateMenuElement(functionMenuId, "屏蔽高级坐骑出场音效", "Mute Mount Effect", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, banMountEffectToggle, GesturesElementControl.Control_NotClick, "开启后屏蔽高级坐骑的出场音效", "Mute entrance sound of high-level mounts");
+            null, banMountEffectToggle, GesturesElementControl.GEC_NONE, "开启后屏蔽高级坐骑的出场音效", "Mute entrance sound of high-level mounts");
         CreateMenuElement(functionMenuId, "技能方案", "Skill Plan", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, skillPlanButton, GesturesElementControl.Control_NotClick, "开启技能方案界面", "Open skill plan interface");
+            null, skillPlanButton, GesturesElementControl.GEC_NONE, "开启技能方案界面", "Open skill plan interface");
         CreateMenuElement(functionMenuId, "战斗自动模式", "Battle Auto Mode", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, autoSkillToggle, GesturesElementControl.Control_NotClick, "设置战斗中的自动模式或手动模式", "Set auto or manual mode in battle");
+            null, autoSkillToggle, GesturesElementControl.GEC_NONE, "设置战斗中的自动模式或手动模式", "Set auto or manual mode in battle");
         CreateMenuElement(functionMenuId, "战斗自动喊话", "Battle Auto Speak", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, autoSpeakToggle, GesturesElementControl.Control_NotClick, "设置战斗中进行某些操作时自动在队伍聊天频道喊话", "Auto speak in team channel on specific actions in battle");
+            null, autoSpeakToggle, GesturesElementControl.GEC_NONE, "设置战斗中进行某些操作时自动在队伍聊天频道喊话", "Auto speak in team channel on specific actions in battle");
         
         CreateMenuElement(functionMenuId, "群体攻击中音效叠加播放", "Superimposed playback of hit sounds in multi-attack", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, multiTargetSoundToggle, GesturesElementControl.Control_NotClick);
+            null, multiTargetSoundToggle, GesturesElementControl.GEC_NONE);
         CreateMenuElement(functionMenuId, "战斗展示宠物伙伴原始名称", "Show real name of pet and partner in battle", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, showRealNameToggle, GesturesElementControl.Control_NotClick);
+            null, showRealNameToggle, GesturesElementControl.GEC_NONE);
         CreateMenuElement(functionMenuId, "战斗展示状态详细描述", "Show buff detail descriptions in battle", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, showBuffDesToggle, GesturesElementControl.Control_NotClick);
+            null, showBuffDesToggle, GesturesElementControl.GEC_NONE);
 
         int messageTips = CreateMenuElement(msgMenuId, "聊天消息音效提示设置", "Chat Sound Alert Settings", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, transform.Find("Bg/MessageLayer/Title1"), GesturesElementControl.Control_NotClick);
+            null, transform.Find("Bg/MessageLayer/Title1"), GesturesElementControl.GEC_NONE);
         int messageIntroduction = CreateMenuElement(msgMenuId, "聊天文本消息自动朗读设置", "Chat Text Auto-Read Settings", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, transform.Find("Bg/MessageLayer/Title2"), GesturesElementControl.Control_NotClick);
+            null, transform.Find("Bg/MessageLayer/Title2"), GesturesElementControl.GEC_NONE);
         int messageVoice = CreateMenuElement(msgMenuId, "聊天语音消息自动播放设置", "Chat Voice Auto-Play Settings", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, transform.Find("Bg/MessageLayer/Title3"), GesturesElementControl.Control_NotClick);
+            null, transform.Find("Bg/MessageLayer/Title3"), GesturesElementControl.GEC_NONE);
         CreateMenuElement(msgMenuId, "减少公聊频道消息记录数量", "Reduce Public Chat History", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, subMsgCountToggle, GesturesElementControl.Control_NotClick);
+            null, subMsgCountToggle, GesturesElementControl.GEC_NONE);
         CreateMenuElement(msgMenuId, "有人申请入队时询问", "Ask on Team Application", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, teamApplyAskToggle, GesturesElementControl.Control_NotClick);
+            null, teamApplyAskToggle, GesturesElementControl.GEC_NONE);
         CreateMenuElement(msgMenuId, "启用文本替换", "Enable Text Replacement", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, textReplacementToggle, GesturesElementControl.Control_NotClick);
+            null, textReplacementToggle, GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(messageTips, "队伍频道", "Team Channel", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, teamTipsToggle, GesturesElementControl.Control_NotClick);
+            null, teamTipsToggle, GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(messageTips, "帮派频道", "Faction Channel", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, factionTipsToggle, GesturesElementControl.Control_NotClick);
+            null, factionTipsToggle, GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(messageTips, "世界频道", "World Channel", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, worldTipsToggle, GesturesElementControl.Control_NotClick);
+            null, worldTipsToggle, GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(messageTips, "跨服频道", "Cross-server Channel", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, mapTipsToggle, GesturesElementControl.Control_NotClick);
+            null, mapTipsToggle, GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(messageIntroduction, "私聊频道", "Private Channel", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, privateSpeakToggle, GesturesElementControl.Control_NotClick);
+            null, privateSpeakToggle, GesturesElementControl.GEC_NONE);
         CreateMenuElement(messageIntroduction, "队伍频道", "Team Channel", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, teamSpeakToggle, GesturesElementControl.Control_NotClick);
+            null, teamSpeakToggle, GesturesElementControl.GEC_NONE);
         CreateMenuElement(messageIntroduction, "帮派频道", "Faction Channel", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, factionSpeakToggle, GesturesElementControl.Control_NotClick);
+            null, factionSpeakToggle, GesturesElementControl.GEC_NONE);
         CreateMenuElement(messageIntroduction, "世界频道", "World Channel", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, worldSpeakToggle, GesturesElementControl.Control_NotClick);
+            null, worldSpeakToggle, GesturesElementControl.GEC_NONE);
         CreateMenuElement(messageIntroduction, "跨服频道", "Cross-server Channel", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, mapSpeakToggle, GesturesElementControl.Control_NotClick);
+            null, mapSpeakToggle, GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(messageVoice, "私聊频道", "Private Channel", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, privatePlayToggle, GesturesElementControl.Control_NotClick);
+            null, privatePlayToggle, GesturesElementControl.GEC_NONE);
         CreateMenuElement(messageVoice, "队伍频道", "Team Channel", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, teamPlayToggle, GesturesElementControl.Control_NotClick);
+            null, teamPlayToggle, GesturesElementControl.GEC_NONE);
         CreateMenuElement(messageVoice, "帮派频道", "Faction Channel", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, factionPlayToggle, GesturesElementControl.Control_NotClick);
+            null, factionPlayToggle, GesturesElementControl.GEC_NONE);
         CreateMenuElement(messageVoice, "世界频道", "World Channel", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, worldPlayToggle, GesturesElementControl.Control_NotClick);
+            null, worldPlayToggle, GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(messageVoice, "跨服频道", "Cross-server Channel", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, mapPlayToggle, GesturesElementControl.Control_NotClick);
+            null, mapPlayToggle, GesturesElementControl.GEC_NONE);
 
         musicMenuId = CreateMenuElement(audioMenuId, "音乐音量", "Music Volume", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, musicSlider, GesturesElementControl.Control_NotClick);
+            null, musicSlider, GesturesElementControl.GEC_NONE);
         soundMenuId = CreateMenuElement(audioMenuId, "音效音量", "Sound Volume", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, soundSlider, GesturesElementControl.Control_NotClick);
+            null, soundSlider, GesturesElementControl.GEC_NONE);
 
         voiceMenuId = CreateMenuElement(audioMenuId, "语音音量", "Voice Volume", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, voiceSlider, GesturesElementControl.Control_NotClick);
+            null, voiceSlider, GesturesElementControl.GEC_NONE);
 
         voiceMsgMenuId = CreateMenuElement(audioMenuId, "语音消息音量", "Voice Msg Volume", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, voiceMsgSlider, GesturesElementControl.Control_NotClick);
+            null, voiceMsgSlider, GesturesElementControl.GEC_NONE);
         CreateMenuElement(audioMenuId, "静音", "Mute", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, muteAll, GesturesElementControl.Control_NotClick);
+            null, muteAll, GesturesElementControl.GEC_NONE);
         int ttsMenuId = CreateMenuElement(audioMenuId, "音频输出选择", "Audio Output Selection", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, transform.Find("Bg/AudioLayer/audioMode"), GesturesElementControl.Control_NotClick);
+            null, transform.Find("Bg/AudioLayer/audioMode"), GesturesElementControl.GEC_NONE);
 
 
         CreateMenuElement(audioMenuId, "高清实时语音", "HD Real-time Voice", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, highQualityRealVoice, GesturesElementControl.Control_NotClick, "实时语音更好的音质，当然也更耗流量", "Better quality real-time voice, consumes more data");
+            null, highQualityRealVoice, GesturesElementControl.GEC_NONE, "实时语音更好的音质，当然也更耗流量", "Better quality real-time voice, consumes more data");
 
         CreateMenuElement(audioMenuId, "自定义背景音乐", "Custom BGM", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, customBgm, GesturesElementControl.Control_NotClick, "读取自定义背景音乐目录中的声音文件作为背景音乐", "Load files from custom BGM directory as background music");
+            null, customBgm, GesturesElementControl.GEC_NONE, "读取自定义背景音乐目录中的声音文件作为背景音乐", "Load files from custom BGM directory as background music");
 
 
         CreateMenuElement(audioMenuId, "窗口未激活时静音", "Mute when inactive", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, mute, GesturesElementControl.Control_NotClick);
+            null, mute, GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(audioMenuId, "窗口未激活时降低音量", "Reduce volume when inactive", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, volumeDown, GesturesElementControl.Control_NotClick);
+            null, volumeDown, GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(audioMenuId, "TTS朗读设置", "TTS Settings", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, ttsButton, GesturesElementControl.Control_NotClick, "设置tts音库、音高、语速、音调等", "Set TTS voice, pitch, speed, etc.");
+            null, ttsButton, GesturesElementControl.GEC_NONE, "设置tts音库、音高、语速、音调等", "Set TTS voice, pitch, speed, etc.");
 
         CreateMenuElement(musicMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
@@ -1394,7 +1394,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, musicSlider.transform.Find("Handle Slide Area/Handle"), GesturesElementControl.Control_NotClick);
+            null, musicSlider.transform.Find("Handle Slide Area/Handle"), GesturesElementControl.GEC_NONE);
         CreateMenuElement(soundMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
@@ -1403,7 +1403,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, soundSlider.transform.Find("Handle Slide Area/Handle"), GesturesElementControl.Control_NotClick);
+            null, soundSlider.transform.Find("Handle Slide Area/Handle"), GesturesElementControl.GEC_NONE);
         CreateMenuElement(voiceMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
@@ -1412,7 +1412,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, voiceSlider.transform.Find("Handle Slide Area/Handle"), GesturesElementControl.Control_NotClick);
+            null, voiceSlider.transform.Find("Handle Slide Area/Handle"), GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(voiceMsgMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
@@ -1422,7 +1422,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, voiceMsgSlider.transform.Find("Handle Slide Area/Handle"), GesturesElementControl.Control_NotClick);
+            null, voiceMsgSlider.transform.Find("Handle Slide Area/Handle"), GesturesElementControl.GEC_NONE);
         SetCurrentSound(musicMenuId, 0, ScreenArea.Screen_PartI);
         SetCurrentSound(soundMenuId, 0, ScreenArea.Screen_PartI);
         SetCurrentSound(voiceMenuId, 0, ScreenArea.Screen_PartI);
@@ -1438,7 +1438,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, steroToggle, GesturesElementControl.Control_NotClick);
+            null, steroToggle, GesturesElementControl.GEC_NONE);
         CreateMenuElement(ttsMenuId, "5.1声道", "5.1 Surround", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
@@ -1448,7 +1448,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, fivepointoneToggle, GesturesElementControl.Control_NotClick);
+            null, fivepointoneToggle, GesturesElementControl.GEC_NONE);
         CreateMenuElement(ttsMenuId, "DTS环绕声", "DTS Surround", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
@@ -1458,7 +1458,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, dtsToggle, GesturesElementControl.Control_NotClick);
+            null, dtsToggle, GesturesElementControl.GEC_NONE);
         CreateMenuElement(ttsMenuId, "单声道", "Mono", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
@@ -1468,23 +1468,23 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, monoToggle, GesturesElementControl.Control_NotClick);
+            null, monoToggle, GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(graphMenuId, "显示图像", "Show Graphics", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, showGraphToggle, GesturesElementControl.Control_NotClick);
+            null, showGraphToggle, GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(graphMenuId, "远镜头", "Far Camera", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, farCameraToggle, GesturesElementControl.Control_NotClick);
+            null, farCameraToggle, GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(graphMenuId, "全屏显示", "Full Screen", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, fullScreenToggle, GesturesElementControl.Control_NotClick);
+            null, fullScreenToggle, GesturesElementControl.GEC_NONE);
 
         int qualityId = CreateMenuElement(graphMenuId, "画面质量选择", "Quality Selection", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, transform.Find("Bg/GraphLayer/quality"), GesturesElementControl.Control_NotClick);
+            null, transform.Find("Bg/GraphLayer/quality"), GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(qualityId, "高画质", "High Quality", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
@@ -1495,7 +1495,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, highGraph, GesturesElementControl.Control_NotClick);
+            null, highGraph, GesturesElementControl.GEC_NONE);
         CreateMenuElement(qualityId, "中画质", "Medium Quality", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
@@ -1505,7 +1505,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, middleGraph, GesturesElementControl.Control_NotClick);
+            null, middleGraph, GesturesElementControl.GEC_NONE);
         CreateMenuElement(qualityId, "低画质", "Low Quality", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
@@ -1515,10 +1515,10 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, lowGraph, GesturesElementControl.Control_NotClick);
+            null, lowGraph, GesturesElementControl.GEC_NONE);
         int resolutionId = CreateMenuElement(graphMenuId, "分辨率选择", "Resolution Selection", GesturesActionType.AT_SOUNDTEXT,
             null, ScreenArea.Screen_PartI,
-            null, transform.Find("Bg/GraphLayer/resolution"), GesturesElementControl.Control_NotClick);
+            null, transform.Find("Bg/GraphLayer/resolution"), GesturesElementControl.GEC_NONE);
 
         CreateMenuElement(resolutionId, "1280*720", "", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
@@ -1529,7 +1529,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, resolutionToggle_1280_720, GesturesElementControl.Control_NotClick);
+            null, resolutionToggle_1280_720, GesturesElementControl.GEC_NONE);
         CreateMenuElement(resolutionId, "1120*630", "", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
@@ -1539,7 +1539,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, resolutionToggle_1120_630, GesturesElementControl.Control_NotClick);
+            null, resolutionToggle_1120_630, GesturesElementControl.GEC_NONE);
         CreateMenuElement(resolutionId, "960*540", "", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb) {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
@@ -1549,7 +1549,7 @@ public class SettingLayer : GameBase {
                 }
             },
             ScreenArea.Screen_PartI,
-            null, resolutionToggle_960_540, GesturesElementControl.Control_NotClick);
+            null, resolutionToggle_960_540, GesturesElementControl.GEC_NONE);
         MyWorldLayer.GetInstance.AddTtsId("帮助", helpid);
         JumpToLayer(0, 0, ScreenArea.Screen_PartI);
     }

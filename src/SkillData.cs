@@ -9,6 +9,16 @@ using UnityEngine;
 /// </summary>
 public class SkillData
 {
+    /// <summary>
+    /// Target group of a skill (GetTargetType): the caster, its own side, the enemy side.
+    /// </summary>
+    public enum SkillTarget : byte
+    {
+        STSelf = 0,
+        STOwn = 1,
+        STEnemy = 2,
+    }
+
     private SkillData()
     {
     }

@@ -505,7 +505,7 @@ public class SkillPlanLayer : GameBase
         CreateMenuElement(skillMenuID_, "清空",
                         "Clear", GesturesActionType.AT_CALLBACKTEXT, null, ScreenArea.Screen_PartI, 
                         null,
-                        transform.Find("Bg/ClearBtn").GetComponent<Button>(), GesturesElementControl.GEC_DEFAULT,
+                        transform.Find("Bg/ClearBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE,
                         "清空当前方案", "Clear current plan");
 
         skillListMenuID = CreateMainDynamicElement("技能列表", "Skill List", (param) =>

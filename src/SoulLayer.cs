@@ -745,10 +745,10 @@ public class SoulLayer : GameBase {
                 //通过子类菜单直接跳过当前大类菜单
                 JumpToLayer(part2DetailMenuId, -1, ScreenArea.Screen_PartI);
             }
-        }, ScreenArea.Screen_PartI, child: transform.Find("Bg/Left/Soul"));
+        }, ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/Left/Soul"));
         // This is a hidden holder for the slot submenu. The left and right skip gesture passes
         // over it as a top-level item.
-        part2DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, child: null, levelGestures: GesturesElementControl.GEC_LR_SKIP);
+        part2DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, UIObject: null, ctrl: GesturesElementControl.GEC_LR_SKIP);
 
         //增加命魂格栏子菜单
         Transform soul = transform.Find("Bg/Left/Soul");
@@ -788,19 +788,19 @@ public class SoulLayer : GameBase {
                         UpdateMountText();
                     }
                 }
-            }, ScreenArea.Screen_PartI, child: soulGrid);
+            }, ScreenArea.Screen_PartI, UIObject: soulGrid);
         }
 
         // 播报角色数值    
 
-        CreateMainMenuElement("", "", GesturesActionType.AT_STATUS, (ref GesturesCb cb) => {
+        CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText) {
                 cb.SoundString = string.Format("剩余命魂结晶{0}、分解命魂可获得命魂结晶", Global.GetInstance.Fairyland.SoulEnergy);
                 if (PlatformAdaptManage.GetInstance.UseEnglish) {
                     cb.SoundString = string.Format("Remaining Soul Crystals {0}, Decompose souls to get more", Global.GetInstance.Fairyland.SoulEnergy);
                 }
             }
-        }, ScreenArea.Screen_PartI, child: transform.Find("Bg/Left/SoulEnergyBg"));
+        }, ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/Left/SoulEnergyBg"));
 
         //动态加载配置表,创建背包命魂菜单表
         part2MenuId = CreateMainDynamicElement("命魂道具栏", "Soul Item List", (DGCallbackParams param) => {
@@ -839,13 +839,13 @@ public class SoulLayer : GameBase {
                 //通过子类菜单直接跳过当前大类菜单
                 JumpToLayer(part1DetailMenuId, -1, ScreenArea.Screen_PartI);
             }
-        }, bagList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, child: transform.Find("Bg/Right/SoulItemList/Viewport").GetComponent<UIWarpContent>());
+        }, bagList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, UIObject: transform.Find("Bg/Right/SoulItemList/Viewport").GetComponent<UIWarpContent>());
 
         //合成局命魂菜单
-        CreateMainMenuElement("合成", "Synthesize", GesturesActionType.AT_CALLBACKTEXT, child: transform.Find("Bg/Right/SynthesizeBtn").GetComponent<Button>());
+        CreateMainMenuElement("合成", "Synthesize", GesturesActionType.AT_CALLBACKTEXT, UIObject: transform.Find("Bg/Right/SynthesizeBtn").GetComponent<Button>());
 
         //增加卸下/装备方法子菜单
-        part1DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, child: null, levelGestures: GesturesElementControl.GEC_LR_SKIP);
+        part1DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, UIObject: null, ctrl: GesturesElementControl.GEC_LR_SKIP);
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText) {
                 string soundText = transform.Find("Bg/Right/MountBtn/Text").GetComponent<Text>().text;
@@ -862,7 +862,7 @@ public class SoulLayer : GameBase {
                 //返回时跳回命魂栏
                 JumpToLayer(part2MenuId, GetCurrentSound(part2MenuId), ScreenArea.Screen_PartI);
             }
-        }, ScreenArea.Screen_PartI, child: transform.Find("Bg/Right/MountBtn").GetComponent<Button>());
+        }, ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/Right/MountBtn").GetComponent<Button>());
 
         //创建分解子菜单
         CreateMenuElement(part1DetailMenuId, "分解", "Decompose", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
@@ -874,12 +874,12 @@ public class SoulLayer : GameBase {
                 //返回时跳回命魂栏
                 JumpToLayer(part2MenuId, GetCurrentSound(part2MenuId), ScreenArea.Screen_PartI);
             }
-        }, ScreenArea.Screen_PartI, child: transform.Find("Bg/Right/DecomposeBtn").GetComponent<Button>());
+        }, ScreenArea.Screen_PartI, UIObject: transform.Find("Bg/Right/DecomposeBtn").GetComponent<Button>());
 
         //转换局菜单
-        CreateMainMenuElement("五行转换", "Elemental Conversion", GesturesActionType.AT_SOUNDTEXT, child: transform.Find("Bg/Right/TransBtn").GetComponent<Button>());
+        CreateMainMenuElement("五行转换", "Elemental Conversion", GesturesActionType.AT_SOUNDTEXT, UIObject: transform.Find("Bg/Right/TransBtn").GetComponent<Button>());
 
         //图鉴菜单
-        CreateMainMenuElement("图鉴", "Handbook", GesturesActionType.AT_SOUNDTEXT, child: transform.Find("Bg/Right/HandbookBtn").GetComponent<Button>());
+        CreateMainMenuElement("图鉴", "Handbook", GesturesActionType.AT_SOUNDTEXT, UIObject: transform.Find("Bg/Right/HandbookBtn").GetComponent<Button>());
     }
 }

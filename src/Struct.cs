@@ -1545,9 +1545,16 @@ public class GangBattleTable
     public string bName;
     public ushort bScore;
     /// <summary>
-    /// 0 未知 1 A帮获胜，2 B帮获胜
+    /// 0 未知 1 A帮获胜，2 B帮获胜，3 平局
     /// </summary>
     public byte result;
+
+    public enum Result : byte
+    {
+        aWin = 1,
+        bWin = 2,
+        Tie = 3,
+    }
 }
 /// <summary>
 /// 帮派灵兽房

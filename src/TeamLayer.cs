@@ -982,8 +982,8 @@ public class TeamLayer : GameBase
                 }
             }
         }, teamMemberList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, null, null, transform.Find("Bg/Left/ScrollView/Viewport").GetComponent<UIWarpContent>());
-        CreateMainMenuElement("加入队伍语音聊天", "Join Team Voice Chat", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, teamVoiceJoin, GesturesElementControl.GEC_HOR, "用于队伍成员交流", "For team communication");
-        CreateMainMenuElement("打开语音聊天话筒", "Open Voice Mic", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, teamVoiceMic, GesturesElementControl.GEC_HOR, "用于队伍成员交流", "For team communication");
+        CreateMainMenuElement("加入队伍语音聊天", "Join Team Voice Chat", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, teamVoiceJoin, GesturesElementControl.GEC_NONE, "用于队伍成员交流", "For team communication");
+        CreateMainMenuElement("打开语音聊天话筒", "Open Voice Mic", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, teamVoiceMic, GesturesElementControl.GEC_NONE, "用于队伍成员交流", "For team communication");
         if (teamList.Count == 0 && teamMemberList.Count > 0)
         {
             part2MenuId = CreateMainDynamicElement("申请", "Apply", (DGCallbackParams param) => 
@@ -1020,7 +1020,7 @@ public class TeamLayer : GameBase
                     transform.Find(string.Format("Bg/Center/ScrollView/Viewport/Content/ScrollItem{0}", param.Index)).GetComponent<Toggle>().isOn = true;
                     JumpToLayer(part2DetailMenuId, -1);
                 }
-            }, applyList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, null, null, transform.Find("Bg/Center/ScrollView/Viewport").GetComponent<UIWarpContent>(), GesturesElementControl.GEC_HOR, "申请加入队伍的玩家列表", "List of players applying to join");
+            }, applyList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, null, null, transform.Find("Bg/Center/ScrollView/Viewport").GetComponent<UIWarpContent>(), GesturesElementControl.GEC_NONE, "申请加入队伍的玩家列表", "List of players applying to join");
             CreateMainMenuElement("申请列表中依次同意申请", "Agree all in Application List", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, transform.Find("Bg/Center/AgreeAllBtn").GetComponent<Button>());
             CreateMainMenuElement("清空申请列表", "Clear Application List", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, transform.Find("Bg/Center/ClearAllBtn").GetComponent<Button>());
             // An unnamed skip group whose only entry reads out teamList.Count. In applicant mode
@@ -1090,7 +1090,7 @@ public class TeamLayer : GameBase
             {
                 transform.Find(string.Format("Bg/Right/ScrollView/Viewport/Content/ScrollItem{0}", param.Index)).GetComponent<EXUI>().onClick.Invoke();
             }
-        }, selectIdList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, null, null, transform.Find("Bg/Right/ScrollView/Viewport").GetComponent<UIWarpContent>(), GesturesElementControl.GEC_HOR, "筛选副本任务进行组队操作", "Filter instances for teaming up");
+        }, selectIdList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, null, null, transform.Find("Bg/Right/ScrollView/Viewport").GetComponent<UIWarpContent>(), GesturesElementControl.GEC_NONE, "筛选副本任务进行组队操作", "Filter instances for teaming up");
         CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => 
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
@@ -1111,7 +1111,7 @@ public class TeamLayer : GameBase
             {
                 transform.Find("Bg/Right/Identity").GetComponent<EXUI>().onClick.Invoke();
             }
-        }, ScreenArea.Screen_PartI, null, transform.Find("Bg/Right/Identity"), GesturesElementControl.GEC_HOR, "组队匹配时自己为队长", "Be the captain when matching");
+        }, ScreenArea.Screen_PartI, null, transform.Find("Bg/Right/Identity"), GesturesElementControl.GEC_NONE, "组队匹配时自己为队长", "Be the captain when matching");
         CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => 
         {
             // When the match button is disabled, focus skips back one element instead of
@@ -1137,7 +1137,7 @@ public class TeamLayer : GameBase
             {
                 btn.onClick.Invoke();
             }
-        }, ScreenArea.Screen_PartI, null, transform.Find("Bg/Right/MatchBtn").GetComponent<Button>(), GesturesElementControl.GEC_HOR, "根据你筛选的要求进行组队", "Team up based on your filters");
+        }, ScreenArea.Screen_PartI, null, transform.Find("Bg/Right/MatchBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE, "根据你筛选的要求进行组队", "Team up based on your filters");
         part1DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP);
         part2DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP);
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>

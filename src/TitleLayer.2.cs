@@ -230,7 +230,7 @@ public class TitleLayer : GameBase
                     JumpToLayer(part1DetailMenuId, -1, ScreenArea.Screen_PartI, true);
                 }
             }, titleIdList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, null,
-            GestureBtn: transform.Find("Bg/ScrollView/Viewport").GetComponent<UIWarpContent>());
+            UIObject: transform.Find("Bg/ScrollView/Viewport").GetComponent<UIWarpContent>());
 
         }
 
@@ -242,7 +242,7 @@ public class TitleLayer : GameBase
 
         // A menu with no label of its own that holds the description and the equip button as child
         // items.
-        part1DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, controlType: GesturesElementControl.GEC_LR_SKIP);
+        part1DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, ctrl: GesturesElementControl.GEC_LR_SKIP);
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => 
         {
             if(cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)

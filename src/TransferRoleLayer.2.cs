@@ -248,33 +248,33 @@ public class TransferRoleLayer : GameBase
     public override void AddComponentTts()
     {
         CreateMainMenuElement(transform.Find("Bg/Tip").GetComponent<Text>().text, "", GesturesActionType.AT_SOUNDTEXT, null,
-      ScreenArea.Screen_PartI, null, item: transform.Find("Bg/Tip"));
+      ScreenArea.Screen_PartI, null, UIObject: transform.Find("Bg/Tip"));
 
         CreateMainMenuElement("目标账号ID", "Target Account ID", GesturesActionType.AT_SOUNDTEXT, null,
-          ScreenArea.Screen_PartI, null, item: accountInput);
+          ScreenArea.Screen_PartI, null, UIObject: accountInput);
 
         CreateMainMenuElement("目标账号下拥有的任意角色名称", "Any character name owned by the target account", GesturesActionType.AT_SOUNDTEXT, null,
-            ScreenArea.Screen_PartI, null, item: roleNameInput);
+            ScreenArea.Screen_PartI, null, UIObject: roleNameInput);
 
         // These items match the check in CheckInput, so WeChat players are never asked for a code.
         if (!Global.GetInstance.WeChatLogin)
         {
             CreateMainMenuElement("获取短信验证码", "Get SMS Code", GesturesActionType.AT_SOUNDTEXT, null,
-            ScreenArea.Screen_PartI, null, item: getSmsBtn);
+            ScreenArea.Screen_PartI, null, UIObject: getSmsBtn);
 
             CreateMainMenuElement("获取邮件验证码", "Get Email Code", GesturesActionType.AT_SOUNDTEXT, null,
-           ScreenArea.Screen_PartI, null, item: getMailBtn);
+           ScreenArea.Screen_PartI, null, UIObject: getMailBtn);
 
             CreateMainMenuElement("验证码", "Verification Code", GesturesActionType.AT_SOUNDTEXT, null,
-           ScreenArea.Screen_PartI, null, item: codeInput);
+           ScreenArea.Screen_PartI, null, UIObject: codeInput);
         }
 
 
         CreateMainMenuElement("银行密码", "Bank Password", GesturesActionType.AT_SOUNDTEXT, null,
-           ScreenArea.Screen_PartI, null, item: pwdInput);
+           ScreenArea.Screen_PartI, null, UIObject: pwdInput);
 
         CreateMainMenuElement("确定转移", "Confirm Transfer", GesturesActionType.AT_SOUNDTEXT, null,
-         ScreenArea.Screen_PartI, null, item: sureBtn);
+         ScreenArea.Screen_PartI, null, UIObject: sureBtn);
 
         JumpToLayer(0, 0, ScreenArea.Screen_PartI, true);
     }

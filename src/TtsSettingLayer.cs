@@ -268,11 +268,11 @@ public class TtsSettingLayer : GameBase
                 }
             }
         }, ScreenArea.Screen_PartI, null,
-        transform.Find("Bg/Channel"), GesturesElementControl.none, null);
+        transform.Find("Bg/Channel"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(channel, "通用频道", "Common Channel",
-            GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, transform.Find("Bg/Channel/normal").GetComponent<Toggle>(), GesturesElementControl.none);
+            GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, transform.Find("Bg/Channel/normal").GetComponent<Toggle>(), GesturesElementControl.GEC_NONE);
         CreateMenuElement(channel, "聊天频道", "Chat Channel",
-           GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, transform.Find("Bg/Channel/chat").GetComponent<Toggle>(), GesturesElementControl.none);
+           GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, transform.Find("Bg/Channel/chat").GetComponent<Toggle>(), GesturesElementControl.GEC_NONE);
 
         Transform tContent = transform.Find("Bg/Library/Viewport/Content");
         int library = CreateMainMenuElement(string.Empty, string.Empty,
@@ -283,7 +283,7 @@ public class TtsSettingLayer : GameBase
                     cb.SoundString = curSelctLibrary;
                 }
             }
-        , ScreenArea.Screen_PartI, null, tContent, GesturesElementControl.none);
+        , ScreenArea.Screen_PartI, null, tContent, GesturesElementControl.GEC_NONE);
         // Runs over the children that exist now, so it must come after Init has cloned one item
         // per voice.
         for (int i = 0; i < tContent.childCount; i++)
@@ -291,15 +291,15 @@ public class TtsSettingLayer : GameBase
             Toggle item = tContent.GetChild(i).GetComponent<Toggle>();
             CreateMenuElement(library, item.transform.Find("Label")
                 .GetComponent<Text>().text, "",
-                GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, item, GesturesElementControl.none);
+                GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, item, GesturesElementControl.GEC_NONE);
         }
 
         volumeMenuId = CreateMainMenuElement("音量", "Volume",
-            GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, volumeSlider, GesturesElementControl.none);        
+            GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, volumeSlider, GesturesElementControl.GEC_NONE);        
         pitchMenuId = CreateMainMenuElement("音高", "Pitch",
-            GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, pitchSlider, GesturesElementControl.none);
+            GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, pitchSlider, GesturesElementControl.GEC_NONE);
         speedMenuId = CreateMainMenuElement("语速", "Speed",
-            GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, speedSlider, GesturesElementControl.none);
+            GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, speedSlider, GesturesElementControl.GEC_NONE);
 
         // Child of the volume entry. Its function callback tells the player that left and right
         // swipes change the value.
@@ -313,7 +313,7 @@ public class TtsSettingLayer : GameBase
                       "Setting TTS volume. Current " + volumeSlider.value.ToString() + ", slide left to decrease, right to increase");
                 }
             }
-            , ScreenArea.Screen_PartI, null, volumeSlider.transform.Find("Handle Slide Area/Handle"), GesturesElementControl.none);
+            , ScreenArea.Screen_PartI, null, volumeSlider.transform.Find("Handle Slide Area/Handle"), GesturesElementControl.GEC_NONE);
         CreateMenuElement(pitchMenuId, "", "",
            GesturesActionType.AT_CALLBACKTEXT, delegate (ref GesturesCb cb)
            {
@@ -324,7 +324,7 @@ public class TtsSettingLayer : GameBase
                      "Setting TTS pitch. Current " + pitchSlider.value.ToString() + ", left to decrease, right to increase");
                }
            }
-            , ScreenArea.Screen_PartI, null, pitchSlider.transform.Find("Handle Slide Area/Handle"), GesturesElementControl.none);
+            , ScreenArea.Screen_PartI, null, pitchSlider.transform.Find("Handle Slide Area/Handle"), GesturesElementControl.GEC_NONE);
         CreateMenuElement(speedMenuId, "", "",
             GesturesActionType.AT_CALLBACKTEXT, delegate (ref GesturesCb cb)
             {
@@ -335,9 +335,9 @@ public class TtsSettingLayer : GameBase
                       "Setting TTS speed. Current " + speedSlider.value.ToString() + ", left to decrease, right to increase");
                 }
             }
-            , ScreenArea.Screen_PartI, null, speedSlider.transform.Find("Handle Slide Area/Handle"), GesturesElementControl.none);
+            , ScreenArea.Screen_PartI, null, speedSlider.transform.Find("Handle Slide Area/Handle"), GesturesElementControl.GEC_NONE);
         CreateMainMenuElement("优先使用NVDA", "Prioritize NVDA",
-            GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, nvdaTgl, GesturesElementControl.none);
+            GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, nvdaTgl, GesturesElementControl.GEC_NONE);
     }
 
     public override void FingerLeft(int nFingerClick, int nID)

@@ -119,7 +119,7 @@ public class UserDetailJyLayer : GameBase
                     cb.SoundString = string.Format("{0}，ID{1}", roleName, idText.text);
                 }
             }
-        }, ScreenArea.Screen_PartI, null, transform.Find("Bg/Detail"), GesturesElementControl.OnlyClickItSelf, null, null);
+        }, ScreenArea.Screen_PartI, null, transform.Find("Bg/Detail"), GesturesElementControl.GEC_NONE, null, null);
 
         followBtn.gameObject.SetActive(false);
         chatBtn.gameObject.SetActive(false);
@@ -132,7 +132,7 @@ public class UserDetailJyLayer : GameBase
 
         //举报
         reportBtn.onClick.AddListener(OnReportBtn);
-        CreateMainMenuElement("举报", "Report", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, reportBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+        CreateMainMenuElement("举报", "Report", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, reportBtn, GesturesElementControl.GEC_NONE, null, null);
     }
 
     /// <summary>
@@ -344,19 +344,19 @@ public class UserDetailJyLayer : GameBase
                     cb.SoundString = string.Format("{0}{1}{2}{3}{4}{5}{6}{7}{8}", roleName, strTitle, strLevel, strUpLv, strHoney, strGender, strSchool, strId, strFaction);
                 }
             }
-        }, ScreenArea.Screen_PartI, null, transform.Find("Bg/Detail"), GesturesElementControl.OnlyClickItSelf, null, null);
+        }, ScreenArea.Screen_PartI, null, transform.Find("Bg/Detail"), GesturesElementControl.GEC_NONE, null, null);
         // The spoken versions come from the name text built above. In Chinese mode the title was
         // joined with "·", and that separator is swapped for a spoken "称号" label. In English mode
         // the title was joined with ", ", so the Replace finds nothing and the text is read as
         // shown.
-        CreateMenuElement(mainGroupRoleInfoIndex, roleNameText.text.Replace("·",",称号"), roleNameText.text.Replace("·",", Title "), GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, roleNameText, GesturesElementControl.OnlyClickItSelf, null, null);
-        CreateMenuElement(mainGroupRoleInfoIndex, schoolStr, schoolStr, GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, schoolImage.transform, GesturesElementControl.OnlyClickItSelf, null, null);
-        CreateMenuElement(mainGroupRoleInfoIndex, genderStr, genderStr, GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, roleImage.transform, GesturesElementControl.OnlyClickItSelf, null, null);
-        CreateMenuElement(mainGroupRoleInfoIndex, "ID" + idText.text, "ID " + idText.text, GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, idText, GesturesElementControl.OnlyClickItSelf, null, null);
-        CreateMenuElement(mainGroupRoleInfoIndex, "等级" + levelText.text, "Level " + levelText.text, GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, levelText, GesturesElementControl.OnlyClickItSelf, null, null);
+        CreateMenuElement(mainGroupRoleInfoIndex, roleNameText.text.Replace("·",",称号"), roleNameText.text.Replace("·",", Title "), GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, roleNameText, GesturesElementControl.GEC_NONE, null, null);
+        CreateMenuElement(mainGroupRoleInfoIndex, schoolStr, schoolStr, GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, schoolImage.transform, GesturesElementControl.GEC_NONE, null, null);
+        CreateMenuElement(mainGroupRoleInfoIndex, genderStr, genderStr, GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, roleImage.transform, GesturesElementControl.GEC_NONE, null, null);
+        CreateMenuElement(mainGroupRoleInfoIndex, "ID" + idText.text, "ID " + idText.text, GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, idText, GesturesElementControl.GEC_NONE, null, null);
+        CreateMenuElement(mainGroupRoleInfoIndex, "等级" + levelText.text, "Level " + levelText.text, GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, levelText, GesturesElementControl.GEC_NONE, null, null);
         if (upLv > 0)
-            CreateMenuElement(mainGroupRoleInfoIndex, "境界" + upLvText.text, "Realm " + upLvText.text, GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, upLvText, GesturesElementControl.OnlyClickItSelf, null, null);
-        CreateMenuElement(mainGroupRoleInfoIndex, "帮派" + factionText.text, "Faction " + factionText.text, GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, factionText, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMenuElement(mainGroupRoleInfoIndex, "境界" + upLvText.text, "Realm " + upLvText.text, GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, upLvText, GesturesElementControl.GEC_NONE, null, null);
+        CreateMenuElement(mainGroupRoleInfoIndex, "帮派" + factionText.text, "Faction " + factionText.text, GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, factionText, GesturesElementControl.GEC_NONE, null, null);
 
 
         Transform roleTran = null;
@@ -373,14 +373,14 @@ public class UserDetailJyLayer : GameBase
             inviteBtn.gameObject.SetActive(false);
 
             chatBtn.onClick.AddListener(OnPrivateChatBtn);
-            CreateMainMenuElement("开始聊天", "Chat", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, chatBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement("开始聊天", "Chat", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, chatBtn, GesturesElementControl.GEC_NONE, null, null);
 
             goHomeBtn.onClick.AddListener(OnGoHomeBtn);
-            CreateMainMenuElement("拜访家园", "Visit Home", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, goHomeBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement("拜访家园", "Visit Home", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, goHomeBtn, GesturesElementControl.GEC_NONE, null, null);
 
             addFriendBtn.onClick.AddListener(OnAddFriendBtn);
             addFriendBtn.gameObject.SetActive(true);
-            CreateMainMenuElement("添加好友", "Add Friend", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, addFriendBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement("添加好友", "Add Friend", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, addFriendBtn, GesturesElementControl.GEC_NONE, null, null);
             return;
         }
 
@@ -392,7 +392,7 @@ public class UserDetailJyLayer : GameBase
             {
                 lookBattleBtn.onClick.AddListener(OnLookBattleBtn);
                 lookBattleBtn.gameObject.SetActive(true);
-                CreateMainMenuElement("观战", "Spectate", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, lookBattleBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+                CreateMainMenuElement("观战", "Spectate", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, lookBattleBtn, GesturesElementControl.GEC_NONE, null, null);
             }
             else if (Global.GetInstance.Fairyland.CurMapId == 6)
             {
@@ -409,7 +409,7 @@ public class UserDetailJyLayer : GameBase
                 {
                     atkLearnBtn.onClick.AddListener(OnAtkLearnBtn);
                     atkLearnBtn.gameObject.SetActive(true);
-                    CreateMainMenuElement("切磋", "Duel", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, atkLearnBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+                    CreateMainMenuElement("切磋", "Duel", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, atkLearnBtn, GesturesElementControl.GEC_NONE, null, null);
                 }
             }
             else if (Global.GetInstance.Fairyland.CurMapId == 4)
@@ -424,7 +424,7 @@ public class UserDetailJyLayer : GameBase
                 {
                     atkLearnBtn.onClick.AddListener(OnAtkLearnBtn);
                     atkLearnBtn.gameObject.SetActive(true);
-                    CreateMainMenuElement("切磋", "Duel", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, atkLearnBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+                    CreateMainMenuElement("切磋", "Duel", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, atkLearnBtn, GesturesElementControl.GEC_NONE, null, null);
                 }
             }
         }
@@ -433,7 +433,7 @@ public class UserDetailJyLayer : GameBase
         {
             atkBtn.onClick.AddListener(OnAtkBtn);
             atkBtn.gameObject.SetActive(true);
-            CreateMainMenuElement("攻击", "Attack", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, atkBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement("攻击", "Attack", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, atkBtn, GesturesElementControl.GEC_NONE, null, null);
         }
 
         //获取夺旗层
@@ -457,7 +457,7 @@ public class UserDetailJyLayer : GameBase
                     OnDuoQiBtn(curDuoqi, roleTran.tag);
                 });
                 atkBtn.gameObject.SetActive(true);
-                CreateMainMenuElement("攻击", "Attack", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, atkBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+                CreateMainMenuElement("攻击", "Attack", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, atkBtn, GesturesElementControl.GEC_NONE, null, null);
             }
         }
 
@@ -466,17 +466,17 @@ public class UserDetailJyLayer : GameBase
         {
             atkBtn.onClick.AddListener(OnAt1kBtn);
             atkBtn.gameObject.SetActive(true);
-            CreateMainMenuElement("攻击", "Attack", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, atkBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement("攻击", "Attack", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, atkBtn, GesturesElementControl.GEC_NONE, null, null);
 
             usePropBtn.onClick.AddListener(OnUsePropBtn);
             usePropBtn.gameObject.SetActive(true);
-            CreateMainMenuElement("使用道具", "Use Item", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, usePropBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement("使用道具", "Use Item", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, usePropBtn, GesturesElementControl.GEC_NONE, null, null);
         }
 
         followBtn.onClick.AddListener(OnFollowBtn);
-        CreateMainMenuElement("跟随", "Follow", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, followBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+        CreateMainMenuElement("跟随", "Follow", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, followBtn, GesturesElementControl.GEC_NONE, null, null);
         chatBtn.onClick.AddListener(OnPrivateChatBtn);
-        CreateMainMenuElement("开始聊天", "Chat", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, chatBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+        CreateMainMenuElement("开始聊天", "Chat", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, chatBtn, GesturesElementControl.GEC_NONE, null, null);
 
         //邀请组队按钮处理
         inviteBtn.onClick.AddListener(OnInviteTeamBtn);
@@ -488,16 +488,16 @@ public class UserDetailJyLayer : GameBase
             transform.Find("Bg/NameBg/Team/Num").GetComponent<Text>().text = team.ToString();
             transform.Find("Bg/NameBg/Team").gameObject.SetActive(true);
             inviteBtn.transform.Find("Text").GetComponent<Text>().text = "申请入队";
-            CreateMainMenuElement(team.ToString() + "人队伍，申请入队", team.ToString() + "-person team, apply to join", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, inviteBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement(team.ToString() + "人队伍，申请入队", team.ToString() + "-person team, apply to join", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, inviteBtn, GesturesElementControl.GEC_NONE, null, null);
         }
         else
         {
-            CreateMainMenuElement("邀请组队", "Invite Team", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, inviteBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement("邀请组队", "Invite Team", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, inviteBtn, GesturesElementControl.GEC_NONE, null, null);
         }
 
 
         goHomeBtn.onClick.AddListener(OnGoHomeBtn);
-        CreateMainMenuElement("拜访家园", "Visit Home", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, goHomeBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+        CreateMainMenuElement("拜访家园", "Visit Home", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, goHomeBtn, GesturesElementControl.GEC_NONE, null, null);
 
         // forbid 1 offers a guild chat ban, 2 offers lifting it. Any other value shows neither
         // button.
@@ -505,14 +505,14 @@ public class UserDetailJyLayer : GameBase
         {
             forbidBtn.onClick.AddListener(OnForbidBtn);
             forbidBtn.gameObject.SetActive(true);
-            CreateMainMenuElement("帮派禁言", "Gang chat ban", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, forbidBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement("帮派禁言", "Gang chat ban", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, forbidBtn, GesturesElementControl.GEC_NONE, null, null);
 
         }
         else if (forbid == 2)
         {
             cancelForbidBtn.onClick.AddListener(OnCancelForbidBtn);
             cancelForbidBtn.gameObject.SetActive(true);
-            CreateMainMenuElement("取消帮派禁言", "Lift gang chat ban", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, cancelForbidBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement("取消帮派禁言", "Lift gang chat ban", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, cancelForbidBtn, GesturesElementControl.GEC_NONE, null, null);
 
         }
 
@@ -523,30 +523,30 @@ public class UserDetailJyLayer : GameBase
             //赠送
             giveBtn.onClick.AddListener(OnGiveBtn);
             giveBtn.gameObject.SetActive(true);
-            CreateMainMenuElement("赠送", "Gift", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, giveBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement("赠送", "Gift", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, giveBtn, GesturesElementControl.GEC_NONE, null, null);
 
             //备注
             markBtn.onClick.AddListener(OnMarkBtn);
             markBtn.gameObject.SetActive(true);
-            CreateMainMenuElement("修改备注", "Edit Remark", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, markBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement("修改备注", "Edit Remark", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, markBtn, GesturesElementControl.GEC_NONE, null, null);
 
             //删除好友
             delFriendBtn.onClick.AddListener(OnDelFriendBtn);
             delFriendBtn.gameObject.SetActive(true);
-            CreateMainMenuElement("删除好友", "Del Friend", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, delFriendBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement("删除好友", "Del Friend", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, delFriendBtn, GesturesElementControl.GEC_NONE, null, null);
 
             //取消关注  还是关注
             if (isAttention)
             {
                 closeAttentionBtn.onClick.AddListener(OnCloseAttentionBtn);
                 closeAttentionBtn.gameObject.SetActive(true);
-                CreateMainMenuElement("取消关注", "Unfollow", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, closeAttentionBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+                CreateMainMenuElement("取消关注", "Unfollow", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, closeAttentionBtn, GesturesElementControl.GEC_NONE, null, null);
             }
             else
             {
                 attentionBtn.onClick.AddListener(OnAttentionBtn);
                 attentionBtn.gameObject.SetActive(true);
-                CreateMainMenuElement("特别关注", "Favorite", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, attentionBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+                CreateMainMenuElement("特别关注", "Favorite", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, attentionBtn, GesturesElementControl.GEC_NONE, null, null);
             }
         }
         else
@@ -554,21 +554,21 @@ public class UserDetailJyLayer : GameBase
             //加好友
             addFriendBtn.onClick.AddListener(OnAddFriendBtn);
             addFriendBtn.gameObject.SetActive(true);
-            CreateMainMenuElement("添加好友", "Add Friend", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, addFriendBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement("添加好友", "Add Friend", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, addFriendBtn, GesturesElementControl.GEC_NONE, null, null);
 
             //屏蔽
             maskBtn.onClick.AddListener(OnMastPlayerBtn);
             maskBtn.gameObject.SetActive(true);
-            CreateMainMenuElement("屏蔽", "Block", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, maskBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+            CreateMainMenuElement("屏蔽", "Block", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, maskBtn, GesturesElementControl.GEC_NONE, null, null);
         }
 
         //互动
         hudongBtn.onClick.AddListener(OnHudong);
-        CreateMainMenuElement("互动", "Interact", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, hudongBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+        CreateMainMenuElement("互动", "Interact", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, hudongBtn, GesturesElementControl.GEC_NONE, null, null);
 
         //举报
         reportBtn.onClick.AddListener(OnReportBtn);
-        CreateMainMenuElement("举报", "Report", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, reportBtn, GesturesElementControl.OnlyClickItSelf, null, null);
+        CreateMainMenuElement("举报", "Report", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, reportBtn, GesturesElementControl.GEC_NONE, null, null);
     }
 
     //关闭

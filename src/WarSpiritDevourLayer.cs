@@ -83,7 +83,7 @@ public class WarSpiritDevourLayer : GameBase
             {
                 WarSpiritEnc.Devour(uuid1, item.uuid);           
             }
-        }, chineseInfo: chinese);
+        }, encontent: chinese);
     }
 
     //界面创建
@@ -173,7 +173,7 @@ public class WarSpiritDevourLayer : GameBase
         part2MenuId = CreateMainDynamicElement(
             "吞噬战灵选择", "Devour War Spirit Selection",
             this.CellForRow, warSpiritList, ScreenArea.Screen_PartI,
-          GesturesActionType.AT_CALLBACKTEXT, warpContent: this.transform.Find("Bg/ItemList/Viewport").GetComponent<UIWarpContent>());
+          GesturesActionType.AT_CALLBACKTEXT, UIObject: this.transform.Find("Bg/ItemList/Viewport").GetComponent<UIWarpContent>());
     }
 
     /// <summary>

@@ -566,7 +566,7 @@ public class WarSpiritLayer : GameBase
                 JumpToLayer(part2DetailMenuId);
                 lastDetailMenuId = gridDetailMenuId;
             }
-        }, ScreenArea.Screen_PartI, null, transform.Find("Bg/Left/WarSpirit"), GesturesElementControl.GEC_NORMAL, null, null);
+        }, ScreenArea.Screen_PartI, null, transform.Find("Bg/Left/WarSpirit"), GesturesElementControl.GEC_NONE, null, null);
         //跳转到已上阵或未上阵菜单的锚点
         part2DetailMenuId = CreateMainMenuElement(string.Empty, string.Empty, GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP);
         //已上阵界面的战灵格子
@@ -666,7 +666,7 @@ public class WarSpiritLayer : GameBase
             {
                 transform.Find("Bg/Left/PlusBtn").GetComponent<Button>().onClick.Invoke();
             }
-        }, ScreenArea.Screen_PartI, null, transform.Find("Bg/Left/PlusBtn").GetComponent<Button>(), GesturesElementControl.GEC_NORMAL, "上阵战灵会占用统御度，统御度不够则无法上阵战灵", "Equipping War Spirits consumes Command. Cannot equip if Command is insufficient.");
+        }, ScreenArea.Screen_PartI, null, transform.Find("Bg/Left/PlusBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE, "上阵战灵会占用统御度，统御度不够则无法上阵战灵", "Equipping War Spirits consumes Command. Cannot equip if Command is insufficient.");
 
 
         //未上阵战灵界面滑动列表，选择战灵
@@ -704,7 +704,7 @@ public class WarSpiritLayer : GameBase
         }, bagList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, null, null, transform.Find("Bg/Right/ItemList/Viewport").GetComponent<UIWarpContent>());
 
         part1DetailMenuId = CreateMainMenuElement(string.Empty, string.Empty, GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP);
-        int menuId2 = CreateMenuElement(part1DetailMenuId, "战灵详情,点击查看", "War Spirit Details, click to view", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_NORMAL);
+        int menuId2 = CreateMenuElement(part1DetailMenuId, "战灵详情,点击查看", "War Spirit Details, click to view", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_NONE);
         var trs = transform.Find("Bg/Left/DecBG");
         for (int i = 0; i < trs.childCount; i++)
         {
@@ -730,7 +730,7 @@ public class WarSpiritLayer : GameBase
 
                     cb.SoundString = trs.GetChild(index).GetComponent<Text>().text;
                 }
-            }, ScreenArea.Screen_PartI, null, trs.GetChild(index), GesturesElementControl.GEC_NORMAL);
+            }, ScreenArea.Screen_PartI, null, trs.GetChild(index), GesturesElementControl.GEC_NONE);
         }
         CreateMenuElement(part1DetailMenuId, string.Empty, string.Empty, GesturesActionType.AT_CALLBACKTEXT, delegate (ref GesturesCb cb)
         {

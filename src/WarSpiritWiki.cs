@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Build;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -140,12 +139,12 @@ public class WarSpiritWiki : GameBase
         CreateMainDynamicElement("品阶", "Grade",
             new DynamicGestures.DynamicGesturesCallback((param) =>
             {
-                if (param.Type == DynamicGestures.ActionCallBackUpdate.Update_cb_SoundText)
+                if (param.Type == ActionCallBackUpdate.Update_cb_SoundText)
                 {
                     var star = WarSpiritData.GetInstance.ToItemStar(starList[param.Index]);
                     PlatformAdaptManage.GetInstance.PlayTextSound($"{star}、点击浏览所有该品阶战灵",$"{star}, click to view all War Spirits of this grade");
                 }
-                else if (param.Type == DynamicGestures.ActionCallBackUpdate.Update_cb_function)
+                else if (param.Type == ActionCallBackUpdate.Update_cb_function)
                 {
                     OnTitleItemClick(param.Index);
                     // After a grade is chosen by voice or gesture, focus moves to the spirit list
@@ -154,26 +153,26 @@ public class WarSpiritWiki : GameBase
                 }
             }),
             starList, ScreenArea.Screen_PartI,
-            callBackType: GesturesActionType.AT_CALLBACKTEXT,
-            listView: transform.Find("Wiki/Suit/Viewport").GetComponent<UIWarpContent>());
+            type: GesturesActionType.AT_CALLBACKTEXT,
+            UIObject: transform.Find("Wiki/Suit/Viewport").GetComponent<UIWarpContent>());
         part2DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP, null, null);
         int part3DetailMenuId = CreateDynamicElement(part2DetailMenuId, "战灵", "War Spirit",
             new DynamicGestures.DynamicGesturesCallback((param) =>
             {
-                if (param.Type == DynamicGestures.ActionCallBackUpdate.Update_cb_SoundText)
+                if (param.Type == ActionCallBackUpdate.Update_cb_SoundText)
                 {
                     ushort id = StarDict[nowStar][param.Index];
                     var name = WarSpiritData.GetInstance.GetItemName(id);
                     PlatformAdaptManage.GetInstance.PlayTextSound($"{name}、点击浏览战灵详情",$"{name}, click to view War Spirit details");
                 }
-                else if (param.Type == DynamicGestures.ActionCallBackUpdate.Update_cb_function)
+                else if (param.Type == ActionCallBackUpdate.Update_cb_function)
                 {
                     OnWarSpiritClick(param.Index);
                     JumpToLayer(DesMenuId,-1,ScreenArea.Screen_PartI,true);
                 }
             }), WarSpritList, ScreenArea.Screen_PartI,
-            callBackType: GesturesActionType.AT_CALLBACKTEXT,
-            listView: transform.Find("Wiki/Content/Viewport").GetComponent<UIWarpContent>());
+            type: GesturesActionType.AT_CALLBACKTEXT,
+            UIObject: transform.Find("Wiki/Content/Viewport").GetComponent<UIWarpContent>());
         DesMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP, null, null);
         Transform desTrans = transform.Find("Wiki/decBG");
         // One menu element per description line; reading it speaks the Text's current content, so
@@ -195,7 +194,7 @@ public class WarSpiritWiki : GameBase
                         JumpToLayer(part3DetailMenuId, GetCurrentSound(part3DetailMenuId, ScreenArea.Screen_PartI),ScreenArea.Screen_PartI,true);
                     }
                 }, 
-                text: txt);
+                UIObject: txt);
         }
     }
 }

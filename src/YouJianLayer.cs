@@ -422,7 +422,7 @@ public class YouJianLayer : GameBase
                 // currently has.
                 myUIWrapContent.transform.Find(string.Format("Content/ScrollItem{0}", param.Index)).GetComponent<EXUI>().onClick.Invoke();
             }
-        }, mailInfoList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT, enableScrollBar: myUIWrapContent);
+        }, mailInfoList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT, UIObject: myUIWrapContent);
         CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) =>
         {
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)

@@ -589,11 +589,11 @@ public class ZhuanHunLayer : GameBase
         Atrribute2PId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP, null);
 
         CreateMenuElement(
-            Atrribute2PId: Atrribute2PId,
-            name: "",
-            nameEn: "",
-            elementActionType: GesturesActionType.AT_CALLBACKTEXT,
-            gestureCallback: delegate (ref GesturesCb cb)
+            parentMenuId: Atrribute2PId,
+            text: "",
+            entext: "",
+            type: GesturesActionType.AT_CALLBACKTEXT,
+            callBack: delegate (ref GesturesCb cb)
             {
                 if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
                 {
@@ -608,7 +608,7 @@ public class ZhuanHunLayer : GameBase
                 }
             },
             area: ScreenArea.Screen_PartI,
-            contentTrans: atrributeViewport2.transform
+            UIObject: atrributeViewport2.transform
             );
 
         JumpToLayer(refElementId, 0, ScreenArea.Screen_PartI);

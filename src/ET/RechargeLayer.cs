@@ -138,18 +138,18 @@ namespace ET
 
         public override void AddComponentTts()
         {
-            this.CreateMainMenuElement("购买100仙石", "Buy 100 Immortal Stones", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.buy100, GesturesElementControl.TEC_None, null, null);
-            this.CreateMainMenuElement("购买200仙石", "Buy 200 Immortal Stones", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.buy200, GesturesElementControl.TEC_None, null, null);
-            this.CreateMainMenuElement("购买500仙石", "Buy 500 Immortal Stones", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.buy500, GesturesElementControl.TEC_None, null, null);
-            this.CreateMainMenuElement("购买1000仙石", "Buy 1000 Immortal Stones", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.buy1000, GesturesElementControl.TEC_None, null, null);
-            this.CreateMainMenuElement("购买仙石数量", "Buy Immortal Stones Amount", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.buyNumInput, GesturesElementControl.TEC_None, null, null);
+            this.CreateMainMenuElement("购买100仙石", "Buy 100 Immortal Stones", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.buy100, GesturesElementControl.GEC_NONE, null, null);
+            this.CreateMainMenuElement("购买200仙石", "Buy 200 Immortal Stones", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.buy200, GesturesElementControl.GEC_NONE, null, null);
+            this.CreateMainMenuElement("购买500仙石", "Buy 500 Immortal Stones", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.buy500, GesturesElementControl.GEC_NONE, null, null);
+            this.CreateMainMenuElement("购买1000仙石", "Buy 1000 Immortal Stones", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.buy1000, GesturesElementControl.GEC_NONE, null, null);
+            this.CreateMainMenuElement("购买仙石数量", "Buy Immortal Stones Amount", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.buyNumInput, GesturesElementControl.GEC_NONE, null, null);
 
-            this.CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, new ScreenElement.GesturesCallBack(this.UpdateCostText), ScreenArea.Screen_PartI, null, this.transform.Find("Bg/Cost"), GesturesElementControl.TEC_None, null, null);
-            this.CreateMainMenuElement("微信支付", "WeChat Pay", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.weixinBtn, GesturesElementControl.TEC_None, null, null);
-            this.CreateMainMenuElement("支付宝支付", "Alipay", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.zhifubaoBtn, GesturesElementControl.TEC_None, null, null);
-            this.CreateMainMenuElement("PayPal支付", "PayPal", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.paypalBtn, GesturesElementControl.TEC_None, null, null);
-            this.CreateMainMenuElement("首创余额支付", "CyriVio Balance Pay", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.btnCyriVioYuE, GesturesElementControl.TEC_None, null, null);
-            this.CreateMainMenuElement("首创余额支付说明", "CyriVio Balance Pay Description", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.btnCyriVioYuEDes, GesturesElementControl.TEC_None, null, null);
+            this.CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, new ScreenElement.GesturesCallBack(this.UpdateCostText), ScreenArea.Screen_PartI, null, this.transform.Find("Bg/Cost"), GesturesElementControl.GEC_NONE, null, null);
+            this.CreateMainMenuElement("微信支付", "WeChat Pay", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.weixinBtn, GesturesElementControl.GEC_NONE, null, null);
+            this.CreateMainMenuElement("支付宝支付", "Alipay", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.zhifubaoBtn, GesturesElementControl.GEC_NONE, null, null);
+            this.CreateMainMenuElement("PayPal支付", "PayPal", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.paypalBtn, GesturesElementControl.GEC_NONE, null, null);
+            this.CreateMainMenuElement("首创余额支付", "CyriVio Balance Pay", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.btnCyriVioYuE, GesturesElementControl.GEC_NONE, null, null);
+            this.CreateMainMenuElement("首创余额支付说明", "CyriVio Balance Pay Description", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.btnCyriVioYuEDes, GesturesElementControl.GEC_NONE, null, null);
         }
 
         void UpdateCostText(ref GesturesCb cb)

@@ -88,11 +88,11 @@ namespace ET
 
         public override void AddComponentTts()
         {
-            this.CreateMainMenuElement("账号", "Account", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, accountInputField, GesturesElementControl.TEC_None, null, null);
-            this.CreateMainMenuElement("密码", "Password", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, passwordInputField, GesturesElementControl.TEC_None, null, null);
-            this.CreateMainMenuElement("验证码", "Verification code", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, vaildcodeInputField, GesturesElementControl.TEC_None, null, null);
-            this.CreateMainMenuElement("获取验证码", "Get Verification code", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, vaildcodeBtn, GesturesElementControl.TEC_None, null, null);
-            this.CreateMainMenuElement("注册", "Register", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, registBtn, GesturesElementControl.TEC_None, null, null);
+            this.CreateMainMenuElement("账号", "Account", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, accountInputField, GesturesElementControl.GEC_NONE, null, null);
+            this.CreateMainMenuElement("密码", "Password", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, passwordInputField, GesturesElementControl.GEC_NONE, null, null);
+            this.CreateMainMenuElement("验证码", "Verification code", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, vaildcodeInputField, GesturesElementControl.GEC_NONE, null, null);
+            this.CreateMainMenuElement("获取验证码", "Get Verification code", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, vaildcodeBtn, GesturesElementControl.GEC_NONE, null, null);
+            this.CreateMainMenuElement("注册", "Register", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, registBtn, GesturesElementControl.GEC_NONE, null, null);
 
             JumpToLayer(0, 0, ScreenArea.Screen_PartI, true);
         }

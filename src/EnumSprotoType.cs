@@ -1,0 +1,79 @@
+/// <summary>
+/// Command ids passed straight to Net.Send, so they are int constants. Each value is the number
+/// of the Action class whose reply the sender's handler expects.
+/// </summary>
+public static class EnumSprotoType
+{
+    public const int rHuiYuanKaiTong = 1023;
+    public const int rGetHuiyuanInfo = 1024;
+    public const int rReqHomeShopInfoList = 1201;
+    public const int rBuyHomeShopItem = 1202;
+    public const int rReqHomeItemInfoList = 1203;
+    public const int rSellHomeBagItem = 1204;
+    public const int rSellAllHomeBagItem = 1205;
+    public const int rReqExchangeInfoList = 1206;
+    public const int rExchange = 1207;
+    public const int rReqLandInfoList = 1208;
+    public const int rOpenNewLand = 1209;
+    public const int rLandPlant = 1210;
+    public const int rLandWater = 1211;
+    public const int rLandFeed = 1212;
+    public const int rLandPick = 1213;
+    public const int rLandWeed = 1214;
+    public const int rLandWaterFriend = 1215;
+    public const int rLandPickFriend = 1216;
+    public const int rChangeHomeName = 1217;
+    public const int rGetRedPacket = 1219;
+    public const int rAllLandWater = 1220;
+    public const int rAllLandFeed = 1225;
+    public const int rAllLandWeed = 1226;
+    public const int rReqHomeItemIdList = 1234;
+    public const int rAllLandPick = 1235;
+    public const int rAllLandPlant = 1240;
+    public const int rChatHongbao = 1246;
+    public const int rQueryPracticeGroup = 2350;
+    public const int rSetBeginPractice = 2351;
+    public const int rSetEndPractice = 2352;
+    public const int rPracticeChallenge = 2353;
+    public const int rPracticeBuyNum = 2354;
+    public const int rPracticeTotalTime = 2355;
+    public const int rTaskItemList = 2401;
+    public const int rGiveupTask = 2402;
+    public const int rAcceptTask = 2403;
+    public const int rHandinTask = 2404;
+    public const int rTaskScheduleList = 2450;
+    public const int rChangeHomeType = 2524;
+    public const int rGuzhengBroad = 2525;
+    public const int rGetWishRecord = 2526;
+    public const int rSetHomeBuilding = 2540;
+    public const int rRemoveHomeBuilding = 2541;
+    public const int rChangeHome = 2542;
+    public const int rSetGuzheng = 2545;
+    public const int rGetGuzheng = 2546;
+    public const int rGetWishTree = 2547;
+    public const int rMakeWish = 2548;
+    public const int rGetWishAward = 2549;
+    public const int rKidChangeName = 2601;
+    public const int rKidFeed = 2602;
+    public const int rKidBackLife = 2603;
+    public const int rRest = 2605;
+    public const int MolinDegreeOption = 2618;
+    public const int rAskRefreshSellItemList = 2800;
+    public const int rAskSelfSellItmeList = 2801;
+    public const int rAskSellItem = 2802;
+    public const int rAskSelectSellItemCancel = 2803;
+    public const int rAskBuyItem = 2804;
+    public const int rAskExtendItemCountLimit = 2805;
+    public const int rAskSellItemTypeList = 2806;
+    public const int rGetHorseList = 2900;
+    public const int rAddStar = 2901;
+    public const int rAddExp = 2902;
+    public const int rGraspSkill = 2903;
+    public const int rUncompensatedReleaseHorse = 2904;
+    public const int rIsRide = 2905;
+    public const int rExchangeHorse = 2906;
+    public const int rLingShiGetUpHorse = 2908;
+    public const int rHorseSwitch = 2909;
+    public const int rKidOperation = 4001;
+    public const int rChangeGender = 4002;
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// Null tests written as calls (Battle.6: roles[i].IsNull(), sayList.IsNull()).
+/// </summary>
+public static class ObjectExtensions
+{
+    public static bool IsNull(this object obj)
+    {
+        return obj == null;
+    }
+
+    public static bool IsNotNull(this object obj)
+    {
+        return obj != null;
+    }
+}

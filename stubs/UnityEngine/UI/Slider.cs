@@ -1,0 +1,59 @@
+// Stand-in for UnityEngine.UI.Slider (Unity UI): a value kept between minValue and maxValue that
+// reports each change through onValueChanged.
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public class Slider : Selectable
+    {
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+
+        private float m_MinValue;
+        private float m_MaxValue = 1;
+        private float m_Value;
+
+        public SliderEvent onValueChanged { get; } = new SliderEvent();
+
+        public float minValue
+        {
+            get { return m_MinValue; }
+            set
+            {
+                m_MinValue = value;
+                Set(m_Value);
+            }
+        }
+
+        public float maxValue
+        {
+            get { return m_MaxValue; }
+            set
+            {
+                m_MaxValue = value;
+                Set(m_Value);
+            }
+        }
+
+        /// <summary>
+        /// The value, clamped to minValue..maxValue; a change fires onValueChanged.
+        /// </summary>
+        public virtual float value
+        {
+            get { return m_Value; }
+            set { Set(value); }
+        }
+
+        private void Set(float input)
+        {
+            float newValue = Mathf.Clamp(input, m_MinValue, m_MaxValue);
+            if (m_Value == newValue)
+            {
+                return;
+            }
+            m_Value = newValue;
+            onValueChanged.Invoke(newValue);
+        }
+    }
+}
