@@ -794,18 +794,19 @@ CREATE TABLE [WorldBuff_JY] (
 );
 
 -- Character creation rows: ID = School * 2 - Gender, Gender 1 male and 0 female; the school
--- description is read from the even (female) row of each school.
+-- description is read from the even (female) row of each school. Model is the row of
+-- Tables/Model.bytes with that gender (2 male, 1 female).
 INSERT INTO [Establish_JY] ([ID], [Gender], [Model], [School], [SchoolDec], [SchoolDec_En]) VALUES
-    (1, 1, 1, 1, '玉虚山门派', 'The Yuxu Mountain school'),
-    (2, 0, 2, 1, '玉虚山门派', 'The Yuxu Mountain school'),
-    (3, 1, 3, 2, '月华林门派', 'The Yuehua Forest school'),
-    (4, 0, 4, 2, '月华林门派', 'The Yuehua Forest school'),
-    (5, 1, 5, 3, '潮音湖门派', 'The Chaoyin Lake school'),
-    (6, 0, 6, 3, '潮音湖门派', 'The Chaoyin Lake school'),
-    (7, 1, 7, 4, '火云山门派', 'The Huoyun Mountain school'),
-    (8, 0, 8, 4, '火云山门派', 'The Huoyun Mountain school'),
-    (9, 1, 9, 5, '无尘洞门派', 'The Wuchen Cave school'),
-    (10, 0, 10, 5, '无尘洞门派', 'The Wuchen Cave school');
+    (1, 1, 2, 1, '玉虚山门派', 'The Yuxu Mountain school'),
+    (2, 0, 1, 1, '玉虚山门派', 'The Yuxu Mountain school'),
+    (3, 1, 2, 2, '月华林门派', 'The Yuehua Forest school'),
+    (4, 0, 1, 2, '月华林门派', 'The Yuehua Forest school'),
+    (5, 1, 2, 3, '潮音湖门派', 'The Chaoyin Lake school'),
+    (6, 0, 1, 3, '潮音湖门派', 'The Chaoyin Lake school'),
+    (7, 1, 2, 4, '火云山门派', 'The Huoyun Mountain school'),
+    (8, 0, 1, 4, '火云山门派', 'The Huoyun Mountain school'),
+    (9, 1, 2, 5, '无尘洞门派', 'The Wuchen Cave school'),
+    (10, 0, 1, 5, '无尘洞门派', 'The Wuchen Cave school');
 
 -- A first map to enter the world on: scene bundle "scenes/m1.unity3d", no NPCs ("0").
 INSERT INTO [Map_JY] ([MapID], [FileScenes], [MapLength], [MapWidth], [Music], [Name], [Name_En], [NpcList]) VALUES

@@ -35,10 +35,10 @@ namespace GME
     /// </summary>
     public enum TxGMEChannelList
     {
-        TGCL_WORLD,
-        TGCL_TEAM,
-        TGCL_GUILD,
-        TGCL_NEARBY,
+        TGCL_WORLD = 3,
+        TGCL_TEAM = 4,
+        TGCL_GUILD = 5,
+        TGCL_NEARBY = 6,
     }
 
     /// <summary>

@@ -135,6 +135,7 @@ public class Net
         }
         GameAction action = GameAction.Create(actionId) ?? new GameAction(actionId);
         int msgId = ++nextMsgId;
+        netWriter.Clear();
         action.WriteRequest(netWriter, actionParam);
         byte[] frame = netWriter.PostData(msgId, actionId);
         pending[msgId] = new Pending { Action = action, Callback = callback, Wait = wait, ShowWait = showWait };

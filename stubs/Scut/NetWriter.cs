@@ -65,9 +65,17 @@ public class NetWriter
         string query = "MsgId=" + msgId + "&ActionId=" + actionId + fields;
         query += "&sign=" + NetFrame.Sign(query, md5Key);
         byte[] frame = NetFrame.Wrap(NetFrame.Request(query, binary));
+        Clear();
+        return frame;
+    }
+
+    /// <summary>
+    /// Drops what a request left behind, e.g. one whose SendParameter threw.
+    /// </summary>
+    internal void Clear()
+    {
         fields.Clear();
         binary = Array.Empty<byte>();
-        return frame;
     }
 
     private void Append(string name, string value)

@@ -1,0 +1,28 @@
+using System.Linq;
+using Xunit;
+
+namespace Program.Tests
+{
+    public class StartTests
+    {
+        /// <summary>Start without the update check: GameEnvironment, UpdateLayer and the tables lead
+        /// to the Login screen, which speaks its first element; Up opens the login panel on the
+        /// account field, typed text lands there, and the arrows move between the fields.</summary>
+        [Fact]
+        public void StartReachesTheLoginScreen()
+        {
+            PlayerRun run = PlayerRun.Run(new[] { "-scu" }, new[]
+            {
+                "wait 3", "UpArrow", "wait 0.5", "UpArrow", "text abc", "Return", "RightArrow", "LeftArrow", "wait 0.5",
+            });
+
+            Assert.Equal(new[]
+            {
+                "Start Game Button",
+                "Account Input box, Click to Enter. Swipe down to select historical accounts",
+                "Password Input box, Click to Enter",
+                "Account Input box, Entered abc, Click to Enter. Swipe down to select historical accounts",
+            }, run.Said.Where(s => s.Contains("Button") || s.Contains("Input box")));
+        }
+    }
+}
