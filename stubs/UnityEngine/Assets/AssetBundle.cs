@@ -6,6 +6,7 @@
 //   Login/Bg/List: UIWarpContent       a child of that prefab (by path) carrying a script
 //   Battle [3DRoot]: BattleLayer       a tag in brackets sets the object's tag
 //   Message                            no colon: an object without scripts
+//   Login/SelectServer (inactive)      "(inactive)" builds the object with activeSelf false
 //   *                                  any other object name loads as a blank object
 //                                      (bundles of models and effects)
 //

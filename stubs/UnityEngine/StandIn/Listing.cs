@@ -14,6 +14,7 @@ namespace UnityEngine.StandIn
             public string path;
             public string tag;
             public string[] scripts;
+            public bool inactive;
         }
 
         internal readonly List<Entry> entries = new List<Entry>();
@@ -39,6 +40,8 @@ namespace UnityEngine.StandIn
                 int colon = line.IndexOf(':');
                 string head = (colon < 0 ? line : line.Substring(0, colon)).Trim();
                 Entry entry = new Entry();
+                entry.inactive = head.Contains("(inactive)");
+                head = head.Replace("(inactive)", "").Trim();
                 int bracket = head.IndexOf('[');
                 if (bracket >= 0)
                 {
@@ -90,6 +93,10 @@ namespace UnityEngine.StandIn
             {
                 int slash = entry.path.IndexOf('/');
                 GameObject go = slash < 0 ? root : root.transformComponent.Find(entry.path.Substring(slash + 1)).gameObjectValue;
+                if (entry.inactive)
+                {
+                    go.activeSelfValue = false;
+                }
                 if (entry.tag != null)
                 {
                     go.tag = entry.tag;
