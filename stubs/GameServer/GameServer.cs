@@ -212,6 +212,14 @@ public class GameServer
         {
             answer = paymentAnswer;
         }
+        else if (path == "Auth/CheckInLand" && File.Exists(file))
+        {
+            // The region check: the file holds ret (2 passes, 1 refuses), which the answer signs
+            // with the request's r the way LoginLayer.CheckIpInLand verifies it.
+            string ret = File.ReadAllText(file).Trim();
+            string r = requestLine[1].Contains("r=") ? Uri.UnescapeDataString(requestLine[1].Substring(requestLine[1].IndexOf("r=") + 2).Split('&')[0]) : "";
+            answer = "{\"ret\":" + ret + ",\"key\":\"" + GlobalMethod.GetMD5WithString(ret + "check" + r) + "\"}";
+        }
         else if (File.Exists(file))
         {
             answer = File.ReadAllText(file);

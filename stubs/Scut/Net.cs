@@ -152,7 +152,9 @@ public class Net
 
     private bool Connect(int actionId)
     {
-        string url = netWriter.Url ?? "";
+        // The stand-in's setting STANDIN_GAME_SERVER ("ip:port") points the connection at a server
+        // of this machine in place of the address the server list names.
+        string url = Environment.GetEnvironmentVariable("STANDIN_GAME_SERVER") ?? netWriter.Url ?? "";
         int colon = url.LastIndexOf(':');
         Socket s = new Socket(SocketType.Stream, ProtocolType.Tcp);
         try

@@ -7,6 +7,8 @@
 //   Battle [3DRoot]: BattleLayer       a tag in brackets sets the object's tag
 //   Message                            no colon: an object without scripts
 //   Login/SelectServer (inactive)      "(inactive)" builds the object with activeSelf false
+//   GameEnvironment/NormalLayer (empty) "(empty)": a container the code fills, not unwritten
+//                                      content (a missing child found by path is null)
 //   *                                  any other object name loads as a blank object
 //                                      (bundles of models and effects)
 //

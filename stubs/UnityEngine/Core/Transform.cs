@@ -178,7 +178,8 @@ namespace UnityEngine
         }
 
         /// <summary>Finds a descendant by a path of child names ("A/B/C"), inactive ones too. On
-        /// unwritten content a missing path is made of blank children.</summary>
+        /// unwritten content a missing path is made of blank children, under unwritten objects only
+        /// (a listed "(empty)" object, which the code fills, answers null as in Unity).</summary>
         public Transform Find(string n)
         {
             Transform found = FindExisting(n);
@@ -187,9 +188,9 @@ namespace UnityEngine
                 found = this;
                 foreach (string part in n.Split('/'))
                 {
-                    if (part.Length > 0)
+                    if (part.Length > 0 && (object)found != null)
                     {
-                        found = found.FindExisting(part) ?? Engine.CreateBlank(part, found).transformComponent;
+                        found = found.FindExisting(part) ?? (found.gameObjectValue.unwritten ? Engine.CreateBlank(part, found).transformComponent : null);
                     }
                 }
             }

@@ -15,6 +15,7 @@ namespace UnityEngine.StandIn
             public string tag;
             public string[] scripts;
             public bool inactive;
+            public bool empty;
         }
 
         internal readonly List<Entry> entries = new List<Entry>();
@@ -42,6 +43,8 @@ namespace UnityEngine.StandIn
                 Entry entry = new Entry();
                 entry.inactive = head.Contains("(inactive)");
                 head = head.Replace("(inactive)", "").Trim();
+                entry.empty = head.Contains("(empty)");
+                head = head.Replace("(empty)", "").Trim();
                 int bracket = head.IndexOf('[');
                 if (bracket >= 0)
                 {
@@ -96,6 +99,10 @@ namespace UnityEngine.StandIn
                 if (entry.inactive)
                 {
                     go.activeSelfValue = false;
+                }
+                if (entry.empty)
+                {
+                    go.unwritten = false;
                 }
                 if (entry.tag != null)
                 {
