@@ -24,5 +24,18 @@ namespace Program.Tests
                 "Account Input box, Entered abc, Click to Enter. Swipe down to select historical accounts",
             }, run.Said.Where(s => s.Contains("Button") || s.Contains("Input box")));
         }
+
+        /// <summary>The login panel's server item speaks the server row that LoginLayer reads
+        /// through QpDBProxy from the built, keyed Fairyland.db.</summary>
+        [Fact]
+        public void LoginPanelSpeaksTheServerFromTheDatabase()
+        {
+            PlayerRun run = PlayerRun.Run(new[] { "-scu" }, new[]
+            {
+                "wait 3", "Return", "wait 0.5", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "wait 0.5",
+            });
+
+            Assert.Contains("Select server button, current selected Local server", run.Said);
+        }
     }
 }
