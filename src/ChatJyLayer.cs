@@ -1928,7 +1928,7 @@ public class ChatJyLayer : GameBase
             }
             else
             {
-                PlatformAdaptManage.GetInstance.PlayTextSound(chatChannelName + "频道聊天", chatChannelName + "Channel Chat");
+                PlatformAdaptManage.GetInstance.PlayTextSound(chatChannelName + "频道聊天", chatChannelName + " Channel Chat");
             }
         }
     }
@@ -2523,13 +2523,13 @@ public class ChatJyLayer : GameBase
                 curType = chatInfo.type;
                 if (chatInfo.bIsVoice)
                 {
-                    name = PlatformAdaptManage.GetInstance.UseEnglish ? "Sent a voice message" : "发送了一条语音消息";
+                    name = PlatformAdaptManage.GetInstance.UseEnglish ? " Sent a voice message" : "发送了一条语音消息";
                     msgContent = "";
                     curValue = chatInfo.msg;
                 }
                 else if (chatInfo.bIsRedPaper)
                 {
-                    name = PlatformAdaptManage.GetInstance.UseEnglish ? "Sent a red packet" : "发送了一个红包";
+                    name = PlatformAdaptManage.GetInstance.UseEnglish ? " Sent a red packet" : "发送了一个红包";
                     msgContent = "";
                     curValue = chatInfo.msg;
                 }
@@ -2608,7 +2608,7 @@ public class ChatJyLayer : GameBase
                 string msgContent = chatInfo.msg;
                 if (chatInfo.bIsVoice)
                 {
-                    name = PlatformAdaptManage.GetInstance.UseEnglish ? "Sent a voice message" : "发送了一条语音消息";
+                    name = PlatformAdaptManage.GetInstance.UseEnglish ? " Sent a voice message" : "发送了一条语音消息";
                     msgContent = "";
                     curValue = chatInfo.msg;
                 }
@@ -2665,7 +2665,7 @@ public class ChatJyLayer : GameBase
                 curType = chatInfo.type;
                 if (chatInfo.bIsVoice)
                 {
-                    name = PlatformAdaptManage.GetInstance.UseEnglish ? "Sent a voice message" : "发送了一条语音消息";
+                    name = PlatformAdaptManage.GetInstance.UseEnglish ? " Sent a voice message" : "发送了一条语音消息";
                     msgContent = "";
                     curValue = chatInfo.msg;
                 }
@@ -2716,13 +2716,13 @@ public class ChatJyLayer : GameBase
                 curType = chatInfo.type;
                 if (chatInfo.bIsVoice)
                 {
-                    name = PlatformAdaptManage.GetInstance.UseEnglish ? "Sent a voice message" : "发送了一条语音消息";
+                    name = PlatformAdaptManage.GetInstance.UseEnglish ? " Sent a voice message" : "发送了一条语音消息";
                     msgContent = "";
                     curValue = chatInfo.msg;
                 }
                 else if (chatInfo.bIsRedPaper)
                 {
-                    name = PlatformAdaptManage.GetInstance.UseEnglish ? "Sent a red packet" : "发送了一个红包";
+                    name = PlatformAdaptManage.GetInstance.UseEnglish ? " Sent a red packet" : "发送了一个红包";
                     msgContent = "";
                     curValue = chatInfo.msg;
                 }
@@ -2732,7 +2732,7 @@ public class ChatJyLayer : GameBase
                 }
                 else if (chatInfo.bIsBattle)
                 {
-                    name = PlatformAdaptManage.GetInstance.UseEnglish ? "Shared a battle" : "分享了一场战斗";
+                    name = PlatformAdaptManage.GetInstance.UseEnglish ? " Shared a battle" : "分享了一场战斗";
                     msgContent = "";
                     curValue = chatInfo.msg;
                 }
@@ -2780,13 +2780,13 @@ public class ChatJyLayer : GameBase
                 curType = chatInfo.type;
                 if (chatInfo.bIsVoice)
                 {
-                    name = PlatformAdaptManage.GetInstance.UseEnglish ? "Sent a voice message" : "发送了一条语音消息";
+                    name = PlatformAdaptManage.GetInstance.UseEnglish ? " Sent a voice message" : "发送了一条语音消息";
                     msgContent = "";
                     curValue = chatInfo.msg;
                 }
                 else if (chatInfo.bIsRedPaper)
                 {
-                    name = PlatformAdaptManage.GetInstance.UseEnglish ? "Sent a red packet" : "发送了一个红包";
+                    name = PlatformAdaptManage.GetInstance.UseEnglish ? " Sent a red packet" : "发送了一个红包";
                     msgContent = "";
                     curValue = chatInfo.msg;
                 }
@@ -2800,7 +2800,7 @@ public class ChatJyLayer : GameBase
                 }
                 else if (chatInfo.bIsBattle)
                 {
-                    name = PlatformAdaptManage.GetInstance.UseEnglish ? "Shared a battle" : "分享了一场战斗";
+                    name = PlatformAdaptManage.GetInstance.UseEnglish ? " Shared a battle" : "分享了一场战斗";
                     msgContent = "";
                     curValue = chatInfo.msg;
                 }
@@ -2847,13 +2847,13 @@ public class ChatJyLayer : GameBase
                 curType = chatInfo.type;
                 if (chatInfo.bIsVoice)
                 {
-                    name = PlatformAdaptManage.GetInstance.UseEnglish ? "Sent a voice message" : "发送了一条语音消息";
+                    name = PlatformAdaptManage.GetInstance.UseEnglish ? " Sent a voice message" : "发送了一条语音消息";
                     msgContent = "";
                     curValue = chatInfo.msg;
                 }
                 else if (chatInfo.bIsRedPaper)
                 {
-                    name = PlatformAdaptManage.GetInstance.UseEnglish ? "Sent a red packet" : "发送了一个红包";
+                    name = PlatformAdaptManage.GetInstance.UseEnglish ? " Sent a red packet" : "发送了一个红包";
                     msgContent = "";
                     curValue = chatInfo.msg;
                 }

@@ -73,12 +73,12 @@ public class FubenEnc
         // checkKey if it is absent.
         if (npcId > 2000 && npcId < 2081)
         {
-            actionParam["checkKey"] = Global.GetInstance.Fairyland.CheckList[(byte)1];
+            actionParam["checkKey"] = (short)Global.GetInstance.Fairyland.CheckList[(byte)1];
         }
         else if (npcId > 2500 && npcId < 2641)
         {
             if (Global.GetInstance.Fairyland.CheckList.ContainsKey((byte)(Global.GetInstance.Fairyland.CurMapId + 100)))
-                actionParam["checkKey"] = Global.GetInstance.Fairyland.CheckList[(byte)(Global.GetInstance.Fairyland.CurMapId + 100)];
+                actionParam["checkKey"] = (short)Global.GetInstance.Fairyland.CheckList[(byte)(Global.GetInstance.Fairyland.CurMapId + 100)];
         }
         else
         {
@@ -99,12 +99,12 @@ public class FubenEnc
         actionParam["Cert"] = Global.GetInstance.Cert;
         if (npcId > 2000 && npcId < 2081)
         {
-            actionParam["checkKey"] = Global.GetInstance.Fairyland.CheckList[(byte)1];
+            actionParam["checkKey"] = (short)Global.GetInstance.Fairyland.CheckList[(byte)1];
         }
         else if (npcId > 2500 && npcId < 2641)
         {
             if (Global.GetInstance.Fairyland.CheckList.ContainsKey((byte)(Global.GetInstance.Fairyland.CurMapId + 100)))
-                actionParam["checkKey"] = Global.GetInstance.Fairyland.CheckList[(byte)(Global.GetInstance.Fairyland.CurMapId + 100)];
+                actionParam["checkKey"] = (short)Global.GetInstance.Fairyland.CheckList[(byte)(Global.GetInstance.Fairyland.CurMapId + 100)];
         }
         else
         {

@@ -14,8 +14,9 @@ public enum ErrorReportType
 }
 
 /// <summary>
-/// Start-up settings set on the GameEnvironment object in the first scene. The defaults start the
-/// game without the update server and without error reporting.
+/// Start-up settings set on the GameEnvironment object in the first scene. The defaults check the
+/// update server at start, as the released game does (the -scu argument skips the check), and
+/// report no errors.
 /// </summary>
 [Serializable]
 public class GlobalSettings
@@ -24,7 +25,7 @@ public class GlobalSettings
     /// Whether UpdateLayer checks the update server before loading, and whether the login screen
     /// hides the debug servers of ServerList_JY.
     /// </summary>
-    public bool CheckUpdate = false;
+    public bool CheckUpdate = true;
 
     /// <summary>
     /// Client version, written into error report titles.

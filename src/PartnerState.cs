@@ -1,13 +1,15 @@
 namespace Logic
 {
     /// <summary>
-    /// State of a partner as the server sends it; 0 is deployed. PartnerLayer relies on the order:
-    /// only states below PS_WEI_FIGHT show the fight mark, and the list is sorted by it.
+    /// State of a partner as Action3022.DecodePackageOnePattner and PattnerDec.OnFight set it: a
+    /// deployed partner holds its fight order (0, 1, 2...), a resting one 0xFE, one not yet
+    /// recruited 0xFF. PartnerLayer relies on the order: only states below PS_WEI_FIGHT show the
+    /// fight mark, and the list is sorted by it.
     /// </summary>
     public enum PartnerState : byte
     {
-        PS_WEI_FIGHT = 1,
-        PS_WEI_RE_CRUIT = 2,
+        PS_WEI_FIGHT = 0xFE,
+        PS_WEI_RE_CRUIT = 0xFF,
     }
 
     /// <summary>

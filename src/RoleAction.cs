@@ -22,12 +22,13 @@ public enum PetAction : byte
 }
 
 /// <summary>
-/// Flag bits of the battle start push (Action2100): which optional fields follow.
+/// Flag bits of the battle start push (Action2100): which optional fields follow, the bits that
+/// BattleDec.OnBattleStart reads them by (0x80 the opening tip, 0x10 the environment).
 /// </summary>
 public enum BattleState : byte
 {
-    flagInitReason = 1,
-    flagInitEnvironmen = 2,
+    flagInitReason = 0x80,
+    flagInitEnvironmen = 0x10,
 }
 
 /// <summary>

@@ -734,19 +734,19 @@ public class WuXiaCheng : MonoBehaviour
                 switch (playnum)    // 选择第几个数字
                 {
                     case 0:
-                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}</color>, what I have chosen is < color=yellow>{1}</color>. <color=green>You win</color>." : "你选择的是<color=yellow>{0}</color>，我选择的是<color=yellow>{1}</color>，<color=green>你赢了</color>。", myNum, z), true);
+                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}</color>, what I have chosen is <color=yellow>{1}</color>. <color=green>You win</color>." : "你选择的是<color=yellow>{0}</color>，我选择的是<color=yellow>{1}</color>，<color=green>你赢了</color>。", myNum, z), true);
                         break;
                     case 1:
-                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}</color>, what I have chosen is < color=yellow>{2}，{3}</color>. <color=green>You win</color>." : "你选择的是<color=yellow>{0}，{1}</color>，我选择的是<color=yellow>{2}，{3}</color>，<color=green>你赢了</color>。", myselect[0], myselect[1], enemyselect[0], enemyselect[1]), true);
+                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}</color>, what I have chosen is <color=yellow>{2}，{3}</color>. <color=green>You win</color>." : "你选择的是<color=yellow>{0}，{1}</color>，我选择的是<color=yellow>{2}，{3}</color>，<color=green>你赢了</color>。", myselect[0], myselect[1], enemyselect[0], enemyselect[1]), true);
                         break;
                     case 2:
-                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}, {2}</color>, what I have chosen is < color=yellow>{3}，{4}，{5}</color>. <color=green>You win</color>." : "你选择的是<color=yellow>{0}，{1}，{2}</color>，我选择的是<color=yellow>{3}，{4}，{5}</color>，<color=green>你赢了</color>。", myselect[0], myselect[1], myselect[2], enemyselect[0], enemyselect[1], enemyselect[2]), true);
+                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}, {2}</color>, what I have chosen is <color=yellow>{3}，{4}，{5}</color>. <color=green>You win</color>." : "你选择的是<color=yellow>{0}，{1}，{2}</color>，我选择的是<color=yellow>{3}，{4}，{5}</color>，<color=green>你赢了</color>。", myselect[0], myselect[1], myselect[2], enemyselect[0], enemyselect[1], enemyselect[2]), true);
                         break;
                     case 3:
-                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}, {2}, {3}</color>, what I have chosen is < color=yellow>{4}，{5}，{6}，{7}</color>. <color=green>You win</color>." : "你选择的是<color=yellow>{0}，{1}，{2}，{3}</color>，我选择的是<color=yellow>{4}，{5}，{6}，{7}</color>，<color=green>你赢了</color>。", myselect[0], myselect[1], myselect[2], myselect[3], enemyselect[0], enemyselect[1], enemyselect[2], enemyselect[3]), true);
+                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}, {2}, {3}</color>, what I have chosen is <color=yellow>{4}，{5}，{6}，{7}</color>. <color=green>You win</color>." : "你选择的是<color=yellow>{0}，{1}，{2}，{3}</color>，我选择的是<color=yellow>{4}，{5}，{6}，{7}</color>，<color=green>你赢了</color>。", myselect[0], myselect[1], myselect[2], myselect[3], enemyselect[0], enemyselect[1], enemyselect[2], enemyselect[3]), true);
                         break;
                     case 4:
-                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}, {2}, {3}, {4}</color>, what I have chosen is < color=yellow>{5}，{6}，{7}，{8}，{9}</color>. <color=green>You win</color>." : "你选择的是<color=yellow>{0}，{1}，{2}，{3}，{4}</color>，我选择的是<color=yellow>{5}，{6}，{7}，{8}，{9}</color>，<color=green>你赢了</color>。", myselect[0], myselect[1], myselect[2], myselect[3], myselect[4], enemyselect[0], enemyselect[1], enemyselect[2], enemyselect[3], enemyselect[4]), true);
+                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}, {2}, {3}, {4}</color>, what I have chosen is <color=yellow>{5}，{6}，{7}，{8}，{9}</color>. <color=green>You win</color>." : "你选择的是<color=yellow>{0}，{1}，{2}，{3}，{4}</color>，我选择的是<color=yellow>{5}，{6}，{7}，{8}，{9}</color>，<color=green>你赢了</color>。", myselect[0], myselect[1], myselect[2], myselect[3], myselect[4], enemyselect[0], enemyselect[1], enemyselect[2], enemyselect[3], enemyselect[4]), true);
                         break;
                 }
 
@@ -793,19 +793,19 @@ public class WuXiaCheng : MonoBehaviour
                 switch (playnum)
                 {
                     case 0:
-                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}</color>, what I have chosen is < color=yellow>{1}</color>. <color=red>You lost</color>." : "你选择的是<color=yellow>{0}</color>，我选择的是<color=yellow>{1}</color>，<color=red>你输了</color>。", myNum, z), true);
+                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}</color>, what I have chosen is <color=yellow>{1}</color>. <color=red>You lost</color>." : "你选择的是<color=yellow>{0}</color>，我选择的是<color=yellow>{1}</color>，<color=red>你输了</color>。", myNum, z), true);
                         break;
                     case 1:
-                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}</color>, what I have chosen is < color=yellow>{2}，{3}</color>. <color=red>You lost</color>." : "你选择的是 <color=yellow>{0}，{1}</color>，我选择的是<color=yellow>{2}，{3}</color>，<color=red>你输了</color>。", myselect[0], myselect[1], enemyselect[0], enemyselect[1]), true);
+                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}</color>, what I have chosen is <color=yellow>{2}，{3}</color>. <color=red>You lost</color>." : "你选择的是 <color=yellow>{0}，{1}</color>，我选择的是<color=yellow>{2}，{3}</color>，<color=red>你输了</color>。", myselect[0], myselect[1], enemyselect[0], enemyselect[1]), true);
                         break;
                     case 2:
-                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}, {2}</color>, what I have chosen is < color=yellow>{3}，{4}，{5}</color>. <color=red>You lost</color>." : "你选择的是<color=yellow>{0}，{1}，{2}</color>，我选择的是<color=yellow>{3}，{4}，{5}</color>，<color=red>你输了</color>。", myselect[0], myselect[1], myselect[2], enemyselect[0], enemyselect[1], enemyselect[2]), true);
+                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}, {2}</color>, what I have chosen is <color=yellow>{3}，{4}，{5}</color>. <color=red>You lost</color>." : "你选择的是<color=yellow>{0}，{1}，{2}</color>，我选择的是<color=yellow>{3}，{4}，{5}</color>，<color=red>你输了</color>。", myselect[0], myselect[1], myselect[2], enemyselect[0], enemyselect[1], enemyselect[2]), true);
                         break;
                     case 3:
-                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}, {2}, {3}</color>, what I have chosen is < color=yellow>{4}，{5}，{6}，{7}</color>. <color=red>You lost</color>." : "你选择的是<color=yellow>{0}，{1}，{2}，{3}</color>，我选择的是<color=yellow>{4}，{5}，{6}，{7}</color>，<color=red>你输了</color>。", myselect[0], myselect[1], myselect[2], myselect[3], enemyselect[0], enemyselect[1], enemyselect[2], enemyselect[3]), true);
+                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}, {2}, {3}</color>, what I have chosen is <color=yellow>{4}，{5}，{6}，{7}</color>. <color=red>You lost</color>." : "你选择的是<color=yellow>{0}，{1}，{2}，{3}</color>，我选择的是<color=yellow>{4}，{5}，{6}，{7}</color>，<color=red>你输了</color>。", myselect[0], myselect[1], myselect[2], myselect[3], enemyselect[0], enemyselect[1], enemyselect[2], enemyselect[3]), true);
                         break;
                     case 4:
-                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}, {2}, {3}, {4}</color>, what I have chosen is < color=yellow>{5}，{6}，{7}，{8}，{9}</color>. <color=red>You lost</color>." : "你选择的是<color=yellow>{0}，{1}，{2}，{3}，{4}</color>，我选择的是<color=yellow>{5}，{6}，{7}，{8}，{9}</color>，<color=red>你输了</color>。", myselect[0], myselect[1], myselect[2], myselect[3], myselect[4], enemyselect[0], enemyselect[1], enemyselect[2], enemyselect[3], enemyselect[4]), true);
+                        obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}, {2}, {3}, {4}</color>, what I have chosen is <color=yellow>{5}，{6}，{7}，{8}，{9}</color>. <color=red>You lost</color>." : "你选择的是<color=yellow>{0}，{1}，{2}，{3}，{4}</color>，我选择的是<color=yellow>{5}，{6}，{7}，{8}，{9}</color>，<color=red>你输了</color>。", myselect[0], myselect[1], myselect[2], myselect[3], myselect[4], enemyselect[0], enemyselect[1], enemyselect[2], enemyselect[3], enemyselect[4]), true);
                         break;
                 }
 
@@ -849,7 +849,7 @@ public class WuXiaCheng : MonoBehaviour
             GameBase.CreateDialog(delegate (DialogLayer obj)
             {
                 bool eng = PlatformAdaptManage.GetInstance.UseEnglish;
-                obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}, {2}, {3}, {4}</color>, what I have chosen is < color=yellow>{5}，{6}，{7}，{8}，{9}</color>. After five rounds, <color=yellow>tied</color>." : "你选择的是<color=yellow>{0}，{1}，{2}，{3}，{4}</color>，我选择的是<color=yellow>{5}，{6}，{7}，{8}，{9}</color>，五轮过后,<color=yellow>平局</color>。", myselect[0], myselect[1], myselect[2], myselect[3], myselect[4], enemyselect[0], enemyselect[1], enemyselect[2], enemyselect[3], enemyselect[4]), true);
+                obj.SetContent(WineNpc.npcName, string.Format(eng ? "You have chosen <color=yellow>{0}, {1}, {2}, {3}, {4}</color>, what I have chosen is <color=yellow>{5}，{6}，{7}，{8}，{9}</color>. After five rounds, <color=yellow>tied</color>." : "你选择的是<color=yellow>{0}，{1}，{2}，{3}，{4}</color>，我选择的是<color=yellow>{5}，{6}，{7}，{8}，{9}</color>，五轮过后,<color=yellow>平局</color>。", myselect[0], myselect[1], myselect[2], myselect[3], myselect[4], enemyselect[0], enemyselect[1], enemyselect[2], enemyselect[3], enemyselect[4]), true);
 
                 if (type != 0 && action != null)
                 {

@@ -72,7 +72,7 @@ namespace Protocol
         GetSalary = 2972,
         GetAppoint = 2973,
         GetDismiss = 2974,
-        GetCanDismissGang = 2975,
+        GetCanDismissGang = 2976,
         GetDismissGang = 2975,
         GetExchangeLeader = 2977,
         GetQuitRank = 2978,

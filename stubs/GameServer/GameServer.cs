@@ -1,6 +1,7 @@
 // Stand-in for the game server and its web API. On 127.0.0.1 it reads each request in Net's
 // framing (NetFrame), prints it, and answers from a replies folder: <actionId>.txt for a request
-// (see ReplyFile), web/<url path>.txt for a web call. Run it as
+// (see ReplyFile; <actionId>.<n>.txt for its n-th request where present), web/<url path>.txt for
+// a web call. Run it as
 //   GameServer <port> <webPort> <repliesDir>
 // or from a test with Start/Stop.
 using System;
@@ -162,7 +163,18 @@ public class GameServer
             Print("action " + actionId + ": " + string.Join(", ", fields.Select(f => f.Key + "=" + f.Value))
                 + (binary.Length > 0 ? "\n  binary " + binary.Length + " bytes: " + Convert.ToHexString(binary) : ""));
 
-            string file = Path.Combine(repliesDir, actionId + ".txt");
+            // "<id>.<n>.txt", where present, answers the n-th request of that id (from 1) in place
+            // of "<id>.txt", for requests that the client sends more than once with other fields.
+            int nth;
+            lock (received)
+            {
+                nth = received.Count(r => r.ActionId == actionId);
+            }
+            string file = Path.Combine(repliesDir, actionId + "." + nth + ".txt");
+            if (!File.Exists(file))
+            {
+                file = Path.Combine(repliesDir, actionId + ".txt");
+            }
             List<byte[]> frames = File.Exists(file)
                 ? ReplyFile.Frames(File.ReadAllText(file), msgId, actionId)
                 : new List<byte[]> { NetFrame.Wrap(NetFrame.Reply(404, "No reply for action " + actionId, msgId, actionId, Array.Empty<byte>())) };
@@ -206,7 +218,8 @@ public class GameServer
         Print("web " + requestLine[0] + " /" + path + (body.Length > 0 ? ": " + body : ""));
 
         int status = 200;
-        string answer;
+        string answer = null;
+        byte[] content = null;
         string file = Path.Combine(repliesDir, "web", path + ".txt");
         if (path.Contains("recharge", StringComparison.OrdinalIgnoreCase))
         {
@@ -222,14 +235,15 @@ public class GameServer
         }
         else if (File.Exists(file))
         {
-            answer = File.ReadAllText(file);
+            // As stored: update files are packed (binary).
+            content = File.ReadAllBytes(file);
         }
         else
         {
             status = 404;
             answer = "No reply for /" + path;
         }
-        byte[] content = Encoding.UTF8.GetBytes(answer);
+        content = content ?? Encoding.UTF8.GetBytes(answer);
         byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + (status == 200 ? " OK" : " Not Found")
             + "\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Length: " + content.Length + "\r\nConnection: close\r\n\r\n");
         stream.Write(head, 0, head.Length);

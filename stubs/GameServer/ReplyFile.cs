@@ -5,6 +5,8 @@
 //   record ... end (a record: NetReader.recordBegin/recordEnd)
 //   error <code> <text> (the section answers this error status instead of 0)
 //   push <actionId> (starts a push sent after the reply; the fields after it are its body)
+//   none (the request itself gets no reply, only the pushes that follow: a request the server
+//        answers with pushes to both players, e.g. an accepted invitation)
 // Empty lines and lines starting with # are skipped.
 using System;
 using System.Collections.Generic;
@@ -29,6 +31,7 @@ public static class ReplyFile
         BinaryWriter bw = new BinaryWriter(body, Encoding.UTF8);
         Stack<long> records = new Stack<long>();
         int lineNo = 0;
+        bool noReply = false;
         foreach (string raw in text.Split('\n'))
         {
             lineNo++;
@@ -75,8 +78,14 @@ public static class ReplyFile
                     status = int.Parse(codeEnd < 0 ? value : value.Substring(0, codeEnd), inv);
                     description = codeEnd < 0 ? "" : value.Substring(codeEnd + 1);
                     break;
+                case "none":
+                    noReply = true;
+                    break;
                 case "push":
-                    frames.Add(NetFrame.Wrap(NetFrame.Reply(status, description, sectionMsg, sectionId, body.ToArray())));
+                    if (!noReply || sectionMsg == 0)
+                    {
+                        frames.Add(NetFrame.Wrap(NetFrame.Reply(status, description, sectionMsg, sectionId, body.ToArray())));
+                    }
                     sectionId = int.Parse(value, inv);
                     sectionMsg = 0;
                     status = 0;
@@ -87,7 +96,10 @@ public static class ReplyFile
                     throw new FormatException("line " + lineNo + ": unknown field kind '" + kind + "'");
             }
         }
-        frames.Add(NetFrame.Wrap(NetFrame.Reply(status, description, sectionMsg, sectionId, body.ToArray())));
+        if (!noReply || sectionMsg == 0)
+        {
+            frames.Add(NetFrame.Wrap(NetFrame.Reply(status, description, sectionMsg, sectionId, body.ToArray())));
+        }
         return frames;
     }
 }

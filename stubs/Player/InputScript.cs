@@ -3,6 +3,7 @@
 //
 //   Return, DownArrow, F3, LeftControl...   press a key (a KeyCode name) in one frame, release it in the next
 //   Alt+S, Ctrl+Shift+Return                 hold the modifiers (Alt, Ctrl, Shift or KeyCode names) around the key
+//   hold F2 1.5, hold Alt+F2 1.5             keep the keys down that many seconds, then release them
 //   text <words>                             type the words into the focused field (Input.inputString)
 //   wait <seconds>                           let that much time pass before the next line
 //   quit                                     ask the game to quit; so does the end of the input
@@ -26,6 +27,7 @@ internal sealed class InputScript
     private readonly BlockingCollection<string> lines = new BlockingCollection<string>();
     private readonly List<KeyCode> held = new List<KeyCode>();
     private float waitUntil;
+    private float releaseAt;
 
     [DllImport("Win32")]
     private static extern int Win32_KeyEvent(int vk, int up);
@@ -51,6 +53,10 @@ internal sealed class InputScript
     {
         if (held.Count > 0)
         {
+            if (Time.time < releaseAt)
+            {
+                return false;
+            }
             for (int i = held.Count - 1; i >= 0; i--)
             {
                 Deliver(held[i], false);
@@ -81,6 +87,18 @@ internal sealed class InputScript
         else if (line.StartsWith("wait ") && float.TryParse(line.Substring(5), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
         {
             waitUntil = Time.time + seconds;
+        }
+        else if (line.StartsWith("hold "))
+        {
+            string[] parts = line.Substring(5).Trim().Split(' ');
+            if (parts.Length == 2 && float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) && PressKeys(parts[0]))
+            {
+                releaseAt = Time.time + seconds;
+            }
+            else
+            {
+                Console.Error.WriteLine("Player: not a key or command: " + line);
+            }
         }
         else if (!PressKeys(line))
         {

@@ -35,7 +35,9 @@ internal static class Program
         // relative that parent is the current directory, as the executable's folder on Windows.
         string run = Directory.GetCurrentDirectory();
         Engine.SetPaths("Game_Data", Path.Combine(repo, "StreamingAssets"), run);
-        Engine.LoadScene(Path.Combine(repo, "stubs", "Player", "Main.txt"));
+        // STANDIN_FIRST_SCENE names another listing of the first scene: a variant with other
+        // start-up settings (e.g. GameEnvironment's globalSettings), as another build of the game.
+        Engine.LoadScene(Environment.GetEnvironmentVariable("STANDIN_FIRST_SCENE") ?? Path.Combine(repo, "stubs", "Player", "Main.txt"));
 
         InputScript script = new InputScript(Console.In);
         Stopwatch clock = Stopwatch.StartNew();

@@ -22,7 +22,7 @@ namespace Program.Tests
         public const string Password = "secret";
 
         /// <summary>The web hosts of the game that the web stand-in answers.</summary>
-        private static readonly string[] WebHosts = { "api.game-portal.example", "notice.gamehost.example", "notice-cdn.example" };
+        private static readonly string[] WebHosts = { "api.game-portal.example", "notice.gamehost.example", "notice-cdn.example", "updates.example" };
 
         /// <summary>
         /// From the start to the SelectRole screen, as a player: "Start Game" opens the login panel;
@@ -76,9 +76,11 @@ namespace Program.Tests
         /// <summary>
         /// Starts the server, runs the player with the script (game argument -scu), stops the
         /// server. job: the folder under Replies whose files are laid over Base; editReplies: a
-        /// last change to the assembled folder (e.g. delete a reply to take the error path).
+        /// last change to the assembled folder (e.g. delete a reply to take the error path);
+        /// checkUpdate: run without -scu, so the update check asks the web stand-in
+        /// (updates.example); environment: more variables for the player (e.g. LC_ALL).
         /// </summary>
-        public static GameRun Run(IEnumerable<string> script, string job = null, Action<string> editReplies = null, string runFolder = null)
+        public static GameRun Run(IEnumerable<string> script, string job = null, Action<string> editReplies = null, string runFolder = null, bool checkUpdate = false, IDictionary<string, string> environment = null)
         {
             string replies = Directory.CreateTempSubdirectory("replies-").FullName;
             try
@@ -101,12 +103,12 @@ namespace Program.Tests
                 server.Start(gamePort, webPort, replies);
                 try
                 {
-                    Dictionary<string, string> environment = new Dictionary<string, string>
+                    Dictionary<string, string> variables = new Dictionary<string, string>(environment ?? new Dictionary<string, string>())
                     {
                         ["STANDIN_GAME_SERVER"] = "127.0.0.1:" + gamePort,
                         ["UNITY_STANDIN_HOSTS"] = string.Join(",", WebHosts.Select(h => h + "=127.0.0.1:" + webPort)),
                     };
-                    PlayerRun player = PlayerRun.Run(new[] { "-scu" }, script, runFolder, environment);
+                    PlayerRun player = PlayerRun.Run(checkUpdate ? new string[0] : new[] { "-scu" }, script, runFolder, variables);
                     lock (log)
                     {
                         return new GameRun(player, server.Received, log.ToString());

@@ -5,13 +5,14 @@ namespace Program.Tests
 {
     public class StartTests
     {
-        /// <summary>Start without the update check: GameEnvironment, UpdateLayer and the tables lead
+        /// <summary>Start without the update check (-scu; UpdateLayer still asks the web stand-in for
+        /// the server version): GameEnvironment, UpdateLayer and the tables lead
         /// to the Login screen, which speaks its first element; Up opens the login panel on the
         /// account field, typed text lands there, and the arrows move between the fields.</summary>
         [Fact]
         public void StartReachesTheLoginScreen()
         {
-            PlayerRun run = PlayerRun.Run(new[] { "-scu" }, new[]
+            GameRun run = GameRun.Run(new[]
             {
                 "wait 3", "UpArrow", "wait 0.5", "UpArrow", "text abc", "Return", "RightArrow", "LeftArrow", "wait 0.5",
             });
@@ -30,7 +31,7 @@ namespace Program.Tests
         [Fact]
         public void LoginPanelSpeaksTheServerFromTheDatabase()
         {
-            PlayerRun run = PlayerRun.Run(new[] { "-scu" }, new[]
+            GameRun run = GameRun.Run(new[]
             {
                 "wait 3", "Return", "wait 0.5", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "wait 0.5",
             });

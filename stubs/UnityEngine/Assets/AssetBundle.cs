@@ -5,6 +5,20 @@
 //   Login: LoginLayer                  a prefab named Login carrying the script LoginLayer
 //   Login/Bg/List: UIWarpContent       a child of that prefab (by path) carrying a script
 //   Battle [3DRoot]: BattleLayer       a tag in brackets sets the object's tag
+//   9001: BoxCollider(isTrigger=true, size=6 4 6)
+//                                      values in brackets set the component's members (bool,
+//                                      number, string, enum name, Vector3 as "x y z")
+//   GameEnvironment: GameEnvironment(globalSettings.errorReportType=upload)
+//                                      "a.b": member b of the [Serializable] value of field a
+//   Renwu/Bg/Fetch: Button(onClick=JYTaskLayer.OnFetchTaskButtonClicked)
+//                                      an event member gets a persistent listener: that method
+//                                      of the script on the object or its nearest parent
+//                                      ("...Method 3": called with the constant 3)
+//   Renwu: JYTaskLayer(connectedTaskPanel=Bg/List/Panel)
+//                                      an object member refers to the object at that path below
+//                                      the prefab's root (or its component of the member's type)
+//   SkillPlanLayer: SkillPlanLayer(PlanBtns=Bg/Plans/1;Bg/Plans/2)
+//                                      an array member refers to the objects at those paths
 //   Message                            no colon: an object without scripts
 //   Login/SelectServer (inactive)      "(inactive)" builds the object with activeSelf false
 //   GameEnvironment/NormalLayer (empty) "(empty)": a container the code fills, not unwritten

@@ -1,9 +1,11 @@
 // Stand-in for the Unity engine's 3-D scene parts that scripts switch and query: Camera, Canvas,
 // Renderer/MeshRenderer/SpriteRenderer, Animator, Animation, ParticleSystem, Collider/BoxCollider,
 // Physics and RaycastHit. Nothing is drawn or simulated: states are plain values, a camera
-// projects points with its transform and field of view, and rays hit nothing (the 3-D scenes'
-// geometry is art that is not part of the code).
+// projects points with its transform and field of view, rays hit nothing (the 3-D scenes'
+// geometry is art that is not part of the code), and trigger boxes only send their messages.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -190,8 +192,24 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
     }
 
+    /// <summary>A box (center and size in the object's space, rotation left out) that sends
+    /// the trigger messages: see Physics.SimulateTriggers.</summary>
     public class BoxCollider : Collider
     {
+        public Vector3 center { get; set; }
+
+        public Vector3 size { get; set; } = Vector3.one;
+
+        internal bool Overlaps(BoxCollider other)
+        {
+            Vector3 a = transform.TransformPoint(center);
+            Vector3 b = other.transform.TransformPoint(other.center);
+            Vector3 sa = Vector3.Scale(size, transform.lossyScale);
+            Vector3 sb = Vector3.Scale(other.size, other.transform.lossyScale);
+            return Math.Abs(a.x - b.x) * 2 <= Math.Abs(sa.x) + Math.Abs(sb.x)
+                && Math.Abs(a.y - b.y) * 2 <= Math.Abs(sa.y) + Math.Abs(sb.y)
+                && Math.Abs(a.z - b.z) * 2 <= Math.Abs(sa.z) + Math.Abs(sb.z);
+        }
     }
 
     public struct RaycastHit
@@ -203,6 +221,66 @@ namespace UnityEngine
 
     public static class Physics
     {
+        /// <summary>Pairs of a trigger box and a box it overlaps since the last step.</summary>
+        private static readonly HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
+
+        /// <summary>
+        /// The physics step's trigger messages: each active trigger box that starts, keeps or
+        /// stops overlapping another active box of another object sends OnTriggerEnter,
+        /// OnTriggerStay or OnTriggerExit (with the other collider) to the scripts of both
+        /// objects. The rigidbody the engine also asks for is part of the models' art, so any
+        /// box takes part.
+        /// </summary>
+        internal static void SimulateTriggers()
+        {
+            List<BoxCollider> boxes = new List<BoxCollider>();
+            foreach (GameObject root in StandIn.Engine.roots)
+            {
+                foreach (BoxCollider box in root.GetComponentsInChildren<BoxCollider>())
+                {
+                    boxes.Add(box);
+                }
+            }
+            HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
+            foreach (BoxCollider trigger in boxes.Where(b => b.isTrigger))
+            {
+                foreach (BoxCollider other in boxes)
+                {
+                    if (other.gameObject != trigger.gameObject && trigger.Overlaps(other))
+                    {
+                        now.Add((trigger, other));
+                    }
+                }
+            }
+            foreach ((BoxCollider, BoxCollider) pair in touching.ToArray())
+            {
+                if (!now.Contains(pair))
+                {
+                    touching.Remove(pair);
+                    if (pair.Item1 != null && pair.Item2 != null)
+                    {
+                        Notify(pair, "OnTriggerExit");
+                    }
+                }
+            }
+            foreach ((BoxCollider, BoxCollider) pair in now)
+            {
+                Notify(pair, touching.Add(pair) ? "OnTriggerEnter" : "OnTriggerStay");
+            }
+        }
+
+        private static void Notify((BoxCollider trigger, BoxCollider other) pair, string message)
+        {
+            foreach (MonoBehaviour script in pair.trigger.gameObject.GetComponents<MonoBehaviour>())
+            {
+                StandIn.Engine.Send(script, message, pair.other);
+            }
+            foreach (MonoBehaviour script in pair.other.gameObject.GetComponents<MonoBehaviour>())
+            {
+                StandIn.Engine.Send(script, message, pair.trigger);
+            }
+        }
+
         /// <summary>There is no geometry to hit.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {

@@ -100,8 +100,9 @@ namespace UnityEngine
         /// <summary>The project's input-manager buttons and axes, by the keys that drive them.
         /// The project settings are not part of src, so the keys are read from the callers:
         /// "Dialog" is Space (MyWorldLayer's comment), "Ctrl" the left and "TCtrl" the right
-        /// Control key (two- and three-finger gestures), HRun/VRun the arrow keys; "Look" and
-        /// "Mouse X" have no key here.</summary>
+        /// Control key (two- and three-finger gestures); HRun/VRun, "Look" and "Mouse X" have no
+        /// key here (sticks and mouse: RoleController walks with W/A/S/D and turns with Q/E, while
+        /// the arrow keys walk the spoken menus).</summary>
         private static readonly Dictionary<string, KeyCode[][]> Axes = new Dictionary<string, KeyCode[][]>
         {
             { "Up", new[] { new[] { KeyCode.UpArrow }, new KeyCode[0] } },
@@ -114,8 +115,8 @@ namespace UnityEngine
             { "Ctrl", new[] { new[] { KeyCode.LeftControl }, new KeyCode[0] } },
             { "TCtrl", new[] { new[] { KeyCode.RightControl }, new KeyCode[0] } },
             { "Shift", new[] { new[] { KeyCode.LeftShift, KeyCode.RightShift }, new KeyCode[0] } },
-            { "HRun", new[] { new[] { KeyCode.RightArrow }, new[] { KeyCode.LeftArrow } } },
-            { "VRun", new[] { new[] { KeyCode.UpArrow }, new[] { KeyCode.DownArrow } } },
+            { "HRun", new[] { new KeyCode[0], new KeyCode[0] } },
+            { "VRun", new[] { new KeyCode[0], new KeyCode[0] } },
             { "Look", new[] { new KeyCode[0], new KeyCode[0] } },
             { "Mouse X", new[] { new KeyCode[0], new KeyCode[0] } }
         };

@@ -124,6 +124,7 @@ namespace UnityEngine.StandIn
             for (fixedTime += Time.deltaTime; fixedTime >= 0.02f; fixedTime -= 0.02f)
             {
                 Broadcast(list, "FixedUpdate");
+                Physics.SimulateTriggers();
             }
             Broadcast(list, "Update");
             foreach (Invocation inv in invokes.ToArray())
@@ -762,6 +763,9 @@ namespace UnityEngine.StandIn
                     break;
                 }
             }
+            // A full name wins over a short one: "Button" is the game's own Button (global
+            // namespace), "UnityEngine.UI.Button" the engine's.
+            found = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name, false)).FirstOrDefault(x => x != null && typeof(Component).IsAssignableFrom(x)) ?? found;
             scripts[name] = found;
             return found;
         }

@@ -99,7 +99,8 @@ namespace UnityEngine.StandIn
             {
                 return true;
             }
-            if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))
+            // Multidimensional arrays (byte[,]) are not kept: the copy has the field's initial value.
+            if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || (f.FieldType.IsArray && f.FieldType.GetArrayRank() != 1))
             {
                 return false;
             }
@@ -133,6 +134,11 @@ namespace UnityEngine.StandIn
                     if (IsSerialized(f, engineType || Engine.IsEngineType(t)))
                     {
                         f.SetValue(copy, CopyValue(f.GetValue(source), map));
+                    }
+                    else if (f.GetValue(source) is Events.UnityEventBase sourceEvent && f.GetValue(copy) is Events.UnityEventBase copyEvent)
+                    {
+                        // An event's runtime listeners stay behind; its persistent ones are copied.
+                        copyEvent.CopyPersistentListeners(sourceEvent, o => (Object)CopyValue(o, map));
                     }
                 }
             }

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Events (Unity engine): UnityAction delegates and UnityEvent with
-// runtime listeners only (persistent, inspector-set listeners are not kept).
+// runtime listeners and persistent ones (set in the editor: here by a bundle listing, see
+// AssetBundle.cs), which are called first.
 using System;
 using System.Collections.Generic;
 
@@ -17,19 +18,85 @@ namespace UnityEngine.Events
     }
 
     /// <summary>
-    /// The persistent-listener part of an event. Persistent listeners come from the editor, which
-    /// is not part of the stand-in, so an event has none.
+    /// The persistent-listener part of an event: a method of a target object, by name, that the
+    /// editor stored with the event (here a bundle listing); copies of the object keep them, pointed
+    /// at the copied target.
     /// </summary>
     public abstract class UnityEventBase
     {
+        private sealed class PersistentCall
+        {
+            public Object target;
+            public string method;
+            public object argument;
+            public UnityEventCallState state = UnityEventCallState.RuntimeOnly;
+        }
+
+        private readonly List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+
         public int GetPersistentEventCount()
         {
-            return 0;
+            return m_PersistentCalls.Count;
         }
 
         public void SetPersistentListenerState(int index, UnityEventCallState state)
         {
-            throw new ArgumentOutOfRangeException(nameof(index), "The event has no persistent listener " + index + ".");
+            if (index < 0 || index >= m_PersistentCalls.Count)
+            {
+                throw new ArgumentOutOfRangeException(nameof(index), "The event has no persistent listener " + index + ".");
+            }
+            m_PersistentCalls[index].state = state;
+        }
+
+        /// <summary>A call of method on target; with an argument, the method taking that constant
+        /// instead of the event's own.</summary>
+        internal void AddPersistentListener(Object target, string method, object argument = null)
+        {
+            m_PersistentCalls.Add(new PersistentCall { target = target, method = method, argument = argument });
+        }
+
+        /// <summary>Gives this event the persistent listeners of source, with targets mapped.</summary>
+        internal void CopyPersistentListeners(UnityEventBase source, Func<Object, Object> map)
+        {
+            foreach (PersistentCall call in source.m_PersistentCalls)
+            {
+                m_PersistentCalls.Add(new PersistentCall { target = map(call.target), method = call.method, argument = call.argument, state = call.state });
+            }
+        }
+
+        /// <summary>Calls the persistent listeners that are on and whose target is alive: the
+        /// method taking the event's argument (or the call's constant), else the one taking none.</summary>
+        protected void InvokePersistent(object[] eventArgs)
+        {
+            foreach (PersistentCall call in m_PersistentCalls.ToArray())
+            {
+                if (call.state == UnityEventCallState.Off || call.target == null)
+                {
+                    continue;
+                }
+                object[] args = call.argument != null ? new[] { call.argument } : eventArgs;
+                System.Reflection.MethodInfo method = null;
+                foreach (System.Reflection.MethodInfo m in call.target.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+                {
+                    int count = m.GetParameters().Length;
+                    if (m.Name == call.method && (count == args.Length || (count == 0 && method == null)))
+                    {
+                        method = m;
+                    }
+                }
+                if (method == null)
+                {
+                    throw new MissingMethodException(call.target.GetType().Name, call.method);
+                }
+                try
+                {
+                    method.Invoke(call.target, method.GetParameters().Length == 0 ? null : args);
+                }
+                catch (System.Reflection.TargetInvocationException e)
+                {
+                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                }
+            }
         }
     }
 
@@ -64,6 +131,7 @@ namespace UnityEngine.Events
         /// </summary>
         public void Invoke()
         {
+            InvokePersistent(new object[0]);
             foreach (UnityAction call in m_Calls.ToArray())
             {
                 call();
@@ -95,6 +163,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            InvokePersistent(new object[] { arg0 });
             foreach (UnityAction<T0> call in m_Calls.ToArray())
             {
                 call(arg0);

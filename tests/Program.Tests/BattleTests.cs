@@ -1,0 +1,106 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>Jobs 13-15: the turn-based battle, battle records and PK; replies in Replies/Battle
+    /// (the Elder of Replies/World attacks when clicked).</summary>
+    public class BattleTests
+    {
+        /// <summary>From the world to the Elder (C, Up): its click answers with the battle start
+        /// (2100).</summary>
+        private static readonly string[] FightTheElder = GameRun.EnterWorld.Concat(new[] { "C", "wait 0.3", "UpArrow", "wait 6" }).ToArray();
+
+        /// <summary>Job 13: the battle pushed by the server (2100) speaks its opening tip and the
+        /// enemy; Defense (5th command) sends the round (2101: battle id, command 3). The round's
+        /// saying is spoken and the lost battle closes (2105) into the defeat advice, whose partner
+        /// option asks for the partners (3022).</summary>
+        [Fact]
+        public void BattleSendsTheRoundAndADefeatOpensTheAdvice()
+        {
+            GameRun run = GameRun.Run(FightTheElder.Concat(new[]
+            {
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "wait 0.2", "UpArrow", "wait 5",
+                "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+            }), job: "Battle");
+
+            Assert.Contains("Show me what you have learned!", run.Said);
+            Assert.Contains("Enemy 2,  Elder, 100%", run.Said);
+            byte[] round = Assert.Single(run.Requests(2101)).Binary;
+            Assert.Equal("battle-9001", System.Text.Encoding.UTF8.GetString(round, 1, round[0]));
+            Assert.Equal(3, round[round[0] + 1]);
+            Assert.Contains("Enemy 2 Elder: You still have much to learn.", run.Said);
+            Assert.Single(run.Requests(2105));
+            Assert.Contains("You lost the battle. Growing stronger will help you win next time.", run.Said);
+            Assert.Contains("Train partners Button", run.Said);
+            Assert.Single(run.Requests(3022));
+        }
+
+        /// <summary>Job 14: after the lost battle, Setting's Battle Record lists it; opening it speaks
+        /// the whole battle log; Share to World sends 2718 (channel 1, the gzipped record); Server
+        /// battle records (2721) lists the reply's shared battle, whose replay is refused outside
+        /// the home.</summary>
+        [Fact]
+        public void BattleRecordIsSpokenSharedAndTheServerListShown()
+        {
+            GameRun run = GameRun.Run(FightTheElder.Concat(new[]
+            {
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "wait 0.2", "UpArrow", "wait 5",
+                "DownArrow", "wait 0.5", "DownArrow", "wait 0.3",
+            }).Concat(Enumerable.Repeat("RightArrow", 18)).Concat(new[] { "wait 0.3", "UpArrow", "wait 1" })
+            .Concat(Enumerable.Repeat("RightArrow", 8)).Concat(new[]
+            {
+                "wait 0.3", "UpArrow", "wait 1", "UpArrow", "wait 0.3", "UpArrow", "wait 1",
+                "RightArrow", "wait 0.3", "UpArrow", "wait 1", "RightArrow", "wait 0.3", "RightArrow", "wait 0.3", "UpArrow", "wait 1",
+                "DownArrow", "wait 0.3", "DownArrow", "wait 0.3", "RightArrow", "wait 0.3", "UpArrow", "wait 1",
+                "RightArrow", "wait 0.3", "UpArrow", "wait 1",
+            }), job: "Battle");
+
+            Assert.Contains("Local battle records List, Total of 1 items", run.Said);
+            Assert.Contains(run.Said, s => s.Contains("Enemy 2 Elder: You still have much to learn.") && s.EndsWith("Failed in battle!"));
+            byte[] share = Assert.Single(run.Requests(2718)).Binary;
+            Assert.Equal(1, share[0]);
+            Assert.Equal(new byte[] { 0x1F, 0x8B }, share.Skip(5).Take(2));
+            Assert.Single(run.Requests(2721));
+            Assert.Contains(run.Said, s => s.StartsWith("Qinglan-"));
+            Assert.Contains("Can only replay battles within the home", run.Said);
+            Assert.Empty(run.Requests(2720));
+        }
+
+        /// <summary>The player Qinglan next to the role in the arena of map 4 (Replies/Pk).</summary>
+        private static readonly string[] QinglansCard = { "V", "wait 0.5", "UpArrow", "wait 1.5", "RightArrow", "RightArrow", "wait 0.2", "UpArrow" };
+
+        /// <summary>Job 15: Qinglan's challenge (3053 pushed) is accepted (3053: her id, agree,
+        /// partners); on her card (2706) in the arena, Duel with partners sends 1630.</summary>
+        [Fact]
+        public void ChallengeIsAcceptedAndTheCardSendsADuel()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[] { "wait 1", "RightArrow", "wait 0.3", "UpArrow", "wait 1" })
+                .Concat(QinglansCard).Concat(new[] { "wait 1", "RightArrow", "wait 0.3", "UpArrow", "wait 1" }), job: "Pk");
+
+            Assert.Contains("Qinglan wants to duel with you with partners. Would you accept?", run.Said);
+            Assert.Equal(new byte[] { 0xD2, 0x07, 0, 0, 1, 1 }, Assert.Single(run.Requests(3053)).Binary);
+            Assert.Contains("Duel Button", run.Said);
+            Assert.Contains("Bring partners to duel?", run.Said);
+            GameServer.Request duel = Assert.Single(run.Requests(1630));
+            Assert.Contains(new System.Collections.Generic.KeyValuePair<string, string>("OtherUserId", "2002"), duel.Fields);
+            Assert.Contains(new System.Collections.Generic.KeyValuePair<string, string>("Partner", "1"), duel.Fields);
+        }
+
+        /// <summary>Job 15, a player in battle (the sync's battle flag): the card offers Spectate
+        /// instead of Duel, which sends 2103 and shows the watched battle of the reply.</summary>
+        [Fact]
+        public void PlayerInBattleCanBeWatched()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[] { "wait 1", "RightArrow", "wait 0.3", "UpArrow", "wait 1" })
+                .Concat(QinglansCard).Concat(new[] { "wait 4" }), job: "Pk",
+                editReplies: dir => System.IO.File.Copy(System.IO.Path.Combine(dir, "2500.battle.txt"), System.IO.Path.Combine(dir, "2500.txt"), true));
+
+            Assert.Contains("Spectate Button", run.Said);
+            Assert.DoesNotContain("Duel Button", run.Said);
+            Assert.Contains(new System.Collections.Generic.KeyValuePair<string, string>("WitnessUserId", "2002"), Assert.Single(run.Requests(2103)).Fields);
+            Assert.Contains("Enemy 2,  Mountain Wolf, 37%", run.Said);
+        }
+    }
+}

@@ -1,0 +1,223 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>Social jobs (issue 11): chat, player card, friends, red packets, team, mail,
+    /// marriage, mentor, voice messages.</summary>
+    public class SocialTests
+    {
+        /// <summary>EnterWorld, then RightArrow <paramref name="button"/> times along MyWorld's main
+        /// menu and UpArrow on it, then the keys.</summary>
+        private static IEnumerable<string> FromMenu(int button, params string[] keys)
+        {
+            return GameRun.EnterWorld.Concat(Enumerable.Repeat("RightArrow", button)).Concat(new[] { "UpArrow", "wait 1" }).Concat(keys);
+        }
+
+        /// <summary>From MyWorld's Friend button into the friend list and on the friend Meiling's
+        /// card (2706), then the keys.</summary>
+        private static IEnumerable<string> ToCard(params string[] keys)
+        {
+            return FromMenu(7, new[] { "UpArrow", "wait 0.5", "UpArrow", "wait 0.5", "UpArrow", "wait 1" }.Concat(keys).ToArray());
+        }
+
+        private static string Field(GameServer.Request request, string name)
+        {
+            return request.Fields.FirstOrDefault(f => f.Key == name).Value;
+        }
+
+        private static string Text(GameServer.Request request)
+        {
+            return Encoding.UTF8.GetString(request.Binary);
+        }
+
+        /// <summary>Job 35: Mail lists the 1501 reply (and the 5004 push tells of new mail); opening
+        /// a mail sends 1502 with its id and speaks its text and attachment; claiming sends 1505.</summary>
+        [Fact]
+        public void MailOpensAndClaimsAttachment()
+        {
+            GameRun run = GameRun.Run(FromMenu(15,
+                "UpArrow", "wait 0.5", "UpArrow", "wait 1", "RightArrow", "RightArrow", "UpArrow", "DownArrow",
+                "RightArrow", "RightArrow", "UpArrow", "wait 1"), job: "Mail");
+
+            Assert.Contains("Received new email", run.Said);
+            Assert.Contains("Festival gift-Unread", run.Said);
+            Assert.Contains("mail-1", Text(run.Requests(1502)[0]));
+            Assert.Contains("Happy festival, here are some coins", run.Said);
+            Assert.Contains("Coins200", run.Said);
+            Assert.Equal("mail-1", Field(Assert.Single(run.Requests(1505)), "EmailUUID"));
+            Assert.Contains("Rewards claimed successfully", run.Said);
+        }
+
+        /// <summary>Job 32: Friend lists the friends of 1601 and, on its tab, the applications of
+        /// 1604; accepting one sends 1605 with its id; a sworn-sibling request (1633) is agreed to.</summary>
+        [Fact]
+        public void FriendsListSpeaksAndApplicationIsAccepted()
+        {
+            GameRun run = GameRun.Run(FromMenu(7,
+                "UpArrow", "wait 0.5", "UpArrow", "DownArrow", "DownArrow", "RightArrow", "UpArrow", "wait 0.5",
+                "UpArrow", "UpArrow", "wait 1.5", "RightArrow", "UpArrow", "wait 1"), job: "Friends");
+
+            Assert.Contains("Meiling, Yuxu Mountain, Level 1, Gender Male, Online, Double tap to view details", run.Said);
+            Assert.Contains("Qingfeng, Yuxu Mountain, Level 1, Gender Male, Double tap to accept friend request", run.Said);
+            Assert.Equal("20003", Field(Assert.Single(run.Requests(1605)), "UserID"));
+            Assert.Contains("Approved", run.Said);
+            Assert.Contains("Meiling requests a sworn team, with Meiling, Lanfeng members and the sworn title Cloud Siblings, do you agree? ", run.Said);
+            Assert.Equal(new byte[] { 0x22, 0x4E, 0, 0, 1 }, Assert.Single(run.Requests(1633)).Binary);
+        }
+
+        /// <summary>Job 31: a friend's card (2706) speaks the reply's profile; Interact sends an emote
+        /// to the world channel (2700, "id:target", type 6) and Report posts the report to the web API.</summary>
+        [Fact]
+        public void PlayerCardSendsEmoteAndReport()
+        {
+            GameRun run = GameRun.Run(ToCard(
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow",
+                "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "RightArrow", "UpArrow", "UpArrow", "wait 1",
+                "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow",
+                "DownArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1.5"), job: "PlayerCard");
+
+            Assert.Equal(new byte[] { 0x22, 0x4E, 0, 0, 0 }, Assert.Single(run.Requests(2706)).Binary);
+            Assert.Contains("Meiling, Level 1, Intimacy 30, Gender Male, School Yuxu Mountain, ID 20002, Faction Cloud Gang", run.Said);
+            Assert.Equal("\u00091:Meiling\u0006", Text(Assert.Single(run.Requests(2700))));
+            GameServer.Request report = Assert.Single(run.Received, r => r.Path == "game/Report/SubmitReport");
+            Assert.Contains("\"targetid\":20002", report.Body);
+            Assert.Contains("\"reason\":3", report.Body);
+            Assert.Contains("Report successful, thank you for your feedback", run.Said);
+        }
+
+        /// <summary>Job 30 and the voice hotkeys: Ctrl+F3 joins the team's voice room, which tells
+        /// the team (2709); chat (Insert) sends typed team chat (2709) and speaks the team's reply
+        /// (2710), a system notice (5002) and a broadcast (5000, in the broadcast channel); the world
+        /// channel refuses a role under level 10.</summary>
+        [Fact]
+        public void TeamChatSendsAndSpeaksAndWorldNeedsLevel10()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[]
+            {
+                "Ctrl+F3", "wait 1.5", "Insert", "wait 1", "Return", "text hello team", "Return", "wait 1", "RightArrow",
+                "Tab", "Tab", "Return", "text hi all", "Return", "wait 0.5", "Tab", "Tab", "Tab", "wait 0.3", "RightArrow",
+            }), job: "Chat");
+
+            List<GameServer.Request> team = run.Requests(2709);
+            Assert.Equal(2, team.Count);
+            Assert.Contains("I have joined the team voice chat", Text(team[0]));
+            Assert.Contains("hello team", Text(team[1]));
+            Assert.Contains("Team Meiling said Ready for the dungeon?", run.Said);
+            Assert.Contains(run.Said, s => s.StartsWith("Meiling：Ready for the dungeon?"));
+            Assert.Contains("Level 10 required to send messages here", run.Said);
+            Assert.Empty(run.Requests(2700));
+            Assert.Contains("The dungeon opens at eight", run.Said);
+            Assert.Equal("Broadcast Channel", run.Said[run.Said.Count - 3]);
+            Assert.StartsWith("Herald：Meiling opened a treasure chest", run.Said[run.Said.Count - 2]);
+        }
+
+        /// <summary>Job 30 and voice messages: the card's Chat opens the private channel with the
+        /// friend; typed text goes out in 2701, and holding F2 records a voice clip that the voice
+        /// SDK stand-in uploads, whose file id goes out in 2701 as a voice message (type 1).</summary>
+        [Fact]
+        public void PrivateChatSendsTextAndVoiceMessage()
+        {
+            GameRun run = GameRun.Run(ToCard(
+                "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+                "Return", "text hi Meiling", "Return", "wait 1", "hold F2 1.5", "wait 2"), job: "PlayerCard");
+
+            Assert.Contains("Chatting with Meiling, please enter message", run.Said);
+            List<GameServer.Request> sent = run.Requests(2701);
+            Assert.Equal(2, sent.Count);
+            Assert.Equal("\u0022N\0\0\u000Ahi Meiling\0", Text(sent[0]));
+            byte[] voice = sent[1].Binary;
+            Assert.Equal(4 + 1 + 32 + 1, voice.Length);
+            Assert.Equal(1, voice[voice.Length - 1]);
+        }
+
+        /// <summary>Job 33: a red packet in the world channel (5003 after the level-10 role's world
+        /// chat, 2700) is viewed with Space (1219 type 0) and opened (1219 type 1); the grab is
+        /// spoken.</summary>
+        [Fact]
+        public void RedPacketFromWorldChatIsGrabbed()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[]
+            {
+                "Insert", "wait 1", "Tab", "Tab", "Return", "text anyone there", "Return", "wait 1",
+                "RightArrow", "Space", "wait 1.5", "UpArrow", "wait 1.5", "RightArrow",
+            }), job: "RedPacket");
+
+            Assert.Single(run.Requests(2700));
+            Assert.Contains(run.Said, s => s.StartsWith("Meiling Sent a red packet"));
+            List<GameServer.Request> packets = run.Requests(1219);
+            Assert.Equal(new[] { "hb-1:0", "hb-1:1" }, packets.Select(r => Field(r, "ID") + ":" + Field(r, "Type")));
+            Assert.Contains("Open Red Packet Button", run.Said);
+            Assert.Contains("Congratulations, you grabbed 88 Immortal Coin", run.Said);
+            Assert.Contains("Amount you got: 88", run.Said);
+        }
+
+        /// <summary>Job 33, sending: the bag's gang password red packet (1234/1203 at entry) is used
+        /// after the bank password (1032); ChatHongbao sends the typed password in 1246.</summary>
+        [Fact]
+        public void RedPacketIsSentFromTheBag()
+        {
+            GameRun run = GameRun.Run(FromMenu(14,
+                "UpArrow", "wait 0.3", "UpArrow", "wait 0.5", "RightArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1",
+                "RightArrow", "Return", "text " + GameRun.Password, "Return", "RightArrow", "Return", "wait 1.5",
+                "RightArrow", "Return", "text sesame", "Return", "RightArrow", "RightArrow", "RightArrow", "Return", "wait 1"), job: "RedPacket");
+
+            Assert.Contains("Gang Password Red Packet, Remaining 1", run.Said);
+            Assert.Single(run.Requests(1032));
+            GameServer.Request sent = Assert.Single(run.Requests(1246));
+            Assert.Equal(new[] { "20034", "1", "sesame" }, new[] { Field(sent, "ID"), Field(sent, "Type"), Field(sent, "Cipher") });
+            Assert.Contains("Successfully sent red envelope", run.Said);
+        }
+
+        /// <summary>Job 34: Team speaks the members of 2550; its voice toggle joins the team's voice
+        /// room (told to the team in 2709); the captain accepts an applicant (2551 with the id).</summary>
+        [Fact]
+        public void TeamJoinsVoiceAndAcceptsApplicant()
+        {
+            GameRun run = GameRun.Run(FromMenu(6,
+                "DownArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "UpArrow", "UpArrow", "wait 0.5",
+                "UpArrow", "wait 1"), job: "Team");
+
+            Assert.Contains("Captain, Lanfeng, Yuxu Mountain, Lv.1 Current map: Map 1, Hosting", run.Said);
+            Assert.Contains("Successfully joined the team for voice chat", run.Said);
+            Assert.Contains("I have joined the team voice chat", Text(Assert.Single(run.Requests(2709))));
+            Assert.Contains(run.Said, s => s.StartsWith("Qingfeng, Yuxu Mountain, Lv.1"));
+            Assert.Equal("20003", Field(Assert.Single(run.Requests(2551)), "UserId"));
+        }
+
+        /// <summary>Job 36: a proposal (3041) is accepted (3042); the spouse's quiz invitation (3049)
+        /// is accepted (3050) and the quiz (3051) opens CoupleQuestion with the table's question;
+        /// an answer goes out in 3052 and the partner's answer is spoken.</summary>
+        [Fact]
+        public void ProposalAcceptedAndCoupleQuizAnswered()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[]
+            {
+                "RightArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1.5", "RightArrow", "UpArrow", "wait 1.5",
+            }), job: "Marriage");
+
+            Assert.Contains("Meiling proposes to you, do you accept?", run.Said);
+            Assert.Equal(new byte[] { 0x22, 0x4E, 0, 0, 1 }, Assert.Single(run.Requests(3042)).Binary);
+            Assert.Contains("Meiling invites you for a tacit understanding test, do you accept?", run.Said);
+            Assert.Equal(new byte[] { 0x22, 0x4E, 0, 0, 1 }, Assert.Single(run.Requests(3050)).Binary);
+            Assert.Contains("Where did we first meet?", run.Said);
+            byte answer = Assert.Single(Assert.Single(run.Requests(3052)).Binary);
+            Assert.InRange(answer, 1, 3);
+            Assert.Contains("The other party chose Fairyland Village", run.Said);
+        }
+
+        /// <summary>Job 37: an apprentice's request (1301, pushed with 1303 at entry) is accepted,
+        /// sending 1302 with the pupil's id; the reply is spoken.</summary>
+        [Fact]
+        public void MentorAcceptsApprentice()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[] { "RightArrow", "UpArrow", "wait 1" }), job: "Mentor");
+
+            Assert.Contains("Xiaoyu hopes to learn from you, do you accept?", run.Said);
+            Assert.Equal(new byte[] { 0x25, 0x4E, 0, 0, 1 }, Assert.Single(run.Requests(1302)).Binary);
+            Assert.Contains("Lanfeng received Xiaoyu as an apprentice", run.Said);
+        }
+    }
+}
