@@ -1136,12 +1136,26 @@ INSERT INTO [Title_JY] ([ID], [GetDec], [GetDec_En], [TitleDec], [TitleDec_En], 
 INSERT INTO [PlayerLv_JY] ([PlayerLv], [DailyExp], [MaxLv], [OpenTime], [PlayerUpExp], [WarSpiritUpExp]) VALUES
     (30, 0, 0, 0, 3000, 3000);
 
--- Mounts (job 24): mount and model 24 (the White Horse), its skill 24001, experience for mount
--- levels 1-5 and star-up costs.
+-- Mounts (job 24): mounts and models 1-8 (the ids the handbook HorseWiki lists), their skill 24001,
+-- experience for mount levels 1-5 and star-up costs.
 INSERT INTO [Mounts_JY] ([ID], [HPGrow], [HurtGrow], [MPGrow], [SkillID1], [SkillID2], [SkillID3], [SkillID4], [SkillID5], [SkillID6], [SkillID7], [SkillID8], [SpeedGrow], [UpStarType], [HP], [MP], [Hurt], [Speed], [JingPower], [MuPower], [ShuiPower], [HuoPower], [TuPower], [OneStarsMove], [TwoStarsMove], [ThreeStarsMove]) VALUES
-    (24, 10, 10, 10, 24001, 0, 0, 0, 0, 0, 0, 0, 5, 1, 100, 50, 20, 10, 0, 0, 0, 0, 0, 5, 10, 15);
+    (1, 10, 10, 10, 24001, 0, 0, 0, 0, 0, 0, 0, 5, 1, 110, 50, 20, 10, 0, 0, 0, 0, 0, 5, 10, 15),
+    (2, 10, 10, 10, 24001, 0, 0, 0, 0, 0, 0, 0, 5, 1, 120, 50, 20, 10, 0, 0, 0, 0, 0, 5, 10, 15),
+    (3, 10, 10, 10, 24001, 0, 0, 0, 0, 0, 0, 0, 5, 1, 130, 50, 20, 10, 0, 0, 0, 0, 0, 5, 10, 15),
+    (4, 10, 10, 10, 24001, 0, 0, 0, 0, 0, 0, 0, 5, 1, 140, 50, 20, 10, 0, 0, 0, 0, 0, 5, 10, 15),
+    (5, 10, 10, 10, 24001, 0, 0, 0, 0, 0, 0, 0, 5, 1, 150, 50, 20, 10, 0, 0, 0, 0, 0, 5, 10, 15),
+    (6, 10, 10, 10, 24001, 0, 0, 0, 0, 0, 0, 0, 5, 1, 160, 50, 20, 10, 0, 0, 0, 0, 0, 5, 10, 15),
+    (7, 10, 10, 10, 24001, 0, 0, 0, 0, 0, 0, 0, 5, 1, 170, 50, 20, 10, 0, 0, 0, 0, 0, 5, 10, 15),
+    (8, 10, 10, 10, 24001, 0, 0, 0, 0, 0, 0, 0, 5, 1, 180, 50, 20, 10, 0, 0, 0, 0, 0, 5, 10, 15);
 INSERT INTO [MountsModel_JY] ([ID], [CrySound], [FootSound1], [FootSound2], [FootSound3], [FootSound4], [FootSound5], [Model], [MountX], [MountY], [MountZ], [Name], [Name_En], [PlayerY], [SwitchID], [SwitchNum]) VALUES
-    (24, '', '', '', '', '', '', '24', 0, 0, 0, '白马', 'White Horse', 1, 0, 0);
+    (1, '', '', '', '', '', '', '1', 0, 0, 0, '白马', 'White Horse', 1, 0, 0),
+    (2, '', '', '', '', '', '', '2', 0, 0, 0, '赤兔', 'Red Hare', 1, 0, 0),
+    (3, '', '', '', '', '', '', '3', 0, 0, 0, '青牛', 'Green Ox', 1, 0, 0),
+    (4, '', '', '', '', '', '', '4', 0, 0, 0, '白鹿', 'White Deer', 1, 0, 0),
+    (5, '', '', '', '', '', '', '5', 0, 0, 0, '仙鹤', 'Crane', 1, 0, 0),
+    (6, '', '', '', '', '', '', '6', 0, 0, 0, '麒麟', 'Qilin', 1, 0, 0),
+    (7, '', '', '', '', '', '', '7', 0, 0, 0, '玄龟', 'Black Tortoise', 1, 0, 0),
+    (8, '', '', '', '', '', '', '8', 0, 0, 0, '火凤', 'Fire Phoenix', 1, 0, 0);
 INSERT INTO [MountSkill_JY] ([ID], [Dec], [Dec_En], [Icon], [SkillName], [SkillName_En]) VALUES
     (24001, '移动速度提升', 'Moves faster', 1, '疾风', 'Gale');
 INSERT INTO [MountUpLv_JY] ([Lv], [Exp]) VALUES
@@ -1195,3 +1209,6 @@ INSERT INTO [WarSpirit_JY] ([ID], [AddType1], [AddType2], [AddType3], [AddType4]
     (28002, 2, 0, 0, 0, 30, 0, 0, 0, '3', '80', '10', '白虎', 'White Tiger', 2, 28101, 2);
 INSERT INTO [WarSpiritSuit_JY] ([ID], [Des], [Des_En], [Name], [Name_En], [Type], [Value], [Spirit1], [Spirit2], [Spirit3], [Spirit4], [Spirit5], [Spirit6]) VALUES
     (28101, '攻击提升', 'Raises attack', '四象', 'Four Symbols', 5, '20', 28001, 28002, 0, 0, 0, 0);
+-- The pill each meridian breakthrough spends (LingmaiLayer counts 20113 in the bag).
+INSERT INTO [Item_JY] ([ItemId], [ItemName], [ItemName_En], [ItemDec], [ItemDec_En], [ItemIcon], [ItemType], [LabelType], [Lapped], [MaxLapped], [Currency], [MoneyNumber], [Quality], [ItemPrice], [PriceLimit], [UseType], [UseLv], [BatchUse], [LockWhether], [EffectValue], [IntervalMinutes], [SkillId], [TreasuresPosition], [PlantingStatusModel], [MatureStatusModel], [EffectType]) VALUES
+    (20113, '玄冥丹', 'Xuanming Pill', '冲击灵脉所需', 'Needed to break through a meridian', 1, 0, 2, '1', 99, 1, 10, 2, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0);

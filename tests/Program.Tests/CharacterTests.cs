@@ -187,17 +187,20 @@ namespace Program.Tests
         }
 
         /// <summary>Job 24: Mount (HorseRiding) speaks the mount of the 2900 reply and its stats;
-        /// Ride sends 2905 with its uuid and speaks the reply's state.</summary>
+        /// Ride sends 2905 with its uuid and speaks the reply's state; the handbook (HorseWiki) lists the
+        /// mounts.</summary>
         [Fact]
         public void MountRides()
         {
             GameRun run = GameRun.Run(FromSupport(3,
-                "RightArrow", "UpArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1"), job: "Horse");
+                "RightArrow", "UpArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+                "DownArrow", "DownArrow", "RightArrow", "UpArrow", "wait 2", "RightArrow"), job: "Horse");
 
             Assert.Contains("White Horse, Star 1 Level 2, Resting", run.Said);
             Assert.Contains(run.Said, s => s.Contains("Mount Stats, Move Speed 5, Mana 22, HP Max 110, MP Max 55"));
             Assert.Equal("horse-1", Field(Assert.Single(run.Requests(2905)), "HorseUUID"));
             Assert.Contains("Riding", run.Said);
+            Assert.Contains("Red Hare", run.Said);
         }
 
         /// <summary>Job 25: Partner lists the partners of the 3022 reply by state and speaks the
@@ -258,6 +261,42 @@ namespace Program.Tests
             Assert.Equal("27002", Field(Assert.Single(run.Requests(3252)), "SoulId"));
             Assert.Contains("Equipped successfully", run.Said);
             Assert.Contains("Tiger Dragon Soul, Raises HP, click to unequip", run.Said);
+        }
+
+        /// <summary>Job 28: a level 80 role (1014, 1011) opens WarSpiritLayer with the spirits of the
+        /// 4050 reply; equipping the unequipped one sends 4051 (action 1, its uuid twice) and its
+        /// grid then speaks it.</summary>
+        [Fact]
+        public void WarSpiritEquips()
+        {
+            GameRun run = GameRun.Run(FromEnhance(2,
+                "RightArrow", "RightArrow", "RightArrow", "UpArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 2",
+                "DownArrow", "LeftArrow", "LeftArrow", "UpArrow", "RightArrow"), job: "WarSpirit");
+
+            Assert.Contains("Command 30, Used 10 Button. Equipping War Spirits consumes Command. Cannot equip if Command is insufficient.", run.Said);
+            Assert.Contains("Equip White Tiger War Spirit?", run.Said);
+            // Action 1 (equip), uuid "ws-2" twice.
+            Assert.Equal(new byte[] { 1, 4, (byte)'w', (byte)'s', (byte)'-', (byte)'2', 4, (byte)'w', (byte)'s', (byte)'-', (byte)'2' }, Assert.Single(run.Requests(4051)).Binary);
+            Assert.Contains("Equip successful", run.Said);
+            Assert.Contains("Command 30, Used 20 Button. Equipping War Spirits consumes Command. Cannot equip if Command is insufficient.", run.Said);
+            Assert.Contains("White Tiger, B-grade Water War Spirit, Level: 1, click to operate", run.Said);
+        }
+
+        /// <summary>Job 28, spirit meridian: LingMai speaks the acupoints by the level of the 4053
+        /// reply; breaking through the next one (bank password) sends 4054 and speaks the result.</summary>
+        [Fact]
+        public void SpiritMeridianBreaksThrough()
+        {
+            GameRun run = GameRun.Run(FromEnhance(4,
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 1",
+                "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2", "LeftArrow", "RightArrow"), job: "WarSpirit");
+
+            Assert.Single(run.Requests(4053));
+            Assert.Contains("Guanyuan, Breached", run.Said);
+            Assert.Contains("Shimen, Ready", run.Said);
+            Assert.Equal(new byte[] { 1 }, Assert.Single(run.Requests(4054)).Binary);
+            Assert.Contains("Breakthrough successful", run.Said);
+            Assert.Contains("Shimen, Breached", run.Said);
         }
 
         /// <summary>Job 29: Role's Member element opens HuiYuanExchange, which speaks the memberships
