@@ -859,11 +859,11 @@ INSERT INTO [Language_JY] ([ID], [Des], [Des_En]) VALUES
     (1375, '帮众', 'Member'),
     (1376, '帮花', 'Gang Flower');
 
--- Home buildings (JiaYuanLayer.AddBuilding names each placed building by its id): 7 the guard
+-- Home buildings (JiaYuanLayer.AddBuilding names each placed building by its id): 5 the guard
 -- dog and 8 the zither, which the code names (HomeEnumDef.BuildingType); 9 the chess table, 10
 -- the wine table and 11 the wish tree, ids chosen for the Building bundle (building.unity3d).
 INSERT INTO [HomeBuilding_JY] ([Id], [Name], [Name_En]) VALUES
-    (7, '看家狗', 'Guard Dog'),
+    (5, '看家狗', 'Guard Dog'),
     (8, '古筝', 'Zither'),
     (9, '棋桌', 'Chess Table'),
     (10, '酒桌', 'Wine Table'),

@@ -42,12 +42,12 @@ public static class ConStr
     }
 
     /// <summary>
-    /// Home building ids (HomeBuilding_JY) placed as small pets; their default names are the pets
-    /// 395 higher (400 and 401).
+    /// Home building ids (HomeBuilding_JY) placed as small pets, the two whose 2539 push carries a
+    /// name (Action2539); their default names are the pets 395 higher (401 and 402).
     /// </summary>
     public enum HomeBuilding : byte
     {
-        DogBuilding = 5,
-        MaoBuilding = 6,
+        DogBuilding = 6,
+        MaoBuilding = 7,
     }
 }

@@ -9,7 +9,7 @@ public static class HomeEnumDef
     /// </summary>
     public enum BuildingType : byte
     {
-        Nokidi = 7,
+        Nokidi = 5,
         GuZheng = 8,
     }
 }
