@@ -1,7 +1,8 @@
 // Stand-in for the game server and its web API. On 127.0.0.1 it reads each request in Net's
 // framing (NetFrame), prints it, and answers from a replies folder: <actionId>.txt for a request
 // (see ReplyFile; <actionId>.<n>.txt for its n-th request where present), web/<url path>.txt for
-// a web call. Run it as
+// a web call; payment paths (with "recharge") answer unpaid unless a test's own call
+// (SetPaymentAnswer) set another answer. Run it as
 //   GameServer <port> <webPort> <repliesDir>
 // or from a test with Start/Stop.
 using System;
@@ -39,6 +40,8 @@ public class GameServer
     private TcpListener web;
     private string repliesDir;
     private string paymentAnswer = UnpaidAnswer;
+    private string paymentPushes;
+    private readonly List<NetworkStream> gameStreams = new List<NetworkStream>();
 
     public TextWriter Output { get; set; } = Console.Out;
 
@@ -102,11 +105,14 @@ public class GameServer
     }
 
     /// <summary>
-    /// For a test only: what the payment (recharge) paths answer from now on.
+    /// For a test only: what the payment (recharge) paths answer from now on, and the pushes
+    /// (reply-file lines from the first "push &lt;id&gt;") that the game connections get once a
+    /// payment path has been answered so, as the payment service tells the game server.
     /// </summary>
-    public void SetPaymentAnswer(string body)
+    public void SetPaymentAnswer(string body, string pushes = null)
     {
         paymentAnswer = body;
+        paymentPushes = pushes;
     }
 
     private static void Run(ThreadStart work)
@@ -152,6 +158,10 @@ public class GameServer
 
     private void ServeGame(NetworkStream stream)
     {
+        lock (gameStreams)
+        {
+            gameStreams.Add(stream);
+        }
         byte[] payload;
         while ((payload = NetFrame.Read(stream)) != null)
         {
@@ -178,9 +188,12 @@ public class GameServer
             List<byte[]> frames = File.Exists(file)
                 ? ReplyFile.Frames(File.ReadAllText(file), msgId, actionId)
                 : new List<byte[]> { NetFrame.Wrap(NetFrame.Reply(404, "No reply for action " + actionId, msgId, actionId, Array.Empty<byte>())) };
-            foreach (byte[] frame in frames)
+            lock (stream)
             {
-                stream.Write(frame, 0, frame.Length);
+                foreach (byte[] frame in frames)
+                {
+                    stream.Write(frame, 0, frame.Length);
+                }
             }
         }
     }
@@ -248,6 +261,28 @@ public class GameServer
             + "\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Length: " + content.Length + "\r\nConnection: close\r\n\r\n");
         stream.Write(head, 0, head.Length);
         stream.Write(content, 0, content.Length);
+        if (path.Contains("recharge", StringComparison.OrdinalIgnoreCase) && paymentPushes != null)
+        {
+            // The frames after the first: that one is the empty section before the first push.
+            List<byte[]> pushes = ReplyFile.Frames(paymentPushes, 0, 0).Skip(1).ToList();
+            lock (gameStreams)
+            {
+                foreach (NetworkStream game in gameStreams)
+                {
+                    try
+                    {
+                        lock (game)
+                        {
+                            pushes.ForEach(frame => game.Write(frame, 0, frame.Length));
+                        }
+                    }
+                    catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+                    {
+                        // A connection the client has closed.
+                    }
+                }
+            }
+        }
     }
 
     /// <summary>

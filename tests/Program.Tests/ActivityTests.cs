@@ -152,6 +152,22 @@ namespace Program.Tests
             Assert.Contains("Not paid", run.Said);
         }
 
+        /// <summary>Job 46, paid: only with the test's own paid answer (SetPaymentAnswer) does paying
+        /// 100 stones from the balance speak the payment service's answer, and the server's success
+        /// push (1809) that follows it speaks the stones received.</summary>
+        [Fact]
+        public void RechargePaidByTheTestSpeaksTheSuccessPush()
+        {
+            GameRun run = GameRun.Run(Script(
+                "Alt+C", "wait 1", "RightArrow", "UpArrow", "wait 0.5", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow",
+                "UpArrow", "wait 0.5", "RightArrow", "Return", "text " + GameRun.Password, "Return", "RightArrow", "Return", "wait 2"),
+                serverStarted: server => server.SetPaymentAnswer("{\"issucceed\":true,\"error\":\"Payment received\"}", "push 1809\nint 100\nint 150"));
+
+            Assert.Contains("Amount=10.00", Assert.Single(run.Received, r => r.Path == "orders/Recharge/pay-by-balance").Body);
+            Assert.Contains("Payment received", run.Said);
+            Assert.Contains("Recharge 100 Immortal Stone successfully, please collect the Immortal Stone via mail", run.Said);
+        }
+
         /// <summary>Job 49: the Elder opens the duel arena (2519 "#Biwu"), which asks for the
         /// player's state (2451) and speaks it; the ranking button asks for the ranking (2453) and
         /// speaks its entry with the rank, score, level and school unpacked.</summary>

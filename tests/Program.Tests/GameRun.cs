@@ -78,9 +78,10 @@ namespace Program.Tests
         /// server. job: the folder under Replies whose files are laid over Base; editReplies: a
         /// last change to the assembled folder (e.g. delete a reply to take the error path);
         /// checkUpdate: run without -scu, so the update check asks the web stand-in
-        /// (updates.example); environment: more variables for the player (e.g. LC_ALL).
+        /// (updates.example); environment: more variables for the player (e.g. LC_ALL); serverStarted:
+        /// called with the started server before the player starts (e.g. SetPaymentAnswer).
         /// </summary>
-        public static GameRun Run(IEnumerable<string> script, string job = null, Action<string> editReplies = null, string runFolder = null, bool checkUpdate = false, IDictionary<string, string> environment = null)
+        public static GameRun Run(IEnumerable<string> script, string job = null, Action<string> editReplies = null, string runFolder = null, bool checkUpdate = false, IDictionary<string, string> environment = null, Action<GameServer> serverStarted = null)
         {
             string replies = Directory.CreateTempSubdirectory("replies-").FullName;
             try
@@ -103,6 +104,7 @@ namespace Program.Tests
                 server.Start(gamePort, webPort, replies);
                 try
                 {
+                    serverStarted?.Invoke(server);
                     Dictionary<string, string> variables = new Dictionary<string, string>(environment ?? new Dictionary<string, string>())
                     {
                         ["STANDIN_GAME_SERVER"] = "127.0.0.1:" + gamePort,
