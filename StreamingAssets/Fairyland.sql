@@ -822,10 +822,21 @@ INSERT INTO [Item_JY] ([ItemId], [ItemName], [ItemName_En], [ItemDec], [ItemDec_
     (10505, '泡泡', 'Bubble', '限时兑换的货币', 'Currency of the limited time exchange', 1, 0, 0, '1', 999, 1, 0, 1, 0, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
     (14001, '玉笛', 'Jade Flute', '悠扬的玉笛', 'A melodious jade flute', 1, 0, 0, '1', 99, 2, 30, 2, 0, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
     (14002, '灵桃', 'Spirit Peach', '恢复体力的仙桃', 'A peach that restores stamina', 1, 0, 0, '1', 99, 1, 20, 1, 0, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0);
+-- The voice stone's note fragments (job 47, YueHuaLin: adding note n of 1-5 spends 5 of item
+-- 13390 + n; the bag count is read by the item's type).
+INSERT INTO [Item_JY] ([ItemId], [ItemName], [ItemName_En], [ItemDec], [ItemDec_En], [ItemIcon], [ItemType], [LabelType], [Lapped], [MaxLapped], [Currency], [MoneyNumber], [Quality], [ItemPrice], [PriceLimit], [UseType], [UseLv], [BatchUse], [LockWhether], [EffectValue], [IntervalMinutes], [SkillId], [TreasuresPosition], [PlantingStatusModel], [MatureStatusModel], [EffectType]) VALUES
+    (13391, '残音·宫', 'Fragmentary Note - Gong', '渡音石添加音符宫所需', 'Needed to add the note Gong to the voice stone', 1, 0, 0, '1', 999, 1, 0, 1, 0, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
+    (13392, '残音·商', 'Fragmentary Note - Shang', '渡音石添加音符商所需', 'Needed to add the note Shang to the voice stone', 1, 0, 0, '1', 999, 1, 0, 1, 0, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
+    (13393, '残音·角', 'Fragmentary Note - Jue', '渡音石添加音符角所需', 'Needed to add the note Jue to the voice stone', 1, 0, 0, '1', 999, 1, 0, 1, 0, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
+    (13394, '残音·徵', 'Fragmentary Note - Zhi', '渡音石添加音符徵所需', 'Needed to add the note Zhi to the voice stone', 1, 0, 0, '1', 999, 1, 0, 1, 0, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
+    (13395, '残音·羽', 'Fragmentary Note - Yu', '渡音石添加音符羽所需', 'Needed to add the note Yu to the voice stone', 1, 0, 0, '1', 999, 1, 0, 1, 0, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0);
 
 -- Texts the home shops speak: 739 a purchase done.
 INSERT INTO [Language_JY] ([ID], [Des], [Des_En]) VALUES
     (739, '购买成功', 'Purchase successful');
+-- The player card's faction when the player is in none (ChatDec.OnGetRoleInfo).
+INSERT INTO [Language_JY] ([ID], [Des], [Des_En]) VALUES
+    (1407, '无', 'None');
 
 -- Gang (jobs 38-41): the gang hall by gang level (ID 1-3, BuildingType 0: member capacity, elder
 -- and elite posts, upgrade cost; MaxLv 1 marks the top level) and the seven gang-land buildings,
@@ -898,6 +909,11 @@ INSERT INTO [TeamAuto_JY] ([ID], [BeginTime], [EndTime], [MaxNumber], [MinLv], [
 -- the server. Replies place it with the map's NPC list (2530).
 INSERT INTO [NPC_JY] ([ID], [CoordinateX], [CoordinateY], [Direction], [MapID], [Model], [Name], [Name_En], [ShowName], [ShowNav], [VoiceClickOne], [VoiceClickTwo], [VoiceEnter], [VoiceLeaveOne], [VoiceLeaveTwo], [ScriptOne], [ScriptTwo], [ScriptThree]) VALUES
     (19001, 310, 300, 0, 1, 19001, '长老', 'Elder', '1', '1', '0', '0', '0', '0', '0', 0, 1, 0);
+-- NPCs the server adds to map 1 (job 10): 19002 appears by its id (2522/2536 NpcState 1), 19003 is
+-- the data of a temporary NPC placed by the server (2543 TempId, NpcId, position).
+INSERT INTO [NPC_JY] ([ID], [CoordinateX], [CoordinateY], [Direction], [MapID], [Model], [Name], [Name_En], [ShowName], [ShowNav], [VoiceClickOne], [VoiceClickTwo], [VoiceEnter], [VoiceLeaveOne], [VoiceLeaveTwo], [ScriptOne], [ScriptTwo], [ScriptThree]) VALUES
+    (19002, 300, 320, 0, 1, 19001, '药师', 'Apothecary', '1', '1', '0', '0', '0', '0', '0', 0, 1, 0),
+    (19003, 0, 0, 0, 1, 19001, '游商', 'Peddler', '1', '1', '0', '0', '0', '0', '0', 0, 1, 0);
 -- A world state (MyWorldLayer's role statuses read ids 100001-999999 here).
 INSERT INTO [WorldBuff_JY] ([ID], [Dec], [Dec_En], [Name], [Name_En]) VALUES
     (109001, '战斗获得的经验翻倍', 'Battles give twice the experience', '双倍经验', 'Double experience');
@@ -941,6 +957,15 @@ INSERT INTO [Talent_JY] ([ID], [Name], [Name_En], [Desc], [Desc_En], [Level], [I
     (2, '迅捷', 'Swiftness', '速度提升', 'Moves faster', 1, 1, 0, 1, 1, 1, 1),
     (201, '玉虚心法', 'Yuxu Heart', '法术伤害提升', 'Spells hit harder', 1, 1, 1, 0, 0, 0, 0),
     (101, '雷霆一击', 'Thunder Strike', '有几率追加一击', 'May strike once more', 1, 1, 0, 0, 0, 0, 0);
+-- Faction change (job 16): SkillList shows school 2's talent 202, its talents from 21 and its
+-- moves from 12001 (every 100; the list keeps two rows, so the first two of each).
+INSERT INTO [Talent_JY] ([ID], [Name], [Name_En], [Desc], [Desc_En], [Level], [Icon], [School], [LearnNum1], [LearnNum2], [SwitchNum1], [SwitchNum2]) VALUES
+    (202, '月华心法', 'Moon Heart', '治疗效果提升', 'Heals more', 1, 1, 2, 0, 0, 0, 0),
+    (21, '清辉', 'Clear Light', '受到治疗提升', 'Receives more healing', 1, 1, 2, 1, 1, 1, 1),
+    (22, '回春', 'Spring Return', '每回合回复血气', 'Regains HP each round', 2, 1, 2, 1, 1, 1, 1);
+INSERT INTO [Skill_JY] ([ID], [AfterRound], [AtkBase], [ConsumeEP], [ConsumeMP], [ConsumeMPType], [DamageTextTime], [Dec], [Dec_En], [EffectType], [Efficiency], [ItemNumber], [Line], [ManSkillVoice], [OldSkillVoice], [PlayerLv], [Reverb], [SkillAction], [SkillEffect], [SkillEffectTime], [SkillIcon], [SkillLv], [SkillName], [SkillName_En], [SkillPosition], [SkillSound], [SkillType], [TargetNumber], [TargetType], [UnlockLv], [UpDec], [UpItemID], [UpLv], [UpMoney], [Velocity], [WomanSkillVoice], [groupID], [huo], [jing], [mu], [shui], [tu]) VALUES
+    (12001, 2, 0, 10, 40, 0, '0', '为友方回复血气', 'Heals an ally', 0, 1000, '1', 1, '', '', 1, '', '0', '0', '0', '1', 1, '月华术', 'Moonlight Heal', 0, '', 2, '1', 2, 1, '', '0', 2, 100, 1000, '', 2, 0, 0, 0, 0, 0),
+    (12101, 3, 90, 0, 60, 0, '0', '月光伤敌', 'Moonbeams strike a foe', 0, 1000, '1', 1, '', '', 1, '', '0', '0', '0', '1', 1, '月光斩', 'Moon Slash', 0, '', 1, '1', 1, 1, '', '0', 2, 100, 1000, '', 2, 0, 0, 0, 0, 0);
 
 -- Help (job 69): topic 15001 at the root (LastId 0) holds no text ('0') and opens its child
 -- 15002, whose paragraphs are split at the line break.
@@ -1089,6 +1114,10 @@ INSERT INTO [Remove_JY] ([ID], [AtkRemoveMax], [AtkRemoveOne], [DefRemoveMax], [
 INSERT INTO [Map_JY] ([MapID], [FileScenes], [MapLength], [MapWidth], [Music], [Name], [Name_En], [NpcList]) VALUES
     (6, 'zhucheng', 100, 100, 'zhucheng', '无瑕城', 'Wuxia City', '0'),
     (8, 'm8', 100, 100, 'm8', '惊鸿岭', 'Jinghong Ridge', '0');
+-- The Void Land (ScheduleLayer's 虚空之地, map 11, scene "m11"), where players may attack each
+-- other (job 15, UserDetailJyLayer's Attack sends 3300).
+INSERT INTO [Map_JY] ([MapID], [FileScenes], [MapLength], [MapWidth], [Music], [Name], [Name_En], [NpcList]) VALUES
+    (11, 'm11', 100, 100, 'm11', '虚空之地', 'Void Land', '0');
 
 -- The city school's quiz (job 65, WuXiaCheng.ShowQuestion; QuestionData reads Question_JY): one
 -- history question (QuestionType 1).
@@ -1182,6 +1211,13 @@ INSERT INTO [FB_JY] ([ID], [CoordinateX], [CoordinateY], [FileScenes], [Name], [
     (1, 20, 20, 'Fuben1', '凝光台', 'Platform of Condensed Light', '', '');
 INSERT INTO [MapEvent_JY] ([ID], [Direction], [EventType], [Sign], [Sign_En]) VALUES
     (2501, 0, 2, '守台人', 'Platform Guardian');
+-- Dungeon 5, the ghost tower (scene "Fuben5"), entered at 30, 30; its ghost faces are dungeon NPCs
+-- 126-145, each chasing players in its own square of the tower (GlobalHome.CreateFubenNpc adds
+-- GuiMenCreeper); 126 guards the entry square and fights when touched (EventType 1).
+INSERT INTO [FB_JY] ([ID], [CoordinateX], [CoordinateY], [FileScenes], [Name], [Name_En], [Story], [Story_En]) VALUES
+    (5, 30, 30, 'Fuben5', '鬼塔求生', 'Ghost Tower', '', '');
+INSERT INTO [MapEvent_JY] ([ID], [Direction], [EventType], [Sign], [Sign_En]) VALUES
+    (126, 0, 1, '鬼面', 'Ghost Face');
 
 -- VIP membership (job 29): 1 treasure, 2 gold, 3 silver; price in immortal stones, days valid.
 INSERT INTO [Associator_JY] ([ID], [Describe], [Describe_En], [Money], [Name], [Name_En], [Validity]) VALUES

@@ -116,25 +116,18 @@ namespace GME
     }
 
     /// <summary>
-    /// Microphone and speaker switches of the realtime room, kept as set.
+    /// Microphone and speaker switches of the realtime room. The stand-in captures and plays no
+    /// sound, so a switch is only accepted.
     /// </summary>
     public class ITMGAudioCtrl
     {
-        public bool IsMicEnabled { get; private set; }
-
-        public bool IsSpeakerEnabled { get; private set; }
-
-        public int SpeakerVolume { get; private set; } = 100;
-
         public int EnableMic(bool enable)
         {
-            IsMicEnabled = enable;
             return QAVError.OK;
         }
 
         public int EnableSpeaker(bool enable)
         {
-            IsSpeakerEnabled = enable;
             return QAVError.OK;
         }
 
@@ -147,7 +140,6 @@ namespace GME
             {
                 return QAVError.ERR_INVALID_ARGUMENT;
             }
-            SpeakerVolume = volume;
             return QAVError.OK;
         }
     }

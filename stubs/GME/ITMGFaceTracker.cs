@@ -25,30 +25,13 @@ namespace GME
     [StructLayout(LayoutKind.Sequential)]
     public struct TMGFaceTrackerParam
     {
-        /// <summary>Smallest face side, in pixels, that counts as a face.</summary>
-        public int MinFaceSize;
-        /// <summary>Faces tracked at most in one frame.</summary>
-        public int MaxFaceCount;
-
-        internal static TMGFaceTrackerParam Default
-        {
-            get
-            {
-                return new TMGFaceTrackerParam { MinFaceSize = 40, MaxFaceCount = 1 };
-            }
-        }
     }
 
     /// <summary>
-    /// One tracked face: its box in frame pixels.
+    /// One tracked face.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public struct TMGFaceTrackerFaceInfo
     {
-        public int FaceId;
-        public int Left;
-        public int Top;
-        public int Width;
-        public int Height;
     }
 }

@@ -34,8 +34,6 @@ namespace GME
 
         public event QAVPlayFileCompleteCallback OnPlayFileComplete;
 
-        public int SpeakerVolume { get; private set; } = 100;
-
         public static ITMGPTT GetInstance()
         {
             return QAVPTT.GetInstance();
@@ -68,7 +66,6 @@ namespace GME
             {
                 return QAVError.ERR_INVALID_ARGUMENT;
             }
-            SpeakerVolume = volume;
             return QAVError.OK;
         }
 

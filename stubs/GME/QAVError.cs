@@ -26,8 +26,6 @@ namespace GME
     public enum ITMGRoomType
     {
         ITMG_ROOM_TYPE_FLUENCY = 1,
-        ITMG_ROOM_TYPE_STANDARD = 2,
-        ITMG_ROOM_TYPE_HIGHQUALITY = 3,
     }
 
     /// <summary>
@@ -46,9 +44,6 @@ namespace GME
     /// </summary>
     public enum Audio_Data_Type
     {
-        AUDIO_DATA_TYPE_MIC,
-        AUDIO_DATA_TYPE_SEND,
-        AUDIO_DATA_TYPE_PLAY,
     }
 
     /// <summary>
@@ -56,9 +51,6 @@ namespace GME
     /// </summary>
     public enum ITMG_IMG_FORMAT
     {
-        ITMG_IMG_FORMAT_RGBA,
-        ITMG_IMG_FORMAT_NV21,
-        ITMG_IMG_FORMAT_I420,
     }
 
     /// <summary>
@@ -66,9 +58,5 @@ namespace GME
     /// </summary>
     public enum ITMG_IMG_ORIENTATION
     {
-        ITMG_IMG_ORIENTATION_0,
-        ITMG_IMG_ORIENTATION_90,
-        ITMG_IMG_ORIENTATION_180,
-        ITMG_IMG_ORIENTATION_270,
     }
 }

@@ -55,7 +55,7 @@ namespace GME
         public static IntPtr QAVSDK_FaceTracker_CreateHandle(string modelDirPath, string configFileName)
         {
             IntPtr handle = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TMGFaceTrackerParam)));
-            Marshal.StructureToPtr(TMGFaceTrackerParam.Default, handle, false);
+            Marshal.StructureToPtr(new TMGFaceTrackerParam(), handle, false);
             return handle;
         }
 
@@ -75,7 +75,7 @@ namespace GME
             {
                 return QAVError.ERR_INVALID_ARGUMENT;
             }
-            Marshal.StructureToPtr(TMGFaceTrackerParam.Default, handle, false);
+            Marshal.StructureToPtr(new TMGFaceTrackerParam(), handle, false);
             return QAVError.OK;
         }
 

@@ -302,5 +302,50 @@ namespace Program.Tests
             Assert.Equal(new ushort[] { 2501, 5 }, new[] { BitConverter.ToUInt16(option, 0), BitConverter.ToUInt16(option, 2) });
             Assert.Equal(7, BitConverter.ToInt16(option, 16));
         }
+
+        /// <summary>Job 47, team mode: in a team led by Meiling the same option brings a team's
+        /// offer (2507 Mode 2), so the dungeon is not entered at once: the member is asked, Accept
+        /// sends the ack (2508: map id, the offer's id, 2 agree), and only the server's start (2509)
+        /// loads the dungeon and moves the role there (2504 with the team's dungeon id).</summary>
+        [Fact]
+        public void TeamDungeonAsksTheMemberAndStartsOnTheServersWord()
+        {
+            GameRun run = GameRun.Run(Script(TalkToElder.Concat(new[] { "RightArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 3" }).ToArray()),
+                job: "Dungeon", editReplies: dir =>
+                {
+                    foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Replies", "DungeonTeam")))
+                    {
+                        File.Copy(file, Path.Combine(dir, Path.GetFileName(file)), true);
+                    }
+                });
+
+            Assert.Contains("Captain requests to enter instance Platform of Condensed Light, do you agree?", run.Said);
+            byte[] ack = Assert.Single(run.Requests(2508)).Binary;
+            Assert.Equal(1, BitConverter.ToInt32(ack, 0));
+            Assert.Equal("fb-1-50002", System.Text.Encoding.UTF8.GetString(ack, 5, 10));
+            Assert.Equal(2, ack[15]);
+            Assert.Equal("fb-1-50002", System.Text.Encoding.UTF8.GetString(Assert.Single(run.Requests(2504)).Binary, 11, 10));
+        }
+
+        /// <summary>Job 47, the voice stone of map 2 (YueHuaLin, NPC 101): entering asks for its notes
+        /// (3552 with 101), which it speaks when reached; adding Jue (3) asks the bank password and
+        /// sends 3552 with 3; View records (3553) opens the record screen with the reply's lines
+        /// worded by their action codes.</summary>
+        [Fact]
+        public void VoiceStoneSpeaksNotesAddsOneAndShowsRecords()
+        {
+            GameRun run = GameRun.Run(Script(
+                "wait 2", "C", "wait 0.3", "UpArrow", "wait 5", "RightArrow", "UpArrow", "wait 0.5",
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 0.5", "RightArrow", "Return", "wait 0.5",
+                "RightArrow", "Return", "text " + GameRun.Password, "Return", "RightArrow", "Return", "wait 1",
+                "C", "wait 0.3", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1.5",
+                "RightArrow", "UpArrow", "RightArrow"), job: "VoiceStone");
+
+            Assert.Equal(new[] { 101, 3 }, run.Requests(3552).Select(r => (int)Assert.Single(r.Binary)));
+            Assert.Contains("A stone that can record up to 500 notes, currently records the following notes: 1350", run.Said);
+            Assert.Single(run.Requests(3553));
+            Assert.Contains("Meiling added note Jue (3), 2026-12-12 20:00", run.Said);
+            Assert.Contains("Lanfeng cleared all notes, 2026-12-13 09:30", run.Said);
+        }
     }
 }

@@ -102,5 +102,30 @@ namespace Program.Tests
             Assert.Contains(new System.Collections.Generic.KeyValuePair<string, string>("WitnessUserId", "2002"), Assert.Single(run.Requests(2103)).Fields);
             Assert.Contains("Enemy 2,  Mountain Wolf, 37%", run.Said);
         }
+
+        /// <summary>Job 15 in the Void Land (map 11, Replies/VoidLand): Qinglan's card offers Attack
+        /// (and no Duel), which sends 3300 with her id.</summary>
+        [Fact]
+        public void VoidLandCardAttacksThePlayer()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[] { "wait 1" }).Concat(QinglansCard).Concat(new[] { "wait 1" }), job: "VoidLand");
+
+            Assert.Contains("Attack Button", run.Said);
+            Assert.DoesNotContain("Duel Button", run.Said);
+            Assert.Contains(new System.Collections.Generic.KeyValuePair<string, string>("PkUserId", "2002"), Assert.Single(run.Requests(3300)).Fields);
+        }
+
+        /// <summary>Job 47, the ghost tower (dungeon 5, Replies/GhostTower): entered through the
+        /// Elder's offer (2507), its ghost face 126 (2506, 10 m away) chases the role standing at
+        /// the entry in its square and, touching it, sends its trigger (2503 with its id); the
+        /// server's battle against it (2100) opens.</summary>
+        [Fact]
+        public void GhostFaceChasesAndTouchesTheRole()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[] { "C", "wait 0.3", "UpArrow", "wait 5", "RightArrow", "UpArrow", "wait 8" }), job: "GhostTower");
+
+            Assert.Equal(126, BitConverter.ToInt16(Assert.Single(run.Requests(2503)).Binary, 8));
+            Assert.Contains("Enemy 2,  Ghost Face, 100%", run.Said);
+        }
     }
 }

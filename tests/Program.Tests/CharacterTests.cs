@@ -315,5 +315,45 @@ namespace Program.Tests
             Assert.Equal("3", Field(Assert.Single(run.Requests(1023)), "VipType"));
             Assert.Contains("Silver VIP has been successfully activated and is valid until 2024/06/01 08:00", run.Said);
         }
+
+        /// <summary>Job 16, faction change: the Elder's "Change faction" (2520) makes the server ask
+        /// to confirm (3048 push, XianShi -1); confirming (bank password 1032) sends 3048 with the
+        /// group and the reply's new faction is spoken; asked again, "View faction skills" opens
+        /// SkillList with school 2's talent and moves.</summary>
+        [Fact]
+        public void FactionChangeConfirmsAndListsTheSchoolsSkills()
+        {
+            string[] toDialog = { "C", "wait 0.3", "UpArrow", "wait 5", "RightArrow", "wait 0.3", "UpArrow", "wait 2" };
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(toDialog).Concat(new[]
+            {
+                "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 1",
+                "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 3",
+            }).Concat(toDialog).Concat(new[] { "RightArrow", "RightArrow", "UpArrow", "wait 2", "RightArrow", "UpArrow" }), job: "FactionChange");
+
+            Assert.Contains("You are about to join the faction Yuehua Forest", run.Said);
+            Assert.Single(run.Requests(1032));
+            Assert.Equal(new byte[] { 2 }, Assert.Single(run.Requests(3048)).Binary);
+            Assert.Contains("Congratulations, you have been transferred to the faction Yuehua Forest", run.Said);
+            Assert.Contains("Faction Talent: Moon Heart, Heals more", run.Said);
+            Assert.Contains("Moonlight Heal, Gold-based Type, Cooldown 2 rounds, Cost MP 4*Lv, Cost EP 10, Heals an ally", run.Said);
+        }
+
+        /// <summary>Job 16, a player's attributes: in a team, Meiling's answer to team chat (2709)
+        /// carries her attribute link (2710 type 3); Space on it in the team channel sends 1566 with
+        /// her id and PlayerAttr speaks the values of the reply.</summary>
+        [Fact]
+        public void AttributeLinkOpensPlayerAttr()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[]
+            {
+                "Insert", "wait 1", "Return", "text hello", "Return", "wait 1", "RightArrow", "Space", "wait 2",
+            }).Concat(Enumerable.Repeat("RightArrow", 10)), job: "PlayerAttr");
+
+            Assert.Equal("20002", Field(Assert.Single(run.Requests(1566)), "RoleId"));
+            Assert.Contains("Name: Meiling", run.Said);
+            Assert.Contains("Power: 880", run.Said);
+            Assert.Contains("HP: 420", run.Said);
+            Assert.Contains("Attack: 140", run.Said);
+        }
     }
 }

@@ -168,5 +168,17 @@ namespace Program.Tests
             Assert.Contains("Alright! The game starts! Go help me find the essence of the Five Elements!", run.Said);
             Assert.Contains(run.Said, s => Regex.IsMatch(s, "^[0-8]$") || s == "Unfortunately, you released the evil demon and the game is over");
         }
+
+        /// <summary>Job 10: the chess table's "Invite nearby players" opens the player picker
+        /// (SelectPlayer) speaking the player nearby (push 2516 on arriving home); choosing them
+        /// sends the invitation 1241 with their role id.</summary>
+        [Fact]
+        public void ChessTableInvitesNearbyPlayer()
+        {
+            GameRun run = GameRun.Run(AtHome("RightArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1"), job: "ChessInvite");
+
+            Assert.Contains("Qinglan", run.Said);
+            Assert.Equal(BitConverter.GetBytes(2002u), Assert.Single(run.Requests(1241)).Binary);
+        }
     }
 }

@@ -223,5 +223,23 @@ namespace Program.Tests
             Assert.Equal(new byte[] { 1, 5 }.Concat(Encoding.ASCII.GetBytes("1ZXCV")), Assert.Single(run.Requests(2545)).Binary);
             Assert.Contains("Setup successful", run.Said);
         }
+
+        /// <summary>Job 10: buying an Immortal Stone good in the mall offers Gift Friend, which opens
+        /// the friend picker (SelectFriend) speaking the friends of 1601; choosing one, confirming
+        /// twice and giving the bank password sends 1202 with that friend's user id.</summary>
+        [Fact]
+        public void MallGiftPicksFriend()
+        {
+            GameRun run = GameRun.Run(Script(new[]
+            {
+                "Alt+S", "wait 2", "RightArrow", "UpArrow", "wait 0.3", "UpArrow", "wait 0.3",
+                "UpArrow", "wait 0.5", "RightArrow", "RightArrow", "RightArrow", "Return", "wait 0.5",
+                "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow",
+                "wait 0.5", "RightArrow", "UpArrow",
+            }, BankPassword), job: "MallGift", editReplies: Also("Shop", "MallGift"));
+
+            Assert.Contains("Meiling, Yuxu Mountain, Level 1, Gender Male, Online, Click to select", run.Said);
+            Assert.Equal(Bytes(14001, 1, (byte)3, 20002), Assert.Single(run.Requests(1202)).Binary);
+        }
     }
 }

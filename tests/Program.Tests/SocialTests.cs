@@ -219,5 +219,29 @@ namespace Program.Tests
             Assert.Equal(new byte[] { 0x25, 0x4E, 0, 0, 1 }, Assert.Single(run.Requests(1302)).Binary);
             Assert.Contains("Lanfeng received Xiaoyu as an apprentice", run.Said);
         }
+
+        /// <summary>Job 32 with job 10's item picker: the card's Gift opens SelectTool with the
+        /// giftable bag item (1203); choosing it and a quantity sends 1625 after the bank password
+        /// (1032), and the reply's count left is heard when the picker opens again. Edit Remark then
+        /// sends 1631 (id, remark) without asking the password again.</summary>
+        [Fact]
+        public void GiftPickerSendsItemAndRemarkIsSaved()
+        {
+            GameRun run = GameRun.Run(ToCard(
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+                "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "text 1", "Return", "RightArrow", "RightArrow", "Return", "wait 1",
+                "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text " + GameRun.Password, "Return", "RightArrow", "Return", "wait 1.5",
+                "UpArrow", "wait 1", "DownArrow", "wait 0.5", "RightArrow", "UpArrow", "wait 1",
+                "RightArrow", "Return", "text Mei", "Return", "RightArrow", "Return", "wait 1"), job: "Pickers");
+
+            Assert.Contains("Jade Flute, you have 3, A melodious jade flute, click to select", run.Said);
+            Assert.Single(run.Requests(1032));
+            GameServer.Request gift = Assert.Single(run.Requests(1625));
+            Assert.Equal(new[] { "20002", "14001", "1" }, new[] { Field(gift, "FriendID"), Field(gift, "ItemUUID"), Field(gift, "ItemNum") });
+            Assert.Contains("Gift sent successfully", run.Said);
+            Assert.Contains("Jade Flute, you have 2, A melodious jade flute, click to select", run.Said);
+            Assert.Equal(new byte[] { 0x22, 0x4E, 0, 0, 3, (byte)'M', (byte)'e', (byte)'i' }, Assert.Single(run.Requests(1631)).Binary);
+            Assert.Contains("Successfully modified the remarks", run.Said);
+        }
     }
 }

@@ -124,5 +124,24 @@ namespace Program.Tests
             Assert.Contains("The server restarts in ten minutes.", run.Said);
             Assert.DoesNotContain("Action3104", run.Player.Errors);
         }
+
+        /// <summary>Job 10, NPC changes (Replies/NpcChange): the Elder's click (2519) opens no dialog;
+        /// its pushes add the Apothecary by id (2522), place the Peddler as a temporary NPC at 290, 300
+        /// (2543) and remove the Elder (2536). C then lists the two new NPCs and no Elder.</summary>
+        [Fact]
+        public void ServerPushesAddAndRemoveNpcsOfTheList()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[]
+            {
+                "C", "wait 0.3", "UpArrow", "wait 5", "C", "wait 0.5", "RightArrow", "wait 0.3", "RightArrow", "wait 0.3",
+            }), job: "NpcChange");
+
+            Assert.Single(run.Requests(2519));
+            var after = run.Said.SkipWhile(s => !s.StartsWith("Apothecary, ")).ToList();
+            Assert.NotEmpty(after);
+            Assert.EndsWith("300, 320", after[0]);
+            Assert.Equal(2, after.Count(s => s.StartsWith("Peddler, ") && s.EndsWith("290, 300")));
+            Assert.DoesNotContain(after, s => s.StartsWith("Elder"));
+        }
     }
 }

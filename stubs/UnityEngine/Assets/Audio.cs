@@ -19,7 +19,6 @@ namespace UnityEngine
 
     public enum AudioRolloffMode
     {
-        Logarithmic,
         Linear
     }
 

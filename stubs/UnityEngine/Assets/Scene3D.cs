@@ -72,26 +72,18 @@ namespace UnityEngine
 
     public enum LODFadeMode
     {
-        None,
         CrossFade
     }
 
     public struct LOD
     {
-        internal LOD(float screenRelativeTransitionHeight, Renderer[] renderers)
-        {
-            this.screenRelativeTransitionHeight = screenRelativeTransitionHeight;
-            this.renderers = renderers;
-        }
-
-        internal float screenRelativeTransitionHeight;
         public Renderer[] renderers;
     }
 
     /// <summary>A new group has the engine's three default levels.</summary>
     public class LODGroup : Component
     {
-        private LOD[] lods = { new LOD(0.6f, new Renderer[0]), new LOD(0.3f, new Renderer[0]), new LOD(0.1f, new Renderer[0]) };
+        private LOD[] lods = new LOD[3];
 
         public LODFadeMode fadeMode { get; set; }
 

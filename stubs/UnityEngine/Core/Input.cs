@@ -9,7 +9,6 @@ namespace UnityEngine
     /// <summary>The keys src names, with the engine's numbers (letters are contiguous).</summary>
     public enum KeyCode
     {
-        None = 0,
         Backspace = 8,
         Tab = 9,
         Return = 13,

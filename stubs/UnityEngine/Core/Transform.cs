@@ -9,7 +9,6 @@ namespace UnityEngine
 {
     public enum Space
     {
-        World,
         Self
     }
 

@@ -121,8 +121,7 @@ namespace UnityEngine.Networking
             InProgress,
             Success,
             ConnectionError,
-            ProtocolError,
-            DataProcessingError
+            ProtocolError
         }
 
         private readonly Dictionary<string, string> headers = new Dictionary<string, string>();

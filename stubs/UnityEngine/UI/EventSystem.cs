@@ -44,7 +44,7 @@ namespace UnityEngine.EventSystems
             }
             GameObject old = m_CurrentSelected;
             m_CurrentSelected = selected;
-            var eventData = new BaseEventData(this);
+            var eventData = new BaseEventData();
             if (old != null)
             {
                 foreach (Selectable s in old.GetComponents<Selectable>())

@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.EventSystems.EventTrigger (Unity UI): runs the callbacks of its entries
-// when a pointer event of the entry's type reaches the object.
+// Stand-in for UnityEngine.EventSystems.EventTrigger (Unity UI): keeps the entries (pointer event
+// type and callback) that src adds; the stand-in sends no pointer events, so none of them runs.
 using System.Collections.Generic;
 using UnityEngine.Events;
 
@@ -7,14 +7,11 @@ namespace UnityEngine.EventSystems
 {
     public enum EventTriggerType
     {
-        PointerEnter = 0,
-        PointerExit = 1,
         PointerDown = 2,
-        PointerUp = 3,
         PointerClick = 4,
     }
 
-    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
+    public class EventTrigger : MonoBehaviour
     {
         public class TriggerEvent : UnityEvent<BaseEventData>
         {
@@ -27,41 +24,5 @@ namespace UnityEngine.EventSystems
         }
 
         public List<Entry> triggers { get; } = new List<Entry>();
-
-        private void Execute(EventTriggerType id, BaseEventData eventData)
-        {
-            foreach (Entry entry in triggers.ToArray())
-            {
-                if (entry.eventID == id && entry.callback != null)
-                {
-                    entry.callback.Invoke(eventData);
-                }
-            }
-        }
-
-        public virtual void OnPointerEnter(PointerEventData eventData)
-        {
-            Execute(EventTriggerType.PointerEnter, eventData);
-        }
-
-        public virtual void OnPointerExit(PointerEventData eventData)
-        {
-            Execute(EventTriggerType.PointerExit, eventData);
-        }
-
-        public virtual void OnPointerDown(PointerEventData eventData)
-        {
-            Execute(EventTriggerType.PointerDown, eventData);
-        }
-
-        public virtual void OnPointerUp(PointerEventData eventData)
-        {
-            Execute(EventTriggerType.PointerUp, eventData);
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            Execute(EventTriggerType.PointerClick, eventData);
-        }
     }
 }

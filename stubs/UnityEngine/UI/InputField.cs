@@ -31,7 +31,6 @@ namespace UnityEngine.UI
         public enum LineType
         {
             SingleLine,
-            MultiLineSubmit,
             MultiLineNewline,
         }
 

@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerEnterHandler, IPointerExitHandler
     {
         private bool m_Interactable = true;
 
@@ -47,10 +47,6 @@ namespace UnityEngine.UI
             {
                 Select();
             }
-        }
-
-        public virtual void OnPointerUp(PointerEventData eventData)
-        {
         }
 
         public virtual void OnPointerEnter(PointerEventData eventData)
