@@ -941,13 +941,14 @@ INSERT INTO [Map_JY] ([MapID], [FileScenes], [MapLength], [MapWidth], [Music], [
     (102, 'binghuozhange', 300, 300, 'binghuozhange', '冰火战歌', 'Ice-Fire Battle', '0');
 
 -- Skills (job 18): inner art 18001 (type 0, level 1 of 10; 18002 its level 2), move 18101 (level 1, its level 2 row
--- 18102 gives the upgrade effect), research 18201 (type 0, level 1 of 10).
+-- 18102 gives the upgrade effect; 18103, level 3, the last (UpLv 1), gives level 2's), research 18201 (type 0, level 1 of 10).
 INSERT INTO [Inner_JY] ([InnerID], [InnerDec], [InnerDec_En], [InnerIcon], [InnerLv], [InnerName], [InnerName_En], [InnerType], [MaxLv], [UpMoney]) VALUES
     (18001, '强身健体', 'Strengthens the body', 1, 1, '玄心诀', 'Mystic Heart', 0, 10, 100),
     (18002, '强身健体', 'Strengthens the body', 1, 2, '玄心诀', 'Mystic Heart', 0, 10, 200);
 INSERT INTO [Skill_JY] ([ID], [AfterRound], [AtkBase], [ConsumeEP], [ConsumeMP], [ConsumeMPType], [DamageTextTime], [Dec], [Dec_En], [EffectType], [Efficiency], [ItemNumber], [Line], [ManSkillVoice], [OldSkillVoice], [PlayerLv], [Reverb], [SkillAction], [SkillEffect], [SkillEffectTime], [SkillIcon], [SkillLv], [SkillName], [SkillName_En], [SkillPosition], [SkillSound], [SkillType], [TargetNumber], [TargetType], [UnlockLv], [UpDec], [UpItemID], [UpLv], [UpMoney], [Velocity], [WomanSkillVoice], [groupID], [huo], [jing], [mu], [shui], [tu]) VALUES
     (18101, 0, 120, 0, 50, 0, '0', '剑气伤敌', 'A sword wave strikes a foe', 0, 1000, '1', 1, '', '', 2, '', '0', '0', '0', '1', 1, '玉虚剑诀', 'Yuxu Sword', 0, '', 1, '1', 1, 1, '', '0', 2, 100, 1000, '', 1, 0, 0, 0, 0, 0),
-    (18102, 0, 135, 0, 55, 0, '0', '剑气伤敌', 'A sword wave strikes a foe', 0, 1000, '1', 1, '', '', 3, '', '0', '0', '0', '1', 2, '玉虚剑诀', 'Yuxu Sword', 0, '', 1, '1', 1, 1, '', '0', 3, 200, 1000, '', 1, 0, 0, 0, 0, 0);
+    (18102, 0, 135, 0, 55, 0, '0', '剑气伤敌', 'A sword wave strikes a foe', 0, 1000, '1', 1, '', '', 3, '', '0', '0', '0', '1', 2, '玉虚剑诀', 'Yuxu Sword', 0, '', 1, '1', 1, 1, '', '0', 3, 200, 1000, '', 1, 0, 0, 0, 0, 0),
+    (18103, 0, 150, 0, 60, 0, '0', '剑气伤敌', 'A sword wave strikes a foe', 0, 1000, '1', 1, '', '', 4, '', '0', '0', '0', '1', 3, '玉虚剑诀', 'Yuxu Sword', 0, '', 1, '1', 1, 1, '', '0', 1, 0, 1000, '', 1, 0, 0, 0, 0, 0);
 INSERT INTO [Research_JY] ([ResearchID], [Icon], [MaxLv], [ResearchDes], [ResearchDes_En], [ResearchLv], [ResearchName], [ResearchName_En], [ResearchType], [StudyMoney], [UpExp]) VALUES
     (18201, 1, 10, '提升攻击', 'Raises attack', 1, '攻击修炼', 'Attack Training', 0, 50, 20);
 -- Talents: 1 and 2 open to every school, 201 the Yuxu Mountain school talent (school 1 + 200), 101
@@ -981,7 +982,7 @@ INSERT INTO [Task_JY] ([TaskID], [Abandon], [CompletePosition], [ItemOneNumber],
     (10002, 1, '[1,310,300]', 0, 0, 0, 30, 0, 0, 3, 0, 80, 0, 0, 0, 0, '击败三只山妖', 'Defeat three mountain demons', 1, '山妖作乱', 'Demons on the Mountain', 4),
     (13001, 0, '[1,310,300]', 2, 0, 0, 50, 0, 0, 1, 0, 120, 0, 13001, 0, 0, '通关一次幻境之门', 'Clear the Gate of Illusion once', 2, '幻境试炼', 'Trial of Illusion', 3);
 -- Recipes of the life skills (Tables/Auxiliary: alchemy 101-103, cooking 201-203, talisman 301 from
--- paper 18301); for these PlantingStatusModel is the skill level that unlocks the recipe. Pills
+-- paper 10200, the id SkillLayer counts); for these PlantingStatusModel is the skill level that unlocks the recipe. Pills
 -- (ItemType 10) and dishes (11) show on the bag's food and drug tab (LabelType 1).
 INSERT INTO [Item_JY] ([ItemId], [ItemName], [ItemName_En], [ItemDec], [ItemDec_En], [ItemIcon], [ItemType], [LabelType], [Lapped], [MaxLapped], [Currency], [MoneyNumber], [Quality], [ItemPrice], [PriceLimit], [UseType], [UseLv], [BatchUse], [LockWhether], [EffectValue], [IntervalMinutes], [SkillId], [TreasuresPosition], [PlantingStatusModel], [MatureStatusModel], [EffectType]) VALUES
     (101, '回春丹', 'Rejuvenation Pill', '恢复气血', 'Restores HP', 1, 10, 1, '1', 99, 1, 10, 1, 10, 0, 1, 0, 0, '0', 100, 0, 0, 0, 0, 0, 0),
@@ -991,7 +992,7 @@ INSERT INTO [Item_JY] ([ItemId], [ItemName], [ItemName_En], [ItemDec], [ItemDec_
     (202, '桂花糕', 'Osmanthus Cake', '增加防御', 'Raises defense', 2, 11, 1, '1', 99, 1, 10, 1, 10, 0, 1, 0, 0, '0', 10, 0, 0, 0, 10, 0, 0),
     (203, '佛跳墙', 'Buddha Soup', '增加速度', 'Raises speed', 2, 11, 1, '1', 99, 1, 10, 2, 10, 0, 1, 0, 0, '0', 10, 0, 0, 0, 50, 0, 0),
     (301, '镇妖符', 'Demon Seal', '封印妖物', 'Seals a demon', 3, 12, 0, '1', 99, 1, 10, 1, 10, 0, 1, 0, 0, '0', 10, 0, 0, 0, 0, 0, 0),
-    (18301, '符纸', 'Talisman Paper', '画符的材料', 'Material for talismans', 3, 0, 0, '1', 99, 1, 5, 1, 5, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0);
+    (10200, '符纸', 'Talisman Paper', '画符的材料', 'Material for talismans', 3, 0, 0, '1', 99, 1, 5, 1, 5, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0);
 
 -- Daily schedule (job 43): activity 1 a daily task (ten a day, no route: Npc 0) and 102 a
 -- limited event on Wednesdays and Sundays at noon (UTC+8).
@@ -1025,6 +1026,16 @@ INSERT INTO [Language_JY] ([ID], [Des], [Des_En]) VALUES
 -- Welfare (job 45): level 13 with a daily activity experience cap of 10000 (experience recovery).
 INSERT INTO [PlayerLv_JY] ([PlayerLv], [DailyExp], [MaxLv], [OpenTime], [PlayerUpExp], [WarSpiritUpExp]) VALUES
     (13, 10000, 0, 0, 1300, 1300);
+-- Recharge rewards of the welfare screen (job 45): daily tiers 1-3 (DayChong), total tiers 4-18
+-- (AllChong); RechargeMin in yuan.
+INSERT INTO [RechargeActivity_JY] ([ID], [Describe], [Describe_En], [RechargeMin], [StartDate], [Type]) VALUES
+    (1, '每日充值60元', 'Recharge 60 yuan today', 60, '', 1), (2, '每日充值100元', 'Recharge 100 yuan today', 100, '', 1),
+    (3, '每日充值300元', 'Recharge 300 yuan today', 300, '', 1),
+    (4, '累计充值50元', 'Recharge 50 yuan in total', 50, '', 2), (5, '累计充值100元', 'Recharge 100 yuan in total', 100, '', 2), (6, '累计充值200元', 'Recharge 200 yuan in total', 200, '', 2),
+    (7, '累计充值300元', 'Recharge 300 yuan in total', 300, '', 2), (8, '累计充值500元', 'Recharge 500 yuan in total', 500, '', 2), (9, '累计充值800元', 'Recharge 800 yuan in total', 800, '', 2),
+    (10, '累计充值1000元', 'Recharge 1000 yuan in total', 1000, '', 2), (11, '累计充值1500元', 'Recharge 1500 yuan in total', 1500, '', 2), (12, '累计充值2000元', 'Recharge 2000 yuan in total', 2000, '', 2),
+    (13, '累计充值3000元', 'Recharge 3000 yuan in total', 3000, '', 2), (14, '累计充值5000元', 'Recharge 5000 yuan in total', 5000, '', 2), (15, '累计充值8000元', 'Recharge 8000 yuan in total', 8000, '', 2),
+    (16, '累计充值10000元', 'Recharge 10000 yuan in total', 10000, '', 2), (17, '累计充值15000元', 'Recharge 15000 yuan in total', 15000, '', 2), (18, '累计充值20000元', 'Recharge 20000 yuan in total', 20000, '', 2);
 
 -- Gang shops (job 40): 12001 a good of the gang store (JYShopLayer4, by item id), 12002 a dish of
 -- the tonic diet room (JYShopLayer3, through GuildFood_JY medicine 1, price 50 contribution).
@@ -1074,14 +1085,20 @@ INSERT INTO [Product_JY] ([ID], [CostXianbi], [FailId], [Material1], [Material2]
 
 -- Equipment (job 21): weapon 21001 (Position 1, level 10; its forged form 21002, level 20), its
 -- soul stone 21101 (SetType) and the materials the screen counts: 10100 and 10101 equipment
--- spirits (bound first), 10111 refining, 10121 blessing, 10201-10206 enchanting runes.
+-- spirits (bound first), 10111 refining, 10121 blessing, 10201-10206 enchanting runes; 20100, the
+-- Soul Turning Bead that opens ZhuanHun from the bag.
 INSERT INTO [Equip_JY] ([EquipId], [Attack], [BlessedMoney], [BlessedNumber], [Defense], [EquipLv], [EquipName], [EquipName_En], [HP], [Icon], [MP], [MakeMoney], [MakeNumber], [Mana], [Position], [Qipo], [RemoveMoney], [RemoveNumber], [SetType], [Speed], [StrengthenNumber], [TransformationItemNumber]) VALUES
     (21001, 20, 1000, 1, 0, 10, '青锋剑', 'Green Blade', 0, 1, 0, 500, 2, 5, 1, 0, 100, 1, '21101', 0, 1, 1),
     (21002, 30, 2000, 1, 0, 20, '青锋剑', 'Green Blade', 0, 1, 0, 1000, 3, 8, 1, 0, 200, 2, '21101', 0, 2, 1);
+-- Inlay costs by the equipment's inlay level (EquipSetLv): coins and soul stones.
+INSERT INTO [EquipSet_JY] ([EquipSetLv], [SetMoney], [SetNumber]) VALUES
+    (0, 1000, 1),
+    (1, 2000, 2);
 INSERT INTO [Item_JY] ([ItemId], [ItemName], [ItemName_En], [ItemDec], [ItemDec_En], [ItemIcon], [ItemType], [LabelType], [Lapped], [MaxLapped], [Currency], [MoneyNumber], [Quality], [ItemPrice], [PriceLimit], [UseType], [UseLv], [BatchUse], [LockWhether], [EffectValue], [IntervalMinutes], [SkillId], [TreasuresPosition], [PlantingStatusModel], [MatureStatusModel], [EffectType]) VALUES
     (21101, '攻击魂石', 'Attack Soul Stone', '镶嵌后增加攻击', 'Inlaid, it raises attack', 5, 0, 0, '1', 99, 1, 10, 1, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
     (10100, '绑定器魂', 'Bound Equipment Spirit', '锻造与重铸的材料', 'Material for forging and recasting', 5, 0, 0, '1', 99, 1, 10, 1, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
     (10101, '器魂', 'Equipment Spirit', '锻造与重铸的材料', 'Material for forging and recasting', 5, 0, 0, '1', 99, 1, 10, 1, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
+    (20100, '转魂珠', 'Soul Turning Bead', '转换装备的一项属性', 'Converts an attribute of an equipment', 5, 0, 0, '1', 99, 1, 10, 1, 10, 0, 1, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
     (10111, '精炼石', 'Refining Stone', '精炼装备的材料', 'Material for refining', 5, 0, 0, '1', 99, 1, 10, 1, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
     (10121, '祝福玉', 'Blessing Jade', '祝福装备的材料', 'Material for blessing', 5, 0, 0, '1', 99, 1, 10, 1, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
     (10201, '灵力符', 'Psychic Rune', '附魔灵力', 'Enchants spiritual power', 5, 0, 0, '1', 99, 1, 10, 1, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
@@ -1127,6 +1144,15 @@ INSERT INTO [Question_JY] ([ID], [Answer], [Answer_En], [Option1], [Option1_En],
 -- Gang totem (job 40): the blessing that prayer (2962) gives, by BuffId.
 INSERT INTO [GuildBuff_JY] ([ID], [BuffID], [Describe], [Describe_En]) VALUES
     (1, 1, '攻击提高5%', 'Attack increased by 5%');
+
+-- Gang activities (job 40, BangPai/GuildActivityData): 1 Celebration for All, 2 bandits, 3 Blessing
+-- Land, 4 Demon Star: Capital (funds to open), Duration (hours), GuildLv, StartDay (8 = any
+-- weekday), StartPost, StartTime (hours to choose from, ';'-separated).
+INSERT INTO [GuildActivity_JY] ([ID], [Capital], [Duration], [GuildLv], [StartDay], [StartPost], [StartTime]) VALUES
+    (1, '3000', '48', 1, '8', '0', '0'),
+    (2, '2000', '2', 1, '8', '0', '20;21'),
+    (3, '4000', '24', 1, '8', '0', '20;21'),
+    (4, '5000', '24', 1, '8', '0', '20;21');
 
 -- Spirit-realm riddles (job 48): riddles 1 and 2.
 INSERT INTO [Riddle_JY] ([ID], [Question], [Question_En]) VALUES
@@ -1248,3 +1274,17 @@ INSERT INTO [WarSpiritSuit_JY] ([ID], [Des], [Des_En], [Name], [Name_En], [Type]
 -- The pill each meridian breakthrough spends (LingmaiLayer counts 20113 in the bag).
 INSERT INTO [Item_JY] ([ItemId], [ItemName], [ItemName_En], [ItemDec], [ItemDec_En], [ItemIcon], [ItemType], [LabelType], [Lapped], [MaxLapped], [Currency], [MoneyNumber], [Quality], [ItemPrice], [PriceLimit], [UseType], [UseLv], [BatchUse], [LockWhether], [EffectValue], [IntervalMinutes], [SkillId], [TreasuresPosition], [PlantingStatusModel], [MatureStatusModel], [EffectType]) VALUES
     (20113, '玄冥丹', 'Xuanming Pill', '冲击灵脉所需', 'Needed to break through a meridian', 1, 0, 2, '1', 99, 1, 10, 2, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0);
+-- Trading house (job 56): a bag item players may list, at 100 to 500 (PriceLimit) Immortal Coins.
+INSERT INTO [Item_JY] ([ItemId], [ItemName], [ItemName_En], [ItemDec], [ItemDec_En], [ItemIcon], [ItemType], [LabelType], [Lapped], [MaxLapped], [Currency], [MoneyNumber], [Quality], [ItemPrice], [PriceLimit], [UseType], [UseLv], [BatchUse], [LockWhether], [EffectValue], [IntervalMinutes], [SkillId], [TreasuresPosition], [PlantingStatusModel], [MatureStatusModel], [EffectType]) VALUES
+    (56001, '玉簪', 'Jade Hairpin', '温润的玉簪', 'A smooth jade hairpin', 1, 0, 0, '1', 99, 1, 50, 2, 0, 500, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0);
+-- Releasing pets and mounts (jobs 23, 24): the Spirit Stones for pet 2 (ids 1-1000) and mount 1 (ids 1001-2000).
+INSERT INTO [ReleaseMountsPet_JY] ([ID], [IngotNumber], [RelationID]) VALUES
+    (1, 50, 2),
+    (1001, 80, 1);
+-- Mounts (job 24): Star Soul, spent by a mount's Upgrade (HorseLayer counts 12302 in the bag).
+INSERT INTO [Item_JY] ([ItemId], [ItemName], [ItemName_En], [ItemDec], [ItemDec_En], [ItemIcon], [ItemType], [LabelType], [Lapped], [MaxLapped], [Currency], [MoneyNumber], [Quality], [ItemPrice], [PriceLimit], [UseType], [UseLv], [BatchUse], [LockWhether], [EffectValue], [IntervalMinutes], [SkillId], [TreasuresPosition], [PlantingStatusModel], [MatureStatusModel], [EffectType]) VALUES
+    (12302, '星魂', 'Star Soul', '提升坐骑成长', 'Raises a mount''s growth', 1, 0, 2, '1', 99, 1, 10, 2, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0);
+-- Mounts (job 24): comprehending a mount's 1st and 2nd skill, Moon Souls per try and success rate (x0.01 %).
+INSERT INTO [MountSkillStudy_JY] ([SkillID], [SkillNumber], [SkillPro]) VALUES
+    (1, 10, 5000),
+    (2, 20, 4000);

@@ -129,13 +129,15 @@ public class BiwuDec
         }
 
         MakeSelectLayer makeSelect = GameEnvironment.GetInstance.GetSceneLayerController<MakeSelectLayer>("MakeSelect");
-        // The layer is closed only when its text matches the matchmaking prompt exactly. A
-        // different MakeSelect dialog, or a changed wording of that string, leaves the layer open.
-        if (makeSelect != null && makeSelect.transform.Find("Bg/ContentBg/Text").GetComponent<Text>().text == "正在匹配中，正在为你匹配战斗对手，点击取消匹配可退出匹配队列！")
+        // The layer is closed only when its text matches the matchmaking prompt (as
+        // BiwuLayer.StartMatchSuccess shows it in either language). A different MakeSelect dialog,
+        // or a changed wording of that string, leaves the layer open.
+        string matchText = makeSelect != null ? makeSelect.transform.Find("Bg/ContentBg/Text").GetComponent<Text>().text : null;
+        if (matchText == "正在匹配中，正在为你匹配战斗对手，点击取消匹配可退出匹配队列！" || matchText == "Matching... Looking for an opponent. Click Cancel Match to exit the queue!")
         {
             Global.GetInstance.Fairyland.isLookBattle = false;
             Object.Destroy(makeSelect.gameObject);
-            GameBase.Msg("取消匹配成功");
+            GameBase.Msg("取消匹配成功", "Match cancelled");
         }
     }
     /// <summary>

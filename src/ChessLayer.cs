@@ -221,7 +221,7 @@ public partial class ChessLayer : GameBase
         SetRound((byte)actionResult["IsRedRound"] == 1);
         // This overrides the 60 that SetRound just stored, so a resumed game keeps the remaining
         // time it was sent. Call SetRound first or this value is lost.
-        timer = ((sbyte)actionResult["Time"]) - 1;
+        timer = ((byte)actionResult["Time"]) - 1;
     }
 
     private void SetRound(bool isRed)

@@ -1120,11 +1120,11 @@ public class GangDec
 		{
 			// The faction is matched by name, not by id, against the local factionName.
 			bool self = Global.GetInstance.Fairyland.factionName == gangList[i]["FactionName"].ToString();
-			ActionResult[] towerList = (ActionResult[])actionResult["TowerList"];
+			ActionResult[] towerList = (ActionResult[])gangList[i]["TowerList"];
 			for (int j = 0; j < towerList.Length; j++)
 			{
-				byte key = (byte)towerList[i]["TowerId"];
-				short value = (short)towerList[i]["CurrentScore"];
+				byte key = (byte)towerList[j]["TowerId"];
+				short value = (short)towerList[j]["CurrentScore"];
 				if (self)
 				{
 					res[key - 1] = value;

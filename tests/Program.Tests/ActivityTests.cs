@@ -347,5 +347,69 @@ namespace Program.Tests
             Assert.Contains("Meiling added note Jue (3), 2026-12-12 20:00", run.Said);
             Assert.Contains("Lanfeng cleared all notes, 2026-12-13 09:30", run.Said);
         }
+
+        /// <summary>Job 45, recharge rewards: the daily tiers (1810, RechargeActivity_JY 1-3) are
+        /// spoken claimed, claimable or not reached from the reply's claims and today's yuan, and
+        /// the claimable one goes out in 1811; the total tiers (1812, after the bank password) are
+        /// worded from the available yuan and the lowest claimable one goes out in 1813.</summary>
+        [Fact]
+        public void WelfareRechargeTiersAreClaimed()
+        {
+            GameRun run = GameRun.Run(Script(
+                "Ctrl+F", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+                "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "DownArrow", "RightArrow", "UpArrow", "wait 1",
+                "RightArrow", "Return", "text " + GameRun.Password, "Return", "RightArrow", "Return", "wait 1",
+                "RightArrow", "RightArrow", "RightArrow", "LeftArrow", "UpArrow", "wait 1"), job: "Welfare");
+
+            Assert.Contains("Recharge 60 yuan today, Claimed", run.Said);
+            Assert.Contains("Recharge 300 yuan today, Not Reached", run.Said);
+            Assert.Equal("2", Assert.Single(run.Requests(1811)).Fields.Single(f => f.Key == "ActivityId").Value);
+            Assert.Contains("Recharge 100 yuan in total, Not Reached", run.Said);
+            Assert.Equal("4", Assert.Single(run.Requests(1813)).Fields.Single(f => f.Key == "ActivityId").Value);
+            Assert.Equal(2, run.Said.Count(s => s == "Claimed successfully. Please check your mail"));
+        }
+
+        /// <summary>Job 49, matching: the server's match (2452, pushed with the arena's state) closes
+        /// the arena and speaks the wait; Cancel Match sends 2455, whose answer closes that prompt
+        /// (as shown in English too); the round's result pushed after it (2456: won, streak 3, broke
+        /// a streak of 2) is spoken.</summary>
+        [Fact]
+        public void DuelMatchIsCancelledAndTheResultSpoken()
+        {
+            GameRun run = GameRun.Run(Script(TalkToElder.Concat(new[] { "RightArrow", "UpArrow", "wait 1", "RightArrow" }).ToArray()),
+                job: "Duel", editReplies: dir =>
+                {
+                    File.AppendAllText(Path.Combine(dir, "2451.txt"), "\npush 2452\nbyte 2\n");
+                    File.WriteAllText(Path.Combine(dir, "2455.txt"), "push 2456\nbyte 3\nbyte 50\nbyte 3\nbyte 2\n");
+                });
+
+            Assert.Contains("Matching... Looking for an opponent. Click Cancel Match to exit the queue!", run.Said);
+            Assert.Single(run.Requests(2455));
+            Assert.Contains("Match cancelled", run.Said);
+            Assert.Contains("3 consecutive victories. Breaking the opponent's winning streak of 2. You have earned 50 points", run.Said);
+            Assert.Contains("Elder, 1 meters, 310, 300", run.Said);
+        }
+
+        /// <summary>Job 45, first recharge: an overview listing activity 1 (1832) adds the
+        /// first-recharge tab and still reads the activity-value block after it (the lucky draw's
+        /// fields follow only for activity 4); the tab asks for its state (1814 type 1), whose
+        /// claimable reward is claimed (1815) and then spoken claimed.</summary>
+        [Fact]
+        public void WelfareFirstRechargeRewardIsClaimed()
+        {
+            GameRun run = GameRun.Run(Script(
+                "Ctrl+F", "wait 1", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1", "RightArrow"),
+                job: "Welfare", editReplies: dir =>
+                {
+                    string file = Path.Combine(dir, "1832.txt");
+                    File.WriteAllText(file, File.ReadAllText(file).Replace("byte 0\nbyte 0\nbyte 0\n", "byte 1\nrecord\nbyte 1\nend\nbyte 0\nbyte 0\n"));
+                });
+
+            Assert.Contains("Activity Rewards", run.Said);
+            Assert.Equal(new byte[] { 1 }, Assert.Single(run.Requests(1814)).Binary);
+            Assert.Single(run.Requests(1815));
+            Assert.Contains("Claim successful", run.Said);
+            Assert.Contains("Claimed", run.Said);
+        }
     }
 }

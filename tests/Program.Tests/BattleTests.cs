@@ -127,5 +127,47 @@ namespace Program.Tests
             Assert.Equal(126, BitConverter.ToInt16(Assert.Single(run.Requests(2503)).Binary, 8));
             Assert.Contains("Enemy 2,  Ghost Face, 100%", run.Said);
         }
+
+        /// <summary>Lays the reply files of another folder over the job's.</summary>
+        private static Action<string> Over(string folder)
+        {
+            return dir =>
+            {
+                foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.Combine(AppContext.BaseDirectory, "Replies", folder)))
+                {
+                    System.IO.File.Copy(file, System.IO.Path.Combine(dir, System.IO.Path.GetFileName(file)), true);
+                }
+            };
+        }
+
+        /// <summary>Job 13, a review (Replies/BattleReview): the server's 2108 State 0 makes the
+        /// Elder's battle (2100) and its round (2101) be recorded, not played; State 1 replays them:
+        /// the round is spoken, and the lost replay sends no battle end (2105) as a live one does.</summary>
+        [Fact]
+        public void ReviewRecordsTheBattleAndReplaysIt()
+        {
+            GameRun run = GameRun.Run(FightTheElder.Concat(new[] { "wait 3" }), job: "Battle", editReplies: Over("BattleReview"));
+
+            Assert.Contains("Show me what you have learned!", run.Said);
+            Assert.Contains("Enemy 2 Elder: You still have much to learn.", run.Said);
+            Assert.Empty(run.Requests(2105));
+        }
+
+        /// <summary>Job 14, a shared battle in the world chat (Replies/BattleShare over Replies/Home):
+        /// at home (Teleport, My Home), Space on "Meiling Shared a battle" sends 2719 with its id
+        /// and the reply's record is replayed.</summary>
+        [Fact]
+        public void SharedBattleFromTheChatIsReplayedAtHome()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(Enumerable.Repeat("RightArrow", 10)).Concat(new[]
+            {
+                "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 3",
+                "Insert", "wait 1", "Tab", "Tab", "RightArrow", "wait 0.3", "Space", "wait 3",
+            }), job: "Home", editReplies: Over("BattleShare"));
+
+            Assert.Contains(run.Said, s => s.StartsWith("Meiling Shared a battle"));
+            Assert.Equal(77u, BitConverter.ToUInt32(Assert.Single(run.Requests(2719)).Binary, 0));
+            Assert.Contains("Enemy 2,  Elder, 100%", run.Said);
+        }
     }
 }

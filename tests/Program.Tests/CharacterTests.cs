@@ -9,13 +9,13 @@ namespace Program.Tests
     {
         /// <summary>EnterWorld, then RightArrow <paramref name="button"/> times along MyWorld's main
         /// menu and UpArrow on it, then the keys.</summary>
-        private static IEnumerable<string> FromMenu(int button, params string[] keys)
+        internal static IEnumerable<string> FromMenu(int button, params string[] keys)
         {
             return GameRun.EnterWorld.Concat(Enumerable.Repeat("RightArrow", button)).Concat(new[] { "UpArrow", "wait 2" }).Concat(keys);
         }
 
         /// <summary>The named field of a request (null when it has none).</summary>
-        private static string Field(GameServer.Request request, string name)
+        internal static string Field(GameServer.Request request, string name)
         {
             return request.Fields.FirstOrDefault(f => f.Key == name).Value;
         }
@@ -56,7 +56,7 @@ namespace Program.Tests
 
         /// <summary>Enhance (12th button) then its sub-button <paramref name="sub"/> (0 Equipment,
         /// 1 Skill, 2 War Spirit, 3 Life soul, 4 Spirit meridian).</summary>
-        private static IEnumerable<string> FromEnhance(int sub, params string[] keys)
+        internal static IEnumerable<string> FromEnhance(int sub, params string[] keys)
         {
             return FromMenu(12, Enumerable.Repeat("RightArrow", sub).Concat(new[] { "UpArrow", "wait 2" }).Concat(keys).ToArray());
         }
@@ -162,143 +162,6 @@ namespace Program.Tests
             Assert.Contains("Rejuvenation Pill, Remaining 2", run.Said);
         }
 
-        /// <summary>Support (11th button) then its sub-button <paramref name="sub"/> (0 Pet,
-        /// 1 Children, 2 Partner, 3 Mount).</summary>
-        private static IEnumerable<string> FromSupport(int sub, params string[] keys)
-        {
-            return FromMenu(11, Enumerable.Repeat("RightArrow", sub).Concat(new[] { "UpArrow", "wait 2" }).Concat(keys).ToArray());
-        }
-
-        /// <summary>Job 23: Pet speaks the pet of the 2600 reply and its stats; Rest sends 2606 with
-        /// its uuid and the reply's state is spoken; Pet closed (Down) and opened again, its handbook
-        /// (PetWiki) lists the pets of the table.</summary>
-        [Fact]
-        public void PetRestsAndHandbookLists()
-        {
-            GameRun run = GameRun.Run(FromSupport(0,
-                "UpArrow", "UpArrow", "wait 1", "RightArrow", "LeftArrow", "UpArrow", "wait 1", "DownArrow",
-                "DownArrow", "wait 1", "UpArrow", "wait 2", "RightArrow", "RightArrow", "UpArrow", "wait 2", "RightArrow"), job: "Pet");
-
-            Assert.Contains("Ahu, Level 3, Fighting", run.Said);
-            Assert.Contains("Ahu, Lv 3, HP 120/120, MP 50/50, Exp 40 Next 200, Spirit 25, Speed 18, Atk 30, Def 12, Life Immortal", run.Said);
-            Assert.Equal("pet-1", Field(Assert.Single(run.Requests(2606)), "UUID"));
-            Assert.Contains("Ahu, Level 3, Resting", run.Said);
-            Assert.Contains("Spirit Fox", run.Said);
-        }
-
-        /// <summary>Job 24: Mount (HorseRiding) speaks the mount of the 2900 reply and its stats;
-        /// Ride sends 2905 with its uuid and speaks the reply's state; the handbook (HorseWiki) lists the
-        /// mounts.</summary>
-        [Fact]
-        public void MountRides()
-        {
-            GameRun run = GameRun.Run(FromSupport(3,
-                "RightArrow", "UpArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
-                "DownArrow", "DownArrow", "RightArrow", "UpArrow", "wait 2", "RightArrow"), job: "Horse");
-
-            Assert.Contains("White Horse, Star 1 Level 2, Resting", run.Said);
-            Assert.Contains(run.Said, s => s.Contains("Mount Stats, Move Speed 5, Mana 22, HP Max 110, MP Max 55"));
-            Assert.Equal("horse-1", Field(Assert.Single(run.Requests(2905)), "HorseUUID"));
-            Assert.Contains("Riding", run.Said);
-            Assert.Contains("Red Hare", run.Said);
-        }
-
-        /// <summary>Job 25: Partner lists the partners of the 3022 reply by state and speaks the
-        /// chosen one's stats (3020); Rest sends 3024 and the partner turns undeployed; Equip opens
-        /// PattnerEquipment with the partner's equipment.</summary>
-        [Fact]
-        public void PartnerRestsAndShowsEquipment()
-        {
-            GameRun run = GameRun.Run(FromSupport(2,
-                "RightArrow", "LeftArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "LeftArrow", "LeftArrow", "LeftArrow", "LeftArrow",
-                "UpArrow", "wait 1", "DownArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 2"), job: "Partner");
-
-            Assert.Contains("Xiaoqing, Deployed, Yuxu Mountain, Female", run.Said);
-            Assert.Contains("Lingfeng, Undeployed, Yuxu Mountain, Male", run.Said);
-            Assert.Equal("25", Field(Assert.Single(run.Requests(3020)), "PattnerID"));
-            Assert.Contains("Power 512", run.Said);
-            GameServer.Request rest = Assert.Single(run.Requests(3024));
-            Assert.Equal("25", Field(rest, "PattnerID"));
-            Assert.Equal("0", Field(rest, "Active"));
-            Assert.Contains("Rest Success", run.Said);
-            Assert.Contains("Xiaoqing, Undeployed, Yuxu Mountain, Female", run.Said);
-            Assert.Contains("Green Blade Lv.10 Weapon", run.Said);
-        }
-
-        /// <summary>Job 26: the child that follows the role (4001 CheckFollowing at entry) opens on
-        /// Children (4001 Check with its uuid) and Kid speaks the reply's data; Raise, Study sends
-        /// 4001 Learn and speaks the result.</summary>
-        [Fact]
-        public void ChildOpensAndStudies()
-        {
-            GameRun run = GameRun.Run(FromSupport(1, "RightArrow", "RightArrow", "RightArrow", "UpArrow", "UpArrow", "wait 1"), job: "Kid");
-
-            byte[] kid = { 5, (byte)'k', (byte)'i', (byte)'d', (byte)'-', (byte)'1' };
-            List<GameServer.Request> operations = run.Requests(4001);
-            Assert.Equal(3, operations.Count);
-            // Operation, food type, uuid: CheckFollowing at entry, Check, Learn.
-            Assert.Equal(new byte[] { 9, 0, 0 }, operations[0].Binary);
-            Assert.Equal(new byte[] { 5, 0 }.Concat(kid), operations[1].Binary);
-            Assert.Equal(new byte[] { 1, 0 }.Concat(kid), operations[2].Binary);
-            Assert.Contains("Xiaobao, level 5, Yuxu Mountain, power 260, click to rename", run.Said);
-            Assert.Contains("Spirit aptitude 1200, fed 2 times; HP aptitude 1100, fed 1 times; Speed aptitude 1000, fed 0 times", run.Said);
-            Assert.Contains("Successfully learn", run.Said);
-        }
-
-        /// <summary>Job 27: with fly-up on (1014 ClientUI bit 4), Life soul opens Soul with the grids
-        /// of the 3254 reply and the souls in the bag; equipping one sends 3252 with its soul id and
-        /// the grid of the reply then speaks it.</summary>
-        [Fact]
-        public void LifeSoulEquips()
-        {
-            GameRun run = GameRun.Run(FromEnhance(3,
-                "wait 1", "RightArrow", "UpArrow", "DownArrow", "RightArrow", "RightArrow", "UpArrow", "UpArrow", "wait 1", "UpArrow", "wait 1",
-                "RightArrow", "Return", "wait 2", "DownArrow", "LeftArrow", "LeftArrow", "UpArrow", "RightArrow"), job: "Soul");
-
-            Assert.Contains("Bluebird Soul, Raises attack, click to unequip", run.Said);
-            Assert.Contains("Remaining Soul Crystals 300, Decompose souls to get more", run.Said);
-            Assert.Contains("Tiger Dragon Soul, Raises HP, Remaining 1", run.Said);
-            Assert.Equal("27002", Field(Assert.Single(run.Requests(3252)), "SoulId"));
-            Assert.Contains("Equipped successfully", run.Said);
-            Assert.Contains("Tiger Dragon Soul, Raises HP, click to unequip", run.Said);
-        }
-
-        /// <summary>Job 28: a level 80 role (1014, 1011) opens WarSpiritLayer with the spirits of the
-        /// 4050 reply; equipping the unequipped one sends 4051 (action 1, its uuid twice) and its
-        /// grid then speaks it.</summary>
-        [Fact]
-        public void WarSpiritEquips()
-        {
-            GameRun run = GameRun.Run(FromEnhance(2,
-                "RightArrow", "RightArrow", "RightArrow", "UpArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 2",
-                "DownArrow", "LeftArrow", "LeftArrow", "UpArrow", "RightArrow"), job: "WarSpirit");
-
-            Assert.Contains("Command 30, Used 10 Button. Equipping War Spirits consumes Command. Cannot equip if Command is insufficient.", run.Said);
-            Assert.Contains("Equip White Tiger War Spirit?", run.Said);
-            // Action 1 (equip), uuid "ws-2" twice.
-            Assert.Equal(new byte[] { 1, 4, (byte)'w', (byte)'s', (byte)'-', (byte)'2', 4, (byte)'w', (byte)'s', (byte)'-', (byte)'2' }, Assert.Single(run.Requests(4051)).Binary);
-            Assert.Contains("Equip successful", run.Said);
-            Assert.Contains("Command 30, Used 20 Button. Equipping War Spirits consumes Command. Cannot equip if Command is insufficient.", run.Said);
-            Assert.Contains("White Tiger, B-grade Water War Spirit, Level: 1, click to operate", run.Said);
-        }
-
-        /// <summary>Job 28, spirit meridian: LingMai speaks the acupoints by the level of the 4053
-        /// reply; breaking through the next one (bank password) sends 4054 and speaks the result.</summary>
-        [Fact]
-        public void SpiritMeridianBreaksThrough()
-        {
-            GameRun run = GameRun.Run(FromEnhance(4,
-                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 1",
-                "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2", "LeftArrow", "RightArrow"), job: "WarSpirit");
-
-            Assert.Single(run.Requests(4053));
-            Assert.Contains("Guanyuan, Breached", run.Said);
-            Assert.Contains("Shimen, Ready", run.Said);
-            Assert.Equal(new byte[] { 1 }, Assert.Single(run.Requests(4054)).Binary);
-            Assert.Contains("Breakthrough successful", run.Said);
-            Assert.Contains("Shimen, Breached", run.Said);
-        }
-
         /// <summary>Job 29: Role's Member element opens HuiYuanExchange, which speaks the memberships
         /// of the 1024 reply; activating Silver (bank password) sends 1023 with its type and speaks
         /// the new expiry from the reply.</summary>
@@ -354,6 +217,104 @@ namespace Program.Tests
             Assert.Contains("Power: 880", run.Said);
             Assert.Contains("HP: 420", run.Said);
             Assert.Contains("Attack: 140", run.Said);
+        }
+
+        /// <summary>Job 18: upgrading the move sends 1555 with its id; the details then read the
+        /// next level's power from Skill_JY (18103), and the new level is spoken. Drawing talismans
+        /// speaks the paper (item 10200) held, sends 1562 with the count and speaks those made.</summary>
+        [Fact]
+        public void SkillUpgradesMoveAndDrawsTalismans()
+        {
+            GameRun run = GameRun.Run(FromEnhance(1,
+                "RightArrow", "UpArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "UpArrow", "wait 2", "LeftArrow"), job: "Skill");
+            GameRun draw = GameRun.Run(FromEnhance(1,
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+                "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2"), job: "Skill");
+
+            Assert.Equal("18101", Field(Assert.Single(run.Requests(1555)), "ZhaoshiId"));
+            Assert.Contains("Yuxu Sword upgraded to level 2", run.Said);
+            Assert.Contains(run.Said, s => s.StartsWith("Current Level 2 Upgrade requires role level:3 Upgrade Effect: Power +15"));
+            Assert.Contains("Making Rune requires item 1, remaining 0, requires Immortal Coins 100, remaining Immortal Coins 1000", draw.Said);
+            Assert.Equal(new byte[] { 1 }, Assert.Single(draw.Requests(1562)).Binary);
+            Assert.Contains("Obtain 2 Demon Seal", draw.Said);
+        }
+
+        /// <summary>Job 22: selling the pill (it has a price) asks the quantity (the maximum, 3),
+        /// confirms, and sends 1231 with its uuid, count and bank password; the LingStone of the
+        /// reply against the 100 held tells a sale of 20.</summary>
+        [Fact]
+        public void BagSellsAnItem()
+        {
+            GameRun run = GameRun.Run(FromMenu(14,
+                "RightArrow", "UpArrow", "wait 1", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+                "RightArrow", "RightArrow", "Return", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 1",
+                "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2"), job: "Bag");
+
+            Assert.Contains("Selling 3 Rejuvenation Pill, expected to get 30 Lingshi. Confirm? Note: Items cannot be recovered!", run.Said);
+            // uuid "101", count 3, the password's MD5 (length-prefixed strings).
+            Assert.Equal(new byte[] { 3, (byte)'1', (byte)'0', (byte)'1', 3, 0, 0, 0, 32 }.Concat(System.Text.Encoding.ASCII.GetBytes("5ebe2294ecd0e0f08eab7690d2a6ee69")),
+                Assert.Single(run.Requests(1231)).Binary);
+            Assert.Contains("Sold successfully, obtained 20 Lingshi", run.Said);
+        }
+
+        /// <summary>Job 21: refining the weapon twice sends 2302 with its type; the first reply's
+        /// refine level (2, from 1) is a success, the second's, unchanged, a failure.</summary>
+        [Fact]
+        public void EquipmentRefinesAndFails()
+        {
+            GameRun run = GameRun.Run(FromEnhance(0,
+                "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow",
+                "Return", "wait 1", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2",
+                "Return", "wait 1", "RightArrow", "Return", "wait 2"), job: "Equipment");
+
+            Assert.All(run.Requests(2302), r => Assert.Equal("1", Field(r, "EquipType")));
+            Assert.Equal(2, run.Requests(2302).Count);
+            Assert.Contains("Refine successful. Level  plus 1, Bonus 5%. Green Blade is now Refine Level 2.", run.Said);
+            Assert.Contains("Refine failed. Level unchanged. Green Blade remains Refine Level 2.", run.Said);
+        }
+
+        /// <summary>Job 21: the Inlay tab shows its own panel (the panels in tab order) with the
+        /// cost of EquipSet_JY; inlaying the soul stone sends 2306 with it, and the next cost is
+        /// that of inlay level 1.</summary>
+        [Fact]
+        public void EquipmentInlaysAStone()
+        {
+            GameRun run = GameRun.Run(FromEnhance(0,
+                "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow",
+                "UpArrow", "wait 1", "UpArrow", "wait 1", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2",
+                "LeftArrow"), job: "Equipment");
+
+            GameServer.Request inlay = Assert.Single(run.Requests(2306));
+            Assert.Equal("1", Field(inlay, "EquipType"));
+            Assert.Equal("21101", Field(inlay, "PropID"));
+            Assert.Contains("Inlaid successful. Current Inlay Level 1. Attack Soul Stone Level 1.", run.Said);
+            Assert.Contains(run.Said, s => s.StartsWith("Inlay Attack Soul Stone to add 0%; Requires 2 Attack Soul Stone and 2000 Immortal Coins."));
+        }
+
+        /// <summary>Job 21: using the Soul Turning Bead (Item_JY 20100) in Bag opens ZhuanHun;
+        /// the weapon's attack turned to speed asks the preview (3351) and, confirmed, converts it
+        /// (3350), speaking the reply's values. Replies/ZhuanHun is laid over Equipment's.</summary>
+        [Fact]
+        public void EquipmentSoulTurns()
+        {
+            GameRun run = GameRun.Run(FromMenu(14,
+                "UpArrow", "wait 1", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 2",
+                "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+                "UpArrow", "wait 1", "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2"), job: "Equipment",
+                editReplies: dir =>
+                {
+                    foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Replies", "ZhuanHun")))
+                    {
+                        System.IO.File.Copy(file, System.IO.Path.Combine(dir, System.IO.Path.GetFileName(file)), true);
+                    }
+                });
+
+            // Equipment 1, attack (3) to speed (5).
+            Assert.Equal(new byte[] { 1, 3, 5 }, Assert.Single(run.Requests(3351)).Binary);
+            Assert.Contains("Attributes after Soul Turn: Mana 5 Speed 40 . Swipe up to confirm.", run.Said);
+            Assert.Equal(new byte[] { 1, 3, 5, 32 }, Assert.Single(run.Requests(3350)).Binary.Take(4));
+            Assert.Contains("Soul Bead used successfully. Green Blade's 22 points of Attack converted to 40 points of Speed", run.Said);
         }
     }
 }

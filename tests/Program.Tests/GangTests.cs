@@ -168,5 +168,76 @@ namespace Program.Tests
             Assert.Contains("Jade won the Mirror Fate against Crimson", run.Said);
             Assert.Contains("Muyun joined the gang", run.Said);
         }
+
+        /// <summary>Job 39: Applications asks for the applicants (2940) and speaks them; accepting
+        /// Qingyi (bank password) sends her id with Agree 1 (2938), and the reply's Agree 1 speaks
+        /// the recruitment and asks for the new member (2933 again).</summary>
+        [Fact]
+        public void ApplicationsSpeakTheApplicantsAndAcceptOne()
+        {
+            GameRun run = GameRun.Run(Script(GangButton, Right(11),
+                Keys("UpArrow", "wait 1", "UpArrow", "UpArrow", "wait 0.5", "UpArrow", "wait 1",
+                    "RightArrow", "Return", "text " + GameRun.Password, "Return", "RightArrow", "UpArrow", "wait 2")), job: "Gang");
+
+            Assert.Single(run.Requests(2940));
+            Assert.Contains("Qingyi, Level 1, School Yuxu Mountain, Gender F, Arena Cup 7, Applied 05-06 10:30, Click to operate", run.Said);
+            GameServer.Request accept = Assert.Single(run.Requests(2938));
+            Assert.Contains("3003", accept.Fields.Where(f => f.Key == "UserId").Select(f => f.Value));
+            Assert.Contains("1", accept.Fields.Where(f => f.Key == "Agree").Select(f => f.Value));
+            Assert.Contains("Recruitment successful, Qingyi is now a member.", run.Said);
+            Assert.Equal(2, run.Requests(2933).Count);
+        }
+
+        /// <summary>Job 39: a plain member (the reply's FactionJob 5) is offered only "Leave Gang" on
+        /// himself; confirming with the bank password sends it (2979) and the reply is spoken.</summary>
+        [Fact]
+        public void MemberLeavesTheGang()
+        {
+            GameRun run = GameRun.Run(Script(GangButton,
+                Keys("RightArrow", "UpArrow", "DownArrow", "RightArrow", "UpArrow", "UpArrow", "wait 0.5", "UpArrow", "wait 1"),
+                ConfirmWithPassword), job: "Gang", editReplies: dir =>
+                {
+                    // Lanfeng becomes a member and Muyun the master.
+                    string file = System.IO.Path.Combine(dir, "2933.txt");
+                    System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(file)
+                        .Replace("byte 5\n", "byte 0\n").Replace("byte 1\n", "byte 5\n").Replace("byte 0\n", "byte 1\n"));
+                });
+
+            Assert.Contains("Lanfeng, Member, Level 1, Ice & Fire Contribution 10, Current Contrib 300, Weekly Contrib 50, Total Contrib 900, Online, Joined 2024-03-01, Click for actions", run.Said);
+            Assert.Contains("Leave Gang Button", run.Said);
+            Assert.Contains("Confirm to leave the Gang?", run.Said);
+            Assert.Contains("5ebe2294ecd0e0f08eab7690d2a6ee69", Assert.Single(run.Requests(2979)).Fields.Where(f => f.Key == "BankPwd").Select(f => f.Value));
+            Assert.Contains("You quit the gang", run.Said);
+        }
+
+        /// <summary>Job 40: with the Celebration for All in the activity list (2960, its
+        /// GuildActivity_JY row), the master sets its opening day at the Welfare Director (2961).</summary>
+        [Fact]
+        public void WelfareDirectorSetsTheCelebrationDay()
+        {
+            GameRun run = GameRun.Run(Script(GangButton, GangLandNpcs, Right(6), WalkTo,
+                Keys("RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1")),
+                job: "Gang", editReplies: dir => System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "2960.txt"),
+                    "int 300\nint 1\nrecord\nushort 1\nbyte 1\ndatetime 2027-01-04 20:00:00\nend\n"));
+
+            Assert.Contains("Please choose which day of the week to open.", run.Said);
+            GameServer.Request open = Assert.Single(run.Requests(2961));
+            Assert.Equal(new[] { "1", "0", "1" }, new[] { "ActivityId", "Hour", "Weekday" }.Select(k => open.Fields.Single(f => f.Key == k).Value));
+            Assert.Contains("Successfully started the activity", run.Said);
+        }
+
+        /// <summary>Job 41: the Gang Master's Ice-Fire Battle "Enter" asks for the battle (3006) and
+        /// speaks the enemy gang and times; the tower scores pushed with it (3008) are read from
+        /// each faction's own tower list.</summary>
+        [Fact]
+        public void IceFireBattleSpeaksTheEnemyGang()
+        {
+            GameRun run = GameRun.Run(Script(GangButton, GangLandNpcs, Right(5), WalkTo,
+                Keys("RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1")), job: "Gang");
+
+            Assert.Single(run.Requests(3006));
+            Assert.Contains("This battle against 3 level gang Crimson. Start time: 05/06 10:30 End time: 05/06 11:30", run.Said);
+            Assert.DoesNotContain("OnGetDuoQiTower", run.Player.Errors);
+        }
     }
 }

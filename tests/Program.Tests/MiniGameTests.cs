@@ -180,5 +180,19 @@ namespace Program.Tests
             Assert.Contains("Qinglan", run.Said);
             Assert.Equal(BitConverter.GetBytes(2002u), Assert.Single(run.Requests(1241)).Binary);
         }
+
+        /// <summary>Job 61, a game in progress (push 1248 after entering): the board opens on the
+        /// reply's cells, and Home speaks the turn with the time left that the reply gave (40 s),
+        /// not a fresh minute.</summary>
+        [Fact]
+        public void ChessGameInProgressResumes()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[] { "wait 2", "Home", "RightArrow", "wait 0.3" }),
+                job: "ChessResume", editReplies: PushOnEnter);
+
+            Match turn = Regex.Match(Assert.Single(run.Said, s => s.StartsWith("Red Turn")), @"^Red Turn, (\d+)s left, Red Lanfeng, Black Qingyun$");
+            Assert.InRange(int.Parse(turn.Groups[1].Value), 1, 39);
+            Assert.Contains("Black King 2, 1", run.Said);
+        }
     }
 }

@@ -241,5 +241,28 @@ namespace Program.Tests
             Assert.Contains("Meiling, Yuxu Mountain, Level 1, Gender Male, Online, Click to select", run.Said);
             Assert.Equal(Bytes(14001, 1, (byte)3, 20002), Assert.Single(run.Requests(1202)).Binary);
         }
+
+        /// <summary>Job 56: in Manage your stalls, I want to sell picks the bag's item, and its
+        /// confirmation (bank password) sends 2802 with item, quantity and price, then reloads my
+        /// stalls (2801); the stall of the reply (its rows are built while the panel is hidden)
+        /// speaks, and retrieving it sends 2803 with its id.</summary>
+        [Fact]
+        public void TradingHouseSellsAndTakesBack()
+        {
+            GameRun run = GameRun.Run(Script(new[]
+            {
+                "wait 1", "RightArrow", "UpArrow", "wait 0.5", "UpArrow", "wait 0.5", "UpArrow", "wait 0.5", "UpArrow", "wait 0.5",
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 0.5", "RightArrow", "Return",
+            }, BankPassword, new[] { "RightArrow", "UpArrow", "wait 0.3", "UpArrow", "wait 0.5", "RightArrow", "Return", "wait 1" }),
+                job: "TradingHouseStalls", editReplies: Also("TradingHouse", "TradingHouseStalls"));
+
+            GameServer.Request sell = Assert.Single(run.Requests(2802));
+            Assert.Equal(new[] { "j-1", "56001", "1", "500" }, new[] { "ItemUuid", "ItemId", "Num", "Price" }.Select(k => sell.Fields.Single(f => f.Key == k).Value));
+            Assert.Contains("Listed successfully", run.Said);
+            Assert.Equal(2, run.Requests(2801).Count);
+            Assert.Contains(run.Said, s => s.StartsWith("Spirit Peach, Price 150, Quantity 2, "));
+            Assert.Equal("s-9", Assert.Single(run.Requests(2803)).Fields.Single(f => f.Key == "SellUUID").Value);
+            Assert.Contains("Retrieve success", run.Said);
+        }
     }
 }

@@ -243,5 +243,58 @@ namespace Program.Tests
             Assert.Equal(new byte[] { 0x22, 0x4E, 0, 0, 3, (byte)'M', (byte)'e', (byte)'i' }, Assert.Single(run.Requests(1631)).Binary);
             Assert.Contains("Successfully modified the remarks", run.Said);
         }
+
+        /// <summary>Job 35: Claim all (1512) speaks the reply's count and gains; Claim attachment and
+        /// delete mail sends 1511 with the mail's id and drops the mail from the list.</summary>
+        [Fact]
+        public void MailClaimAllAndClaimAndDelete()
+        {
+            GameRun run = GameRun.Run(FromMenu(15,
+                "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 1.5",
+                "UpArrow", "wait 0.5", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1"), job: "Mail");
+
+            Assert.Single(run.Requests(1512));
+            Assert.Contains("Successfully claimed 1 emails", run.Said);
+            Assert.Contains("You have obtained the following via email: 300 Immortal Coin", run.Said);
+            Assert.Equal("\u0006mail-1", Text(Assert.Single(run.Requests(1511))));
+            Assert.Contains("Mail deleted successfully", run.Said);
+        }
+
+        /// <summary>Job 32: Confirm Add sends a role id in range as 1602 and other text as a name
+        /// (1603); the card's Del Friend (1612, after the bank password) offers to block the id of
+        /// the reply, which sends 1611.</summary>
+        [Fact]
+        public void FriendAddedByIdOrNameAndDeletedFriendBlocked()
+        {
+            GameRun run = GameRun.Run(FromMenu(7,
+                "UpArrow", "wait 0.5", "RightArrow", "RightArrow", "RightArrow", "Return", "text 20005", "Return", "RightArrow", "UpArrow", "wait 1",
+                "LeftArrow", "Return", "text Xiaoyu", "Return", "RightArrow", "UpArrow", "wait 1",
+                "LeftArrow", "LeftArrow", "LeftArrow", "LeftArrow", "UpArrow", "wait 0.5", "UpArrow", "wait 1",
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+                "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text " + GameRun.Password, "Return", "RightArrow", "Return", "wait 1.5",
+                "RightArrow", "Return", "wait 1"), job: "PlayerCard");
+
+            Assert.Equal("20005", Field(Assert.Single(run.Requests(1602)), "UserID"));
+            Assert.Equal("20005Xiaoyu", Field(Assert.Single(run.Requests(1603)), "NickName"));
+            Assert.Equal("20002", Field(Assert.Single(run.Requests(1612)), "UserID"));
+            Assert.Contains("Delete successfully, do you want to block it?", run.Said);
+            Assert.Equal("20002", Field(Assert.Single(run.Requests(1611)), "UserID"));
+            Assert.Contains("The player has been added to the blacklist", run.Said);
+        }
+
+        /// <summary>Job 34: the card's Invite Team sends 2558; the invitee's acceptance (2559, Agree 1)
+        /// is spoken, and another player's invitation (pushed 2558) is agreed to with 2559 (team id,
+        /// inviter, 1).</summary>
+        [Fact]
+        public void TeamInviteSentAndReceived()
+        {
+            GameRun run = GameRun.Run(ToCard(
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1.5", "RightArrow", "Return", "wait 1"), job: "PlayerCard");
+
+            Assert.Equal(new byte[] { 0x22, 0x4E, 0, 0 }, Assert.Single(run.Requests(2558)).Binary);
+            Assert.Contains("Meiling accepted the invitation", run.Said);
+            Assert.Contains("Qingfeng invites you to join the team, do you agree?", run.Said);
+            Assert.Equal("\u0006team-9#N\0\0\u0001", Text(Assert.Single(run.Requests(2559))));
+        }
     }
 }

@@ -143,5 +143,45 @@ namespace Program.Tests
             Assert.Equal(2, after.Count(s => s.StartsWith("Peddler, ") && s.EndsWith("290, 300")));
             Assert.DoesNotContain(after, s => s.StartsWith("Elder"));
         }
+
+        /// <summary>Job 9, the server's pushes on the world screen (Replies/WorldPush, after the
+        /// entry's 2550): an added buff (1565) is listed in the role statuses, a defeat (1037), a
+        /// message (2511) and a data change (2510: experience and coins) are spoken.</summary>
+        [Fact]
+        public void ServerPushesAddABuffAndSpeakLossesAndGains()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[] { "wait 1", "RightArrow", "RightArrow", "RightArrow", "wait 0.3" }), job: "WorldPush");
+
+            Assert.Contains("You were unfortunately defeated, lost 120 EXP", run.Said);
+            Assert.Contains("The gate opens at dusk.", run.Said);
+            Assert.Contains("Got 50 Immortal Coin", run.Said);
+            Assert.Contains("Got 20 EXP", run.Said);
+            Assert.Contains("Role statuses with 1 items: Double experience, Click to view details List, Total of 1 items", run.Said);
+        }
+
+        /// <summary>Job 12, a role entering in the cross-server zone (1014's CrossServer 1): the entry
+        /// says so, the teleport screen offers Original Server instead of Cross Server, and it
+        /// sends 1252, whose address leads to a new log-in (1002, 1014).</summary>
+        [Fact]
+        public void CrossServerRoleReturnsToTheOriginalServer()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[]
+            {
+                "wait 1", "Ctrl+X", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 4",
+            }), job: "Fly", editReplies: dir =>
+            {
+                string file = System.IO.Path.Combine(dir, "1014.txt");
+                string text = System.IO.File.ReadAllText(file);
+                int crossServer = text.IndexOf("byte 0");
+                System.IO.File.WriteAllText(file, text.Remove(crossServer, 6).Insert(crossServer, "byte 1"));
+            });
+
+            Assert.Contains(run.Said, s => s.StartsWith("You are currently in a cross-server state."));
+            Assert.Contains("Original Server Button", run.Said);
+            Assert.Single(run.Requests(1252));
+            Assert.Empty(run.Requests(1251));
+            Assert.Equal(2, run.Requests(1002).Count);
+            Assert.Equal(2, run.Requests(1014).Count);
+        }
     }
 }

@@ -1,0 +1,202 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+using static Program.Tests.CharacterTests;
+
+namespace Program.Tests
+{
+    /// <summary>Character growth jobs (issue 10) under Support and Enhance: pets, mounts, partners,
+    /// children, life souls, war spirits and the spirit meridian (a class of their own, so they run
+    /// beside CharacterTests).</summary>
+    public class SupportTests
+    {
+        /// <summary>Support (11th button) then its sub-button <paramref name="sub"/> (0 Pet,
+        /// 1 Children, 2 Partner, 3 Mount).</summary>
+        private static IEnumerable<string> FromSupport(int sub, params string[] keys)
+        {
+            return FromMenu(11, Enumerable.Repeat("RightArrow", sub).Concat(new[] { "UpArrow", "wait 2" }).Concat(keys).ToArray());
+        }
+
+        /// <summary>Job 23: Pet speaks the pet of the 2600 reply and its stats; Rest sends 2606 with
+        /// its uuid and the reply's state is spoken; Pet closed (Down) and opened again, its handbook
+        /// (PetWiki) lists the pets of the table.</summary>
+        [Fact]
+        public void PetRestsAndHandbookLists()
+        {
+            GameRun run = GameRun.Run(FromSupport(0,
+                "UpArrow", "UpArrow", "wait 1", "RightArrow", "LeftArrow", "UpArrow", "wait 1", "DownArrow",
+                "DownArrow", "wait 1", "UpArrow", "wait 2", "RightArrow", "RightArrow", "UpArrow", "wait 2", "RightArrow"), job: "Pet");
+
+            Assert.Contains("Ahu, Level 3, Fighting", run.Said);
+            Assert.Contains("Ahu, Lv 3, HP 120/120, MP 50/50, Exp 40 Next 200, Spirit 25, Speed 18, Atk 30, Def 12, Life Immortal", run.Said);
+            Assert.Equal("pet-1", Field(Assert.Single(run.Requests(2606)), "UUID"));
+            Assert.Contains("Ahu, Level 3, Resting", run.Said);
+            Assert.Contains("Spirit Fox", run.Said);
+        }
+
+        /// <summary>Job 24: Mount (HorseRiding) speaks the mount of the 2900 reply and its stats;
+        /// Ride sends 2905 with its uuid and speaks the reply's state; the handbook (HorseWiki) lists the
+        /// mounts.</summary>
+        [Fact]
+        public void MountRides()
+        {
+            GameRun run = GameRun.Run(FromSupport(3,
+                "RightArrow", "UpArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+                "DownArrow", "DownArrow", "RightArrow", "UpArrow", "wait 2", "RightArrow"), job: "Horse");
+
+            Assert.Contains("White Horse, Star 1 Level 2, Resting", run.Said);
+            Assert.Contains(run.Said, s => s.Contains("Mount Stats, Move Speed 5, Mana 22, HP Max 110, MP Max 55"));
+            Assert.Equal("horse-1", Field(Assert.Single(run.Requests(2905)), "HorseUUID"));
+            Assert.Contains("Riding", run.Said);
+            Assert.Contains("Red Hare", run.Said);
+        }
+
+        /// <summary>Job 25: Partner lists the partners of the 3022 reply by state and speaks the
+        /// chosen one's stats (3020); Rest sends 3024 and the partner turns undeployed; Equip opens
+        /// PattnerEquipment with the partner's equipment.</summary>
+        [Fact]
+        public void PartnerRestsAndShowsEquipment()
+        {
+            GameRun run = GameRun.Run(FromSupport(2,
+                "RightArrow", "LeftArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "LeftArrow", "LeftArrow", "LeftArrow", "LeftArrow",
+                "UpArrow", "wait 1", "DownArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 2"), job: "Partner");
+
+            Assert.Contains("Xiaoqing, Deployed, Yuxu Mountain, Female", run.Said);
+            Assert.Contains("Lingfeng, Undeployed, Yuxu Mountain, Male", run.Said);
+            Assert.Equal("25", Field(Assert.Single(run.Requests(3020)), "PattnerID"));
+            Assert.Contains("Power 512", run.Said);
+            GameServer.Request rest = Assert.Single(run.Requests(3024));
+            Assert.Equal("25", Field(rest, "PattnerID"));
+            Assert.Equal("0", Field(rest, "Active"));
+            Assert.Contains("Rest Success", run.Said);
+            Assert.Contains("Xiaoqing, Undeployed, Yuxu Mountain, Female", run.Said);
+            Assert.Contains("Green Blade Lv.10 Weapon", run.Said);
+        }
+
+        /// <summary>Job 26: the child that follows the role (4001 CheckFollowing at entry) opens on
+        /// Children (4001 Check with its uuid) and Kid speaks the reply's data; Raise, Study sends
+        /// 4001 Learn and speaks the result.</summary>
+        [Fact]
+        public void ChildOpensAndStudies()
+        {
+            GameRun run = GameRun.Run(FromSupport(1, "RightArrow", "RightArrow", "RightArrow", "UpArrow", "UpArrow", "wait 1"), job: "Kid");
+
+            byte[] kid = { 5, (byte)'k', (byte)'i', (byte)'d', (byte)'-', (byte)'1' };
+            List<GameServer.Request> operations = run.Requests(4001);
+            Assert.Equal(3, operations.Count);
+            // Operation, food type, uuid: CheckFollowing at entry, Check, Learn.
+            Assert.Equal(new byte[] { 9, 0, 0 }, operations[0].Binary);
+            Assert.Equal(new byte[] { 5, 0 }.Concat(kid), operations[1].Binary);
+            Assert.Equal(new byte[] { 1, 0 }.Concat(kid), operations[2].Binary);
+            Assert.Contains("Xiaobao, level 5, Yuxu Mountain, power 260, click to rename", run.Said);
+            Assert.Contains("Spirit aptitude 1200, fed 2 times; HP aptitude 1100, fed 1 times; Speed aptitude 1000, fed 0 times", run.Said);
+            Assert.Contains("Successfully learn", run.Said);
+        }
+
+        /// <summary>Job 27: with fly-up on (1014 ClientUI bit 4), Life soul opens Soul with the grids
+        /// of the 3254 reply and the souls in the bag; equipping one sends 3252 with its soul id and
+        /// the grid of the reply then speaks it.</summary>
+        [Fact]
+        public void LifeSoulEquips()
+        {
+            GameRun run = GameRun.Run(FromEnhance(3,
+                "wait 1", "RightArrow", "UpArrow", "DownArrow", "RightArrow", "RightArrow", "UpArrow", "UpArrow", "wait 1", "UpArrow", "wait 1",
+                "RightArrow", "Return", "wait 2", "DownArrow", "LeftArrow", "LeftArrow", "UpArrow", "RightArrow"), job: "Soul");
+
+            Assert.Contains("Bluebird Soul, Raises attack, click to unequip", run.Said);
+            Assert.Contains("Remaining Soul Crystals 300, Decompose souls to get more", run.Said);
+            Assert.Contains("Tiger Dragon Soul, Raises HP, Remaining 1", run.Said);
+            Assert.Equal("27002", Field(Assert.Single(run.Requests(3252)), "SoulId"));
+            Assert.Contains("Equipped successfully", run.Said);
+            Assert.Contains("Tiger Dragon Soul, Raises HP, click to unequip", run.Said);
+        }
+
+        /// <summary>Job 28: a level 80 role (1014, 1011) opens WarSpiritLayer with the spirits of the
+        /// 4050 reply; equipping the unequipped one sends 4051 (action 1, its uuid twice) and its
+        /// grid then speaks it.</summary>
+        [Fact]
+        public void WarSpiritEquips()
+        {
+            GameRun run = GameRun.Run(FromEnhance(2,
+                "RightArrow", "RightArrow", "RightArrow", "UpArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 2",
+                "DownArrow", "LeftArrow", "LeftArrow", "UpArrow", "RightArrow"), job: "WarSpirit");
+
+            Assert.Contains("Command 30, Used 10 Button. Equipping War Spirits consumes Command. Cannot equip if Command is insufficient.", run.Said);
+            Assert.Contains("Equip White Tiger War Spirit?", run.Said);
+            // Action 1 (equip), uuid "ws-2" twice.
+            Assert.Equal(new byte[] { 1, 4, (byte)'w', (byte)'s', (byte)'-', (byte)'2', 4, (byte)'w', (byte)'s', (byte)'-', (byte)'2' }, Assert.Single(run.Requests(4051)).Binary);
+            Assert.Contains("Equip successful", run.Said);
+            Assert.Contains("Command 30, Used 20 Button. Equipping War Spirits consumes Command. Cannot equip if Command is insufficient.", run.Said);
+            Assert.Contains("White Tiger, B-grade Water War Spirit, Level: 1, click to operate", run.Said);
+        }
+
+        /// <summary>Job 28, spirit meridian: LingMai speaks the acupoints by the level of the 4053
+        /// reply; breaking through the next one (bank password) sends 4054 and speaks the result.</summary>
+        [Fact]
+        public void SpiritMeridianBreaksThrough()
+        {
+            GameRun run = GameRun.Run(FromEnhance(4,
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 1",
+                "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2", "LeftArrow", "RightArrow"), job: "WarSpirit");
+
+            Assert.Single(run.Requests(4053));
+            Assert.Contains("Guanyuan, Breached", run.Said);
+            Assert.Contains("Shimen, Ready", run.Said);
+            Assert.Equal(new byte[] { 1 }, Assert.Single(run.Requests(4054)).Binary);
+            Assert.Contains("Breakthrough successful", run.Said);
+            Assert.Contains("Shimen, Breached", run.Said);
+        }
+
+        /// <summary>Jobs 23 and 24: a mount's Upgrade speaks the Star Souls held (Item_JY 12302), sends
+        /// 2902 and speaks the reply's growth; Comprehend speaks the cost and rate of the next skill
+        /// (MountSkillStudy_JY), sends 2903 and speaks the skill of the reply; releasing a pet or a
+        /// mount offers the Spirit Stones of its ReleaseMountsPet_JY row; after both confirmations (and
+        /// the bank password) it sends 2614 / 2908 with its uuid, speaks the stones gained from the
+        /// reply's total and empties the list.</summary>
+        [Fact]
+        public void MountUpgradesComprehendsAndPetAndMountRelease()
+        {
+            GameRun pet = GameRun.Run(FromSupport(0, "UpArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow",
+                "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 1",
+                "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 2", "RightArrow"), job: "Pet");
+            GameRun mount = GameRun.Run(FromSupport(3, "RightArrow", "UpArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow",
+                "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2",
+                "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 2",
+                "LeftArrow", "LeftArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 2"), job: "Horse");
+
+            Assert.Contains("Get 50 Spirit Stones", pet.Said);
+            Assert.Equal("pet-1", Field(Assert.Single(pet.Requests(2614)), "UUID"));
+            Assert.Contains("Release successfully, obtain 50 Spirit Stone", pet.Said);
+            Assert.Contains("Pet List, Empty", pet.Said);
+            Assert.Contains(mount.Said, t => t.Contains("You have 0 Star Souls."));
+            GameServer.Request upgrade = Assert.Single(mount.Requests(2902));
+            Assert.Equal("horse-1", Field(upgrade, "HorseUUID"));
+            Assert.Equal("1", Field(upgrade, "Times"));
+            Assert.Contains("Upgrade successful. Current Lv.2, Growth 60", mount.Said);
+            Assert.Contains("Comprehend skill for this mount? Consumes 20 Moon Souls per try with 40% success rate. Confirm?", mount.Said);
+            Assert.Equal("1", Field(Assert.Single(mount.Requests(2903)), "Times"));
+            Assert.Contains("Comprehend success! Activated skill 2 Gale: Moves faster", mount.Said);
+            Assert.Contains("Are you sure you want to release White Horse (1 Star Lv.2) and get 80 Spirit Stones? It cannot be recovered.", mount.Said);
+            Assert.Equal("horse-1", Field(Assert.Single(mount.Requests(2908)), "UUID"));
+            Assert.Contains("Release successfully, obtain 80 Spirit Stone", mount.Said);
+            Assert.Contains("Mount List, Empty", mount.Said);
+        }
+
+        /// <summary>Job 25: PattnerEquipment speaks its function tabs by name; Forge (confirmation,
+        /// bank password) sends 3023 with the partner id and the equipment type and speaks the result.</summary>
+        [Fact]
+        public void PartnerEquipmentTabsForge()
+        {
+            GameRun run = GameRun.Run(FromSupport(2,
+                "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 2", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow",
+                "UpArrow", "wait 1", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2"), job: "Partner");
+
+            Assert.Contains("Information Toggle, Selected", run.Said);
+            Assert.Contains("Forge Toggle, Not selected", run.Said);
+            Assert.Contains("Confirm to forge equipment Green Blade?", run.Said);
+            // Partner 25, equipment type 1 (weapon).
+            Assert.Equal(new byte[] { 25, 1 }, Assert.Single(run.Requests(3023)).Binary);
+            Assert.Contains(run.Said, t => t.StartsWith("Forging successful."));
+        }
+    }
+}
