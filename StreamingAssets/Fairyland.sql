@@ -1084,11 +1084,11 @@ INSERT INTO [Product_JY] ([ID], [CostXianbi], [FailId], [Material1], [Material2]
     (202, 40, 0, 18403, 18402, 18401, 0, 0, 2, 1, 1, 0, 0, 10, 1, 2);
 
 -- Equipment (job 21): weapon 21001 (Position 1, level 10; its forged form 21002, level 20), its
--- soul stone 21101 (SetType) and the materials the screen counts: 10100 and 10101 equipment
+-- soul stones 21101, 21102 (SetType) and the materials the screen counts: 10100 and 10101 equipment
 -- spirits (bound first), 10111 refining, 10121 blessing, 10201-10206 enchanting runes; 20100, the
 -- Soul Turning Bead that opens ZhuanHun from the bag.
 INSERT INTO [Equip_JY] ([EquipId], [Attack], [BlessedMoney], [BlessedNumber], [Defense], [EquipLv], [EquipName], [EquipName_En], [HP], [Icon], [MP], [MakeMoney], [MakeNumber], [Mana], [Position], [Qipo], [RemoveMoney], [RemoveNumber], [SetType], [Speed], [StrengthenNumber], [TransformationItemNumber]) VALUES
-    (21001, 20, 1000, 1, 0, 10, '青锋剑', 'Green Blade', 0, 1, 0, 500, 2, 5, 1, 0, 100, 1, '21101', 0, 1, 1),
+    (21001, 20, 1000, 1, 0, 10, '青锋剑', 'Green Blade', 0, 1, 0, 500, 2, 5, 1, 0, 100, 1, '21101,21102', 0, 1, 1),
     (21002, 30, 2000, 1, 0, 20, '青锋剑', 'Green Blade', 0, 1, 0, 1000, 3, 8, 1, 0, 200, 2, '21101', 0, 2, 1);
 -- Inlay costs by the equipment's inlay level (EquipSetLv): coins and soul stones.
 INSERT INTO [EquipSet_JY] ([EquipSetLv], [SetMoney], [SetNumber]) VALUES
@@ -1096,6 +1096,7 @@ INSERT INTO [EquipSet_JY] ([EquipSetLv], [SetMoney], [SetNumber]) VALUES
     (1, 2000, 2);
 INSERT INTO [Item_JY] ([ItemId], [ItemName], [ItemName_En], [ItemDec], [ItemDec_En], [ItemIcon], [ItemType], [LabelType], [Lapped], [MaxLapped], [Currency], [MoneyNumber], [Quality], [ItemPrice], [PriceLimit], [UseType], [UseLv], [BatchUse], [LockWhether], [EffectValue], [IntervalMinutes], [SkillId], [TreasuresPosition], [PlantingStatusModel], [MatureStatusModel], [EffectType]) VALUES
     (21101, '攻击魂石', 'Attack Soul Stone', '镶嵌后增加攻击', 'Inlaid, it raises attack', 5, 0, 0, '1', 99, 1, 10, 1, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
+    (21102, '防御魂石', 'Defense Soul Stone', '镶嵌后增加防御', 'Inlaid, it raises defense', 5, 0, 0, '1', 99, 1, 10, 1, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 3),
     (10100, '绑定器魂', 'Bound Equipment Spirit', '锻造与重铸的材料', 'Material for forging and recasting', 5, 0, 0, '1', 99, 1, 10, 1, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
     (10101, '器魂', 'Equipment Spirit', '锻造与重铸的材料', 'Material for forging and recasting', 5, 0, 0, '1', 99, 1, 10, 1, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
     (20100, '转魂珠', 'Soul Turning Bead', '转换装备的一项属性', 'Converts an attribute of an equipment', 5, 0, 0, '1', 99, 1, 10, 1, 10, 0, 1, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
@@ -1257,10 +1258,25 @@ INSERT INTO [MeritsUp_JY] ([GridNumber], [Merits], [Name], [Name_En], [UpLv]) VA
     (2, '1000', '筑基', 'Foundation', 1);
 INSERT INTO [SoulAttribute_JY] ([SoulID], [AttributeType], [AttributeValue], [CorrespondItemID], [SoulDec], [SoulDec_En], [TaoismLv]) VALUES
     (27001, '5', '10', 14101, '攻击提升', 'Raises attack', 1),
-    (27002, '3', '50', 14102, '血气提升', 'Raises HP', 1);
+    (27002, '3', '50', 14102, '血气提升', 'Raises HP', 1),
+    (27003, '6', '10', 14104, '防御提升', 'Raises defence', 1),
+    (27004, '2', '10', 14105, '速度提升', 'Raises speed', 1),
+    (27005, '4', '50', 14106, '真气提升', 'Raises MP', 1);
 INSERT INTO [Item_JY] ([ItemId], [ItemName], [ItemName_En], [ItemDec], [ItemDec_En], [ItemIcon], [ItemType], [LabelType], [Lapped], [MaxLapped], [Currency], [MoneyNumber], [Quality], [ItemPrice], [PriceLimit], [UseType], [UseLv], [BatchUse], [LockWhether], [EffectValue], [IntervalMinutes], [SkillId], [TreasuresPosition], [PlantingStatusModel], [MatureStatusModel], [EffectType]) VALUES
     (14101, '青鸟命魂', 'Bluebird Soul', '攻击命魂', 'A soul of attack', 6, 27, 3, '1', 99, 1, 10, 2, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
-    (14102, '虎蛟命魂', 'Tiger Dragon Soul', '血气命魂', 'A soul of HP', 6, 27, 3, '1', 99, 1, 10, 2, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0);
+    (14102, '虎蛟命魂', 'Tiger Dragon Soul', '血气命魂', 'A soul of HP', 6, 27, 3, '1', 99, 1, 10, 2, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
+    (14103, '命魂碎片', 'Soul Fragment', '合成命魂的碎片', 'Fragments that make a soul', 6, 28, 3, '1', 99, 1, 10, 2, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
+    (14104, '白泽命魂', 'Baize Soul', '防御命魂', 'A soul of defence', 6, 27, 3, '1', 99, 1, 10, 2, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
+    (14105, '朱雀命魂', 'Vermilion Soul', '速度命魂', 'A soul of speed', 6, 27, 3, '1', 99, 1, 10, 2, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
+    (14106, '玄武命魂', 'Black Tortoise Soul', '真气命魂', 'A soul of MP', 6, 27, 3, '1', 99, 1, 10, 2, 10, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0);
+-- Soul synthesis: one soul per level group (the screen expects the five groups of SoulEnergy), each
+-- made from Soul Fragments (14103).
+INSERT INTO [SynthesisSoul_JY] ([SoulID], [AddItemID], [Currency], [ItemNumbers], [SoulEnergy], [SynthesisItemID]) VALUES
+    (27001, 14101, '100', '5', '50', 14103),
+    (27002, 14102, '200', '10', '100', 14103),
+    (27003, 14104, '300', '15', '150', 14103),
+    (27004, 14105, '400', '20', '200', 14103),
+    (27005, 14106, '500', '25', '250', 14103);
 
 -- War spirits and spirit meridian (job 28): a level 80 role (war spirits open at 55, the meridian
 -- at 80); war spirit 28001 (a green dragon, attack base, suit 28101 with 28002).
@@ -1288,3 +1304,12 @@ INSERT INTO [Item_JY] ([ItemId], [ItemName], [ItemName_En], [ItemDec], [ItemDec_
 INSERT INTO [MountSkillStudy_JY] ([SkillID], [SkillNumber], [SkillPro]) VALUES
     (1, 10, 5000),
     (2, 20, 4000);
+-- Pets (job 23): a life-feed item (type 15, PetLayer.OnFeedClick) and a pet exp pill (type 14,
+-- OnAddExpClick); the bag lists them by type.
+INSERT INTO [Item_JY] ([ItemId], [ItemName], [ItemName_En], [ItemDec], [ItemDec_En], [ItemIcon], [ItemType], [LabelType], [Lapped], [MaxLapped], [Currency], [MoneyNumber], [Quality], [ItemPrice], [PriceLimit], [UseType], [UseLv], [BatchUse], [LockWhether], [EffectValue], [IntervalMinutes], [SkillId], [TreasuresPosition], [PlantingStatusModel], [MatureStatusModel], [EffectType]) VALUES
+    (14011, '长寿果', 'Longevity Fruit', '增加宠物寿命', 'Adds to a pet''s life', 1, 15, 0, '1', 99, 1, 0, 1, 0, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0),
+    (14012, '宠物经验丹', 'Pet EXP Pill', '增加宠物经验', 'Adds pet EXP', 1, 14, 0, '1', 99, 1, 0, 1, 0, 0, 0, 0, 0, '0', 0, 0, 0, 0, 0, 0, 0);
+-- Rewards (job 22, push 1233 -> BagDec.OnGetCurrencyReward): reward 1, flat amounts (types 0) and
+-- 2 Rejuvenation Pills as its first item.
+INSERT INTO [CurrencyReward_JY] ([RewardID], [CollectionPro], [ItemCollection], [ItemOneNumber], [ItemThreeNumber], [ItemTwoNumber], [MailTips], [Money], [MoneyType], [MountID], [OnePro], [PetExp], [PetExpType], [PetID], [PlayerExp], [PlayerExpType], [ResearchExp], [ResearchExpType], [RewardItemIDOne], [RewardItemIDThree], [RewardItemIDTwo], [ThreePro], [TwoPro]) VALUES
+    (1, '0', '0', 2, 0, 0, '', '500', '0', 0, '100', '30', '0', 0, '50', '0', '10', '0', '101', '0', '0', '0', '0');

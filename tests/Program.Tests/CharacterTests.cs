@@ -316,5 +316,53 @@ namespace Program.Tests
             Assert.Equal(new byte[] { 1, 3, 5, 32 }, Assert.Single(run.Requests(3350)).Binary.Take(4));
             Assert.Contains("Soul Bead used successfully. Green Blade's 22 points of Attack converted to 40 points of Speed", run.Said);
         }
+
+        /// <summary>Lays Replies/<paramref name="folder"/> over the job's replies (editReplies).</summary>
+        internal static System.Action<string> LayOver(string folder)
+        {
+            return dir =>
+            {
+                foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Replies", folder)))
+                {
+                    System.IO.File.Copy(file, System.IO.Path.Combine(dir, System.IO.Path.GetFileName(file)), true);
+                }
+            };
+        }
+
+        /// <summary>Job 22: an item without a price (Replies/BagDiscard over Skill's, whose research
+        /// the reward reads) is discarded, not sold: 1231's LingStone 0 speaks the discard; the reward
+        /// pushed after it (1233, CurrencyReward_JY 1) is spoken from its row and its Item1Rand.</summary>
+        [Fact]
+        public void BagDiscardsAndSpeaksAReward()
+        {
+            GameRun run = GameRun.Run(FromMenu(14,
+                "UpArrow", "wait 1", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 1",
+                "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2"), job: "Skill", editReplies: LayOver("BagDiscard"));
+
+            Assert.Contains("Are you sure to discard 3 Spirit Herb?", run.Said);
+            Assert.Single(run.Requests(1231));
+            Assert.Contains("Discard successfully", run.Said);
+            Assert.Contains("Role EXP 50, Pet EXP 30, Cultivation experience 10, Immortal Coin 500, 2 Rejuvenation Pill, ", run.Said);
+        }
+
+        /// <summary>Job 21: Convert Stone with the one inlaid stone (Replies/EquipmentConvert) and one
+        /// other stone of the weapon's SetType converts straight to it: 2308 with both ids, and the
+        /// inlay text then lists the new stone.</summary>
+        [Fact]
+        public void EquipmentConvertsASoulStone()
+        {
+            GameRun run = GameRun.Run(FromEnhance(0,
+                "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1",
+                "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2", "LeftArrow"),
+                job: "Equipment", editReplies: LayOver("EquipmentConvert"));
+
+            Assert.Contains("Converting stones reduces inlay level by 1. Are you sure you want to convert Attack Soul Stone Lv 1 on Green Blade to Defense Soul Stone?", run.Said);
+            GameServer.Request convert = Assert.Single(run.Requests(2308));
+            Assert.Equal("21101", Field(convert, "PropId"));
+            Assert.Equal("21102", Field(convert, "TargetId"));
+            Assert.Equal("1", Field(convert, "EquipType"));
+            Assert.Contains("Stone conversion successful", run.Said);
+            Assert.Contains(run.Said, s => s.Contains("Lv1 Defense Soul Stone"));
+        }
     }
 }

@@ -198,5 +198,69 @@ namespace Program.Tests
             Assert.Equal(new byte[] { 25, 1 }, Assert.Single(run.Requests(3023)).Binary);
             Assert.Contains(run.Said, t => t.StartsWith("Forging successful."));
         }
+
+        /// <summary>Job 23: a mortal pet (Replies/PetFeed over Pet's): its exp (Add Exp) takes a
+        /// type-14 pill from the bag and sends 2607 with both uuids, the reply's exp is spoken; its
+        /// life (feed) takes a type-15 fruit and sends 2602 with the fruit's id, the reply's life is
+        /// spoken; Release's first option sends 2605 and speaks the pill's exp.</summary>
+        [Fact]
+        public void PetEatsExpFeedsAndReleasesForAPill()
+        {
+            GameRun run = GameRun.Run(FromSupport(0, new[] { "UpArrow", "wait 1", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1" }
+                .Concat(Enumerable.Repeat("RightArrow", 6)).Concat(new[] { "UpArrow", "wait 1", "UpArrow", "wait 2", "DownArrow", "wait 1", "LeftArrow", "RightArrow" })
+                .Concat(Enumerable.Repeat("RightArrow", 8)).Concat(new[] { "UpArrow", "wait 1", "UpArrow", "wait 1", "RightArrow", "Return", "text secret", "Return",
+                "RightArrow", "Return", "wait 2", "DownArrow", "wait 1", "LeftArrow", "RightArrow" }).ToArray()), job: "Pet", editReplies: LayOver("PetFeed"));
+            GameRun release = GameRun.Run(FromSupport(0, new[] { "UpArrow", "wait 1", "UpArrow", "wait 1" }.Concat(Enumerable.Repeat("RightArrow", 7))
+                .Concat(new[] { "Return", "wait 1", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text secret",
+                "Return", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 2", "RightArrow" }).ToArray()), job: "Pet", editReplies: LayOver("PetFeed"));
+
+            Assert.Equal(new byte[] { 5 }.Concat(System.Text.Encoding.ASCII.GetBytes("pet-1")).Concat(new byte[] { 5 }).Concat(System.Text.Encoding.ASCII.GetBytes("14012")),
+                Assert.Single(run.Requests(2607)).Binary);
+            Assert.Contains(run.Said, s => s.StartsWith("Exp 90, Need 110 to upgrade"));
+            GameServer.Request feed = Assert.Single(run.Requests(2602));
+            Assert.Equal("14011", Field(feed, "ItemId"));
+            Assert.Equal("0", Field(feed, "Type"));
+            Assert.Contains("Feeding successful", run.Said);
+            Assert.Contains(run.Said, s => s.StartsWith("Life 110, click to increase"));
+            Assert.Equal("pet-1", Field(Assert.Single(release.Requests(2605)), "UUID"));
+            Assert.Contains("Release successfully, obtain a pet experience pill containing 300 EXP", release.Said);
+        }
+
+        /// <summary>Job 27: Synthesize lists the souls of SynthesisSoul_JY by level group with the
+        /// fragments held; synthesizing one sends 3250 with its soul id and speaks the fragments and
+        /// soul points of the reply.</summary>
+        [Fact]
+        public void LifeSoulSynthesizes()
+        {
+            GameRun run = GameRun.Run(FromEnhance(3, "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 2", "UpArrow", "wait 1", "UpArrow", "wait 1",
+                "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2", "LeftArrow"), job: "Soul");
+
+            Assert.Contains("1-level Exotic Beast Soul List. Eligible Souls: 1. Total Soul Types: 20.", run.Said);
+            Assert.Contains("Bluebird Soul, Synthesis Material Owned: 12, Synthesis Material Required: 5", run.Said);
+            Assert.Equal("27001", Field(Assert.Single(run.Requests(3250)), "SoulId"));
+            Assert.Contains("Synthesis successful", run.Said);
+            Assert.Contains(run.Said, s => s.Contains("Synthesis requires Soul Fragment 5, currently own 7, Synthesis requires Soul Points 50, currently own 250"));
+        }
+
+        /// <summary>Job 25: the Inlay tab shows its own panel (Bg/Function children in tab order):
+        /// inlaying sends 3029 with the stone and speaks the reply's level; Convert Soul Stone offers
+        /// the other stone of the equipment, sends 3028 and speaks the converted stone.</summary>
+        [Fact]
+        public void PartnerEquipmentInlaysAndConverts()
+        {
+            GameRun run = GameRun.Run(FromSupport(2, "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 2", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow",
+                "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "UpArrow", "wait 1", "RightArrow", "Return", "wait 1",
+                "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2", "DownArrow", "LeftArrow", "LeftArrow", "LeftArrow", "UpArrow", "wait 1",
+                "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 2", "LeftArrow"), job: "Partner");
+
+            // Partner 25, weapon (1), stone 21101.
+            Assert.Equal(new byte[] { 25, 1, 0x6D, 0x52, 0, 0 }, Assert.Single(run.Requests(3029)).Binary);
+            Assert.Contains("Inlay successful. Current Inlay Level 1. Attack Soul Stone Level 1.", run.Said);
+            Assert.Contains("Converting Soul Stone reduces inlay level by 1. Are you sure you want to convert Lv.1 Attack Soul Stone on Green Blade to Defense Soul Stone?", run.Said);
+            // Partner 25, weapon, from 21101 to 21102.
+            Assert.Equal(new byte[] { 25, 1, 0x6D, 0x52, 0, 0, 0x6E, 0x52, 0, 0 }, Assert.Single(run.Requests(3028)).Binary);
+            Assert.Contains("Soul Stone conversion successful", run.Said);
+            Assert.Contains(run.Said, s => s.StartsWith("Inlay Level 1 Inlaid Soul Stones: Lv.1 Defense Soul Stone"));
+        }
     }
 }
