@@ -20,19 +20,6 @@ namespace Program.Tests
         /// server opens ("#Name").</summary>
         private static readonly string[] TalkToElder = { "C", "wait 0.3", "UpArrow", "wait 5" };
 
-        /// <summary>Lays another job's replies into the assembled folder too (the screen that
-        /// leads to this job's).</summary>
-        private static Action<string> Also(string job)
-        {
-            return dir =>
-            {
-                foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Replies", job)))
-                {
-                    File.Copy(file, Path.Combine(dir, Path.GetFileName(file)), false);
-                }
-            };
-        }
-
         /// <summary>Job 42: R asks for the quests (2401) and opens them: the accepted main quest is
         /// spoken with its progress and reward (Task_JY), the available one is accepted (2403 with
         /// type and id), and the recap (Quest Recall) lists the main quest finished before it.</summary>
@@ -92,7 +79,7 @@ namespace Program.Tests
         {
             GameRun run = GameRun.Run(Script(
                 "U", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
-                "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "UpArrow"), job: "Sign", editReplies: Also("Schedule"));
+                "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "UpArrow"), job: "Sign", editReplies: GameRun.LayOver("Schedule", overwrite: false));
 
             Assert.Single(run.Requests(3201));
             Assert.Single(run.Requests(3202));
@@ -311,13 +298,7 @@ namespace Program.Tests
         public void TeamDungeonAsksTheMemberAndStartsOnTheServersWord()
         {
             GameRun run = GameRun.Run(Script(TalkToElder.Concat(new[] { "RightArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 3" }).ToArray()),
-                job: "Dungeon", editReplies: dir =>
-                {
-                    foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Replies", "DungeonTeam")))
-                    {
-                        File.Copy(file, Path.Combine(dir, Path.GetFileName(file)), true);
-                    }
-                });
+                job: "Dungeon", editReplies: GameRun.LayOver("DungeonTeam"));
 
             Assert.Contains("Captain requests to enter instance Platform of Condensed Light, do you agree?", run.Said);
             byte[] ack = Assert.Single(run.Requests(2508)).Binary;

@@ -128,25 +128,13 @@ namespace Program.Tests
             Assert.Contains("Enemy 2,  Ghost Face, 100%", run.Said);
         }
 
-        /// <summary>Lays the reply files of another folder over the job's.</summary>
-        private static Action<string> Over(string folder)
-        {
-            return dir =>
-            {
-                foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.Combine(AppContext.BaseDirectory, "Replies", folder)))
-                {
-                    System.IO.File.Copy(file, System.IO.Path.Combine(dir, System.IO.Path.GetFileName(file)), true);
-                }
-            };
-        }
-
         /// <summary>Job 13, a review (Replies/BattleReview): the server's 2108 State 0 makes the
         /// Elder's battle (2100) and its round (2101) be recorded, not played; State 1 replays them:
         /// the round is spoken, and the lost replay sends no battle end (2105) as a live one does.</summary>
         [Fact]
         public void ReviewRecordsTheBattleAndReplaysIt()
         {
-            GameRun run = GameRun.Run(FightTheElder.Concat(new[] { "wait 3" }), job: "Battle", editReplies: Over("BattleReview"));
+            GameRun run = GameRun.Run(FightTheElder.Concat(new[] { "wait 3" }), job: "Battle", editReplies: GameRun.LayOver("BattleReview"));
 
             Assert.Contains("Show me what you have learned!", run.Said);
             Assert.Contains("Enemy 2 Elder: You still have much to learn.", run.Said);
@@ -163,7 +151,7 @@ namespace Program.Tests
             {
                 "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 3",
                 "Insert", "wait 1", "Tab", "Tab", "RightArrow", "wait 0.3", "Space", "wait 3",
-            }), job: "Home", editReplies: Over("BattleShare"));
+            }), job: "Home", editReplies: GameRun.LayOver("BattleShare"));
 
             Assert.Contains(run.Said, s => s.StartsWith("Meiling Shared a battle"));
             Assert.Equal(77u, BitConverter.ToUInt32(Assert.Single(run.Requests(2719)).Binary, 0));

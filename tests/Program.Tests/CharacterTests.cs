@@ -302,31 +302,13 @@ namespace Program.Tests
                 "UpArrow", "wait 1", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 2",
                 "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
                 "UpArrow", "wait 1", "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2"), job: "Equipment",
-                editReplies: dir =>
-                {
-                    foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Replies", "ZhuanHun")))
-                    {
-                        System.IO.File.Copy(file, System.IO.Path.Combine(dir, System.IO.Path.GetFileName(file)), true);
-                    }
-                });
+                editReplies: GameRun.LayOver("ZhuanHun"));
 
             // Equipment 1, attack (3) to speed (5).
             Assert.Equal(new byte[] { 1, 3, 5 }, Assert.Single(run.Requests(3351)).Binary);
             Assert.Contains("Attributes after Soul Turn: Mana 5 Speed 40 . Swipe up to confirm.", run.Said);
             Assert.Equal(new byte[] { 1, 3, 5, 32 }, Assert.Single(run.Requests(3350)).Binary.Take(4));
             Assert.Contains("Soul Bead used successfully. Green Blade's 22 points of Attack converted to 40 points of Speed", run.Said);
-        }
-
-        /// <summary>Lays Replies/<paramref name="folder"/> over the job's replies (editReplies).</summary>
-        internal static System.Action<string> LayOver(string folder)
-        {
-            return dir =>
-            {
-                foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Replies", folder)))
-                {
-                    System.IO.File.Copy(file, System.IO.Path.Combine(dir, System.IO.Path.GetFileName(file)), true);
-                }
-            };
         }
 
         /// <summary>Job 22: an item without a price (Replies/BagDiscard over Skill's, whose research
@@ -337,7 +319,7 @@ namespace Program.Tests
         {
             GameRun run = GameRun.Run(FromMenu(14,
                 "UpArrow", "wait 1", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 1",
-                "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2"), job: "Skill", editReplies: LayOver("BagDiscard"));
+                "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2"), job: "Skill", editReplies: GameRun.LayOver("BagDiscard"));
 
             Assert.Contains("Are you sure to discard 3 Spirit Herb?", run.Said);
             Assert.Single(run.Requests(1231));
@@ -354,7 +336,7 @@ namespace Program.Tests
             GameRun run = GameRun.Run(FromEnhance(0,
                 "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1",
                 "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2", "LeftArrow"),
-                job: "Equipment", editReplies: LayOver("EquipmentConvert"));
+                job: "Equipment", editReplies: GameRun.LayOver("EquipmentConvert"));
 
             Assert.Contains("Converting stones reduces inlay level by 1. Are you sure you want to convert Attack Soul Stone Lv 1 on Green Blade to Defense Soul Stone?", run.Said);
             GameServer.Request convert = Assert.Single(run.Requests(2308));

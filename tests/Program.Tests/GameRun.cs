@@ -73,6 +73,22 @@ namespace Program.Tests
             return Received.Where(r => r.ActionId == actionId).ToList();
         }
 
+        /// <summary>For editReplies: lays the files of Replies/<paramref name="folder"/> into the
+        /// assembled folder (over its files, or, with overwrite false, only where it has none).</summary>
+        public static Action<string> LayOver(string folder, bool overwrite = true)
+        {
+            return dir =>
+            {
+                foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Replies", folder)))
+                {
+                    if (overwrite || !File.Exists(Path.Combine(dir, Path.GetFileName(file))))
+                    {
+                        File.Copy(file, Path.Combine(dir, Path.GetFileName(file)), true);
+                    }
+                }
+            };
+        }
+
         /// <summary>
         /// Starts the server, runs the player with the script (game argument -scu), stops the
         /// server. job: the folder under Replies whose files are laid over Base; editReplies: a

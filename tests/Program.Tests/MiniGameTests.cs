@@ -33,18 +33,6 @@ namespace Program.Tests
             File.AppendAllText(Path.Combine(dir, "2530.txt"), "\n" + File.ReadAllText(Path.Combine(dir, "enter-push.txt")));
         }
 
-        /// <summary>Lays another job's replies over the assembled folder.</summary>
-        private static Action<string> Also(string job)
-        {
-            return dir =>
-            {
-                foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Replies", job)))
-                {
-                    File.Copy(file, Path.Combine(dir, Path.GetFileName(file)), true);
-                }
-            };
-        }
-
         /// <summary>Job 61, against the computer: the home's chess table (building 9) offers practice;
         /// the board opens with the side drawn, Home speaks the turn and both names, and a flip is
         /// spoken as the computer plays.</summary>
@@ -129,7 +117,7 @@ namespace Program.Tests
         {
             GameRun run = GameRun.Run(TalkTo(2, "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
                 "RightArrow", "UpArrow", "wait 5", "LeftArrow", "RightArrow", "wait 57", "LeftArrow", "RightArrow", "UpArrow", "wait 1"),
-                job: "WuXiaCheng", editReplies: Also("Bamen"));
+                job: "WuXiaCheng", editReplies: GameRun.LayOver("Bamen"));
 
             Assert.Equal(new byte[] { 3, 0, 0, 0 }, Assert.Single(run.Requests(2507)).Binary);
             Assert.Equal(2, run.Said.Count(s => Regex.IsMatch(s, "^5[0-9] seconds remaining$")));

@@ -209,10 +209,10 @@ namespace Program.Tests
             GameRun run = GameRun.Run(FromSupport(0, new[] { "UpArrow", "wait 1", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1" }
                 .Concat(Enumerable.Repeat("RightArrow", 6)).Concat(new[] { "UpArrow", "wait 1", "UpArrow", "wait 2", "DownArrow", "wait 1", "LeftArrow", "RightArrow" })
                 .Concat(Enumerable.Repeat("RightArrow", 8)).Concat(new[] { "UpArrow", "wait 1", "UpArrow", "wait 1", "RightArrow", "Return", "text secret", "Return",
-                "RightArrow", "Return", "wait 2", "DownArrow", "wait 1", "LeftArrow", "RightArrow" }).ToArray()), job: "Pet", editReplies: LayOver("PetFeed"));
+                "RightArrow", "Return", "wait 2", "DownArrow", "wait 1", "LeftArrow", "RightArrow" }).ToArray()), job: "Pet", editReplies: GameRun.LayOver("PetFeed"));
             GameRun release = GameRun.Run(FromSupport(0, new[] { "UpArrow", "wait 1", "UpArrow", "wait 1" }.Concat(Enumerable.Repeat("RightArrow", 7))
                 .Concat(new[] { "Return", "wait 1", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text secret",
-                "Return", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 2", "RightArrow" }).ToArray()), job: "Pet", editReplies: LayOver("PetFeed"));
+                "Return", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 2", "RightArrow" }).ToArray()), job: "Pet", editReplies: GameRun.LayOver("PetFeed"));
 
             Assert.Equal(new byte[] { 5 }.Concat(System.Text.Encoding.ASCII.GetBytes("pet-1")).Concat(new byte[] { 5 }).Concat(System.Text.Encoding.ASCII.GetBytes("14012")),
                 Assert.Single(run.Requests(2607)).Binary);
