@@ -2,7 +2,8 @@
 // framing (NetFrame), prints it, and answers from a replies folder: <actionId>.txt for a request
 // (see ReplyFile; <actionId>.<n>.txt for its n-th request where present), web/<url path>.txt for
 // a web call; payment paths (with "recharge") answer unpaid unless a test's own call
-// (SetPaymentAnswer) set another answer. Run it as
+// (SetPaymentAnswer) set another answer, and a push that reports a payment (ReplyFile.PaymentPushes)
+// is refused from a reply file: only SetPaymentAnswer's pushes carry one. Run it as
 //   GameServer <port> <webPort> <repliesDir>
 // or from a test with Start/Stop.
 using System;
@@ -186,7 +187,7 @@ public class GameServer
                 file = Path.Combine(repliesDir, actionId + ".txt");
             }
             List<byte[]> frames = File.Exists(file)
-                ? ReplyFile.Frames(File.ReadAllText(file), msgId, actionId)
+                ? ReplyFile.Frames(File.ReadAllText(file), msgId, actionId, id => Print("refused push " + id + " from " + file + ": a reply file may not report a payment"))
                 : new List<byte[]> { NetFrame.Wrap(NetFrame.Reply(404, "No reply for action " + actionId, msgId, actionId, Array.Empty<byte>())) };
             lock (stream)
             {

@@ -7,7 +7,8 @@
 //   push <actionId> (starts a push sent after the reply; the fields after it are its body)
 //   none (the request itself gets no reply, only the pushes that follow: a request the server
 //        answers with pushes to both players, e.g. an accepted invitation)
-// Empty lines and lines starting with # are skipped.
+// Empty lines and lines starting with # are skipped. A push that reports a payment
+// (PaymentPushes) is refused when the caller says so: a reply file may not announce one.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -17,10 +18,16 @@ using System.Text;
 public static class ReplyFile
 {
     /// <summary>
-    /// The frames answering request <paramref name="msgId"/> of <paramref name="actionId"/>: its
-    /// reply first, then the pushes, each with its int32 length in front.
+    /// Pushes that report a payment: 1809, a recharge paid (RechargeDec.OnRechargeOk).
     /// </summary>
-    public static List<byte[]> Frames(string text, int msgId, int actionId)
+    public static readonly int[] PaymentPushes = { 1809 };
+
+    /// <summary>
+    /// The frames answering request <paramref name="msgId"/> of <paramref name="actionId"/>: its
+    /// reply first, then the pushes, each with its int32 length in front. With
+    /// <paramref name="refused"/> a section of PaymentPushes is left out and handed to it.
+    /// </summary>
+    public static List<byte[]> Frames(string text, int msgId, int actionId, Action<int> refused = null)
     {
         List<byte[]> frames = new List<byte[]>();
         int sectionId = actionId;
@@ -82,7 +89,11 @@ public static class ReplyFile
                     noReply = true;
                     break;
                 case "push":
-                    if (!noReply || sectionMsg == 0)
+                    if (refused != null && Array.IndexOf(PaymentPushes, sectionId) >= 0)
+                    {
+                        refused(sectionId);
+                    }
+                    else if (!noReply || sectionMsg == 0)
                     {
                         frames.Add(NetFrame.Wrap(NetFrame.Reply(status, description, sectionMsg, sectionId, body.ToArray())));
                     }
@@ -96,7 +107,11 @@ public static class ReplyFile
                     throw new FormatException("line " + lineNo + ": unknown field kind '" + kind + "'");
             }
         }
-        if (!noReply || sectionMsg == 0)
+        if (refused != null && Array.IndexOf(PaymentPushes, sectionId) >= 0)
+        {
+            refused(sectionId);
+        }
+        else if (!noReply || sectionMsg == 0)
         {
             frames.Add(NetFrame.Wrap(NetFrame.Reply(status, description, sectionMsg, sectionId, body.ToArray())));
         }

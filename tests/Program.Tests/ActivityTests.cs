@@ -120,7 +120,8 @@ namespace Program.Tests
         /// <summary>Job 46: Alt+C opens the recharge screen; Buy 100 fills the amount and its cost;
         /// Alipay, once confirmed, orders 100 stones (1804) and opens the reply's payment page;
         /// paying from the balance posts orders/Recharge/pay-by-balance with the bank password,
-        /// which the stand-in answers unpaid, and that answer is spoken.</summary>
+        /// which the stand-in answers unpaid, and that answer is spoken; the success push (1809) in
+        /// the reply file is refused by the server, so no recharge is spoken.</summary>
         [Fact]
         public void RechargeOrdersAndStaysUnpaid()
         {
@@ -137,6 +138,8 @@ namespace Program.Tests
             GameServer.Request pay = Assert.Single(run.Received, r => r.Path == "orders/Recharge/pay-by-balance");
             Assert.Contains("Amount=10.00", pay.Body);
             Assert.Contains("Not paid", run.Said);
+            Assert.Contains("refused push 1809", run.ServerLog);
+            Assert.DoesNotContain(run.Said, s => s.StartsWith("Recharge 200"));
         }
 
         /// <summary>Job 46, paid: only with the test's own paid answer (SetPaymentAnswer) does paying
