@@ -40,22 +40,11 @@ public class CardGameLayer : GameBase
         PlatformAdaptManage.GetInstance.PlayTextSound(log, PlatformAdaptManage.E_TTS_TYPE.ETT_CHAT, true);
         Debug.Log(log);
     }
-    public override void Init()
-    {
-        // Expects exactly one batch queued before Init runs. Any batch added later is chained by
-        // HandlePack, not started here.
-        Debug.Assert(packList.Count == 1);
-        if (packList.Count > 0)
-        {
-            StartCoroutine(HandlePack(packList[0]));
-        }
-    }
-
     public void AddPackData(List<CardGameAction> actionList)
     {
         packList.Add(actionList);
-        // A coroutine starts only when the queue was empty. Otherwise the running HandlePack picks
-        // this batch up once it finishes.
+        // A coroutine starts only when the queue was empty, the first batch too (the load callback
+        // adds it before Start). Otherwise the running HandlePack picks this batch up once it finishes.
         if (packList.Count == 1)
         {
             StartCoroutine(HandlePack(actionList));

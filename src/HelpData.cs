@@ -43,12 +43,12 @@ public class HelpData
 
     public int GetLastId(int id)
     {
-        // Stays 0 if the callback never runs, so a missing id looks the same as a parent of 0.
+        // Stays 0 if the query fails or finds no row, so a missing id looks the same as a parent of 0.
         int lastId = 0;
         string cmd = string.Format("SELECT [LastId] FROM GameHelp_JY WHERE [id] = {0}", id);
         QpDBProxy.GetInstance.ExecuteSyncQuery(cmd, delegate(string[,] dbResult, int nRows, int nColoms)
         {
-            lastId = int.Parse(dbResult[0,0]);
+            if (nRows > 0) lastId = int.Parse(dbResult[0,0]);
         });
         return lastId;
     }

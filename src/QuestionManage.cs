@@ -245,9 +245,9 @@ public class QuestionData
         QpDBProxy.GetInstance.ExecuteSyncQuery(sql, (dbResult, nRows, nColoms) =>
         {
             // The int overload of Random.Range excludes the upper bound, so index falls in
-            // 0..nRows-1. When the query fails, id stays 0.
+            // 0..nRows-1. When the query fails or finds no row, id stays 0.
             int index = Random.Range(0, nRows);
-            id = int.Parse(dbResult[index, 0]);
+            if (nRows > 0) id = int.Parse(dbResult[index, 0]);
         });
 
         return id;

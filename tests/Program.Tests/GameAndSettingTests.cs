@@ -95,13 +95,14 @@ namespace Program.Tests
             return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(source), "..", ".."));
         }
 
-        /// <summary>Job 69: Setting's Help lists the root topics of GameHelp_JY; a topic without text
-        /// opens its children, whose text is spoken by paragraph. Notice lists "Latest notice" and the
-        /// lines of the web history, and speaks the English part of the chosen notice.</summary>
+        /// <summary>Job 69: Setting's Help lists the root topics of GameHelp_JY (Back at the top stays
+        /// there); a topic without text opens its children, whose text is spoken by paragraph. Notice
+        /// lists "Latest notice" and the lines of the web history, and speaks the English part of the
+        /// chosen notice.</summary>
         [Fact]
         public void HelpTopicsAndNoticesAreSpoken()
         {
-            GameRun run = GameRun.Run(FromSetting(7,
+            GameRun run = GameRun.Run(FromSetting(7, "DownArrow", "wait 0.5",
                 "UpArrow", "wait 0.5", "UpArrow", "wait 0.5", "RightArrow", "DownArrow", "DownArrow", "DownArrow", "wait 0.5",
                 "F3", "wait 1", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
                 "LeftArrow", "UpArrow", "wait 0.5", "DownArrow", "RightArrow", "UpArrow", "wait 0.5"), job: "Help");
@@ -113,6 +114,7 @@ namespace Program.Tests
             Assert.Contains("New version is live.", run.Said);
             Assert.Contains("The spring festival event has begun.", run.Said);
             Assert.Contains(run.Received, r => r.Path == "lyxl2/Win/spring2024.txt");
+            Assert.DoesNotContain("HelpData", run.Player.Errors);
         }
 
         /// <summary>Job 70: Setting's Feedback asks the bank password (1032), then sends the typed

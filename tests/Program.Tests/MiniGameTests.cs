@@ -97,15 +97,17 @@ namespace Program.Tests
             Assert.Contains("Opponent's points: 5, 1, 6", run.Said);
         }
 
-        /// <summary>Job 63: a duel's events (push 3501: GameStart, an opponent's draw, my round) open
-        /// CardGame, which speaks them with the Card_JY names. (The duel speaks Chinese only.)</summary>
+        /// <summary>Job 63: a duel's events (push 3501: GameStart, an opponent's draw, my card play,
+        /// my round) open CardGame, which speaks them once, with the Card_JY names, though the card
+        /// play waits 1.5 s. (The duel speaks Chinese only.)</summary>
         [Fact]
         public void CardDuelEventsAreSpoken()
         {
-            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[] { "wait 2" }), job: "CardGame", editReplies: PushOnEnter);
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[] { "wait 3" }), job: "CardGame", editReplies: PushOnEnter);
 
             Assert.Equal(new[] { "对方选择了无尘道人，你选择了玉虚剑仙", "对方抽了3张牌", "你的回合" },
-                run.Said.SkipWhile(s => !s.StartsWith("对方选择了")).Take(3));
+                run.Said.SkipWhile(s => !s.StartsWith("对方选择了")).Where(s => s.StartsWith("对方") || s.StartsWith("你的")));
+            Assert.DoesNotContain("CardGameLayer", run.Player.Errors);
         }
 
         /// <summary>Job 64: the city gate's dungeon 3 (Bamen, 2507) starts the whack-a-mole game
@@ -125,18 +127,21 @@ namespace Program.Tests
             Assert.Equal(new byte[] { 0x31, 0x75, 2, 0 }, Assert.Single(run.Requests(2505)).Binary.Take(4));
         }
 
-        /// <summary>Job 65: the city's NPCs (WuXiaCheng): the school asks the Question_JY question
-        /// and tells the answer; the restaurant's drinking game in prop mode (a 金创药 in the bag)
+        /// <summary>Job 65: the city's NPCs (WuXiaCheng): the school says that a subject without
+        /// questions (Chinese) has none, asks the Question_JY question and tells the answer; the
+        /// restaurant's drinking game in prop mode (a 金创药 in the bag)
         /// sends my five numbers (3103) and speaks the round that the restaurant's numbers decide.</summary>
         [Fact]
         public void CityQuizAndDrinkingGame()
         {
-            GameRun run = GameRun.Run(TalkTo(4, "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+            GameRun run = GameRun.Run(TalkTo(4, "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+                "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "UpArrow", "wait 1",
                 "RightArrow", "UpArrow", "wait 1", "DownArrow", "wait 0.5", "Space", "wait 1", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
                 "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "UpArrow", "wait 1",
                 "RightArrow", "RightArrow", "UpArrow", "RightArrow", "RightArrow", "UpArrow", "RightArrow", "RightArrow", "UpArrow",
                 "RightArrow", "RightArrow", "UpArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1"), job: "WuXiaCheng");
 
+            Assert.Contains("There are currently no questions of this type available", run.Said);
             Assert.Contains("Who unified the six states?", run.Said);
             Assert.Contains(run.Said, s => s == "Congratulations on getting it right!" || s == "Wrong answer, the correct answer is: Qin Shi Huang");
             GameServer.Request wine = Assert.Single(run.Requests(3103));
