@@ -1176,11 +1176,15 @@ INSERT INTO [PetLv_JY] ([PetLv], [MaxLv], [UpExp]) VALUES
     (3, 0, 200),
     (4, 0, 400),
     (5, 1, 800);
--- Pet equipment: collar 23001 (Position 21), amulet 23002 (22), armour 23003 (23).
+-- Pet equipment: collar 23001 (Position 21; attack and defence stones, wish skills 18101 and 12101),
+-- amulet 23002 (22), armour 23003 (23).
 INSERT INTO [Equip_JY] ([EquipId], [Attack], [BlessedMoney], [BlessedNumber], [Defense], [EquipLv], [EquipName], [EquipName_En], [HP], [Icon], [MP], [MakeMoney], [MakeNumber], [Mana], [Position], [Qipo], [RemoveMoney], [RemoveNumber], [SetType], [Speed], [StrengthenNumber], [TransformationItemNumber]) VALUES
-    (23001, 5, 0, 0, 0, 10, '铜项圈', 'Copper Collar', 0, 21, 0, 0, 0, 0, 21, 0, 0, 0, '0', 0, 0, 0),
+    (23001, 5, 0, 0, 0, 10, '铜项圈', 'Copper Collar', 0, 21, 0, 0, 0, 0, 21, 0, 0, 0, '21101,21102', 0, 0, 0),
     (23002, 0, 0, 0, 0, 10, '平安符', 'Safety Amulet', 20, 22, 0, 0, 0, 0, 22, 0, 0, 0, '0', 0, 0, 0),
     (23003, 0, 0, 0, 5, 10, '皮甲', 'Leather Armour', 0, 23, 0, 0, 0, 0, 23, 0, 0, 0, '0', 0, 0, 0);
+INSERT INTO [PetEquipSkill_JY] ([SkillID], [ItemType]) VALUES
+    (18101, 21),
+    (12101, 21);
 
 -- Ghost-domain exploration (job 52): adventure title 161, claimed at 500 adventure points.
 INSERT INTO [ExploreTitle_JY] ([TitleID], [Describe], [Describe_En], [NeedFraction]) VALUES

@@ -5,7 +5,8 @@ using UnityEngine.UI;
 /// <summary>
 /// The child screen (scene "Kid"), opened by KidDec with the child's data. Every request goes
 /// through KidEnc (raising, feeding, following, school, aptitude, potential, skills, demon spirit,
-/// release); KidDec, PetDec and SkillDec report the results back here.
+/// release), and the equipment's through PetEnc with the child's uuid; KidDec, PetDec and SkillDec
+/// report the results back here.
 /// </summary>
 public class KidLayer : GameBase
 {
@@ -23,6 +24,7 @@ public class KidLayer : GameBase
     private List<EquipmentInfo> curEquipList = new List<EquipmentInfo>();
     private int equipIndex;
     private int equipMenuId;
+    private int equipActionId;
     private ActionResult backLifeInfo;
 
     public override void Init()
@@ -223,11 +225,13 @@ public class KidLayer : GameBase
     #region PetDec and SkillDec results
 
     /// <summary>
-    /// The child's equipment arrived (PetEnc.PetEquip); focus moves to the list.
+    /// The child's equipment arrived (PetEnc.PetEquip); focus moves to the list, which the speech
+    /// menu holds, so it is refilled in place.
     /// </summary>
     public void GetEquipListInfo(List<EquipmentInfo> equipList)
     {
-        curEquipList = equipList;
+        curEquipList.Clear();
+        curEquipList.AddRange(equipList);
         kidInfo.equipList = equipList;
         if (equipIndex >= curEquipList.Count)
         {
@@ -435,7 +439,8 @@ public class KidLayer : GameBase
         {
             if (param.Type == ActionCallBackUpdate.Update_cb_SoundText)
             {
-                PlayTextSound(SkillData.GetInstance.GetName(kidInfo.skillList[param.Index].id));
+                string name = SkillData.GetInstance.GetName(kidInfo.skillList[param.Index].id);
+                PlayTextSound(name, name);
             }
         }, kidInfo.skillList);
         int learnId = AddMenu("学习技能", "Learn skills");
@@ -459,7 +464,19 @@ public class KidLayer : GameBase
                 PlayTextSound(string.Format("{0}，精炼等级{1}", EquipData.GetInstance.GetEquipName(equip.id), equip.refineLv),
                     string.Format("{0}, refine level {1}", EquipData.GetInstance.GetEquipName(equip.id), equip.refineLv));
             }
+            else if (param.Type == ActionCallBackUpdate.Update_cb_function)
+            {
+                JumpToLayer(equipActionId, 0, ScreenArea.Screen_PartI);
+            }
         }, curEquipList, ScreenArea.Screen_PartI, GesturesActionType.AT_SOUNDTEXT, null, null, null, GesturesElementControl.GEC_LR_SKIP);
+        // The actions on the item chosen in the equipment list, reached from it alone.
+        equipActionId = CreateMainMenuElement("装备操作", "Equipment actions", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP);
+        AddEntry(equipActionId, () => T("锻造", "Forge"), OnForge);
+        AddEntry(equipActionId, () => T("精炼", "Refine"), OnRefine);
+        AddEntry(equipActionId, () => T("转换技能", "Reroll Skill"), OnChangeSkill);
+        AddEntry(equipActionId, () => T("转换技能许愿", "Reroll Skill Wish"), OnWish);
+        AddEntry(equipActionId, () => T("镶嵌", "Inlay"), OnInlay);
+        AddEntry(equipActionId, () => T("转换魂石", "Convert Stone"), OnStoneTransfer);
         AddEntry(0, () => T("放生", "Release"), OnRelease);
         AddEntry(0, () => T("关闭", "Close"), () => Destroy(gameObject));
         JumpToLayer(0, 0, ScreenArea.Screen_PartI);
@@ -516,6 +533,121 @@ public class KidLayer : GameBase
             ms.AddOption("血气资质", () => KidEnc.ChangeZizhi(kidInfo.uuid, 2), 0, "HP aptitude");
             ms.AddOption("速度资质", () => KidEnc.ChangeZizhi(kidInfo.uuid, 3), 0, "Speed aptitude");
             ms.AddOption("取消", null, 0, "Cancel");
+        });
+    }
+
+    /// <summary>
+    /// Confirms (and asks the bank password once per login, as PetLayer's equipment actions do),
+    /// then sends.
+    /// </summary>
+    private static void Sure(string text, string enText, System.Action send)
+    {
+        Global.GetInstance.Fairyland.UseItemPasswordSure(text, (string password) => send(), false, enText);
+    }
+
+    // The equipment actions below work CurEquip through the pet-equipment requests with the
+    // child's uuid, as PetLayer does for a pet's; PetDec hands their replies to the handlers above.
+
+    private void OnForge()
+    {
+        EquipmentInfo equip = CurEquip;
+        Sure(string.Format("本次锻造需要消耗装备之灵{0}个，仙币{1}个，锻造后装备{2}将变为{3}级，是否确认锻造？", EquipData.GetInstance.GetForgingPropCost(equip.id), EquipData.GetInstance.GetForgingCoinCost(equip.id), EquipData.GetInstance.GetEquipName(equip.id), EquipData.GetInstance.GetEquipLv(equip.id) + 10),
+            string.Format("Forging consumes {0} Spirit, {1} Coins. Equipment {2} will become Lv {3}. Confirm?", EquipData.GetInstance.GetForgingPropCost(equip.id), EquipData.GetInstance.GetForgingCoinCost(equip.id), EquipData.GetInstance.GetEquipName(equip.id), EquipData.GetInstance.GetEquipLv(equip.id) + 10),
+            () => PetEnc.PetEquipForge(equip.type, kidInfo.uuid));
+    }
+
+    private void OnRefine()
+    {
+        EquipmentInfo equip = CurEquip;
+        Sure(string.Format("本次精炼需要消耗装备之魂{0}个，仙币{1}个，成功率{3}%，精炼成功后，加成效果增加{2:F1}%，是否确认精炼？", System.Math.Max((equip.refineLv + 1) * EquipData.GetInstance.GetRefinePropCost(equip.id) * 2 / 3, 1), (equip.refineLv + 1) * 5000, (equip.refineLv + 1) * 2.5F, EquipmentLayer.GetRefineSucessRate(equip.refineLv) * 100d),
+            string.Format("Refining consumes {0} Soul, {1} Coins. Success Rate {3}%. Bonus increases {2:F1}%. Confirm?", System.Math.Max((equip.refineLv + 1) * EquipData.GetInstance.GetRefinePropCost(equip.id) * 2 / 3, 1), (equip.refineLv + 1) * 5000, (equip.refineLv + 1) * 2.5F, EquipmentLayer.GetRefineSucessRate(equip.refineLv) * 100d),
+            () => PetEnc.PetEquipRefine(equip.type, kidInfo.uuid));
+    }
+
+    /// <summary>
+    /// Rerolls the skills (action 0); with rolled skills pending, offers to replace the skills
+    /// with them (action 1) too.
+    /// </summary>
+    private void OnChangeSkill()
+    {
+        EquipmentInfo equip = CurEquip;
+        if (equip.petSkill[0] == 0 || equip.petTempSkill[0] == 0)
+        {
+            Sure(string.Format("本次转换需要消耗装备之魄{0}个，转换后装备技能会随机重置，最多2个技能，是否确定进行转换？", EquipData.GetInstance.GetChangePropCost(equip.id)),
+                string.Format("Reroll consumes {0} Spirit. Skills will be reset (Max 2). Confirm?", EquipData.GetInstance.GetChangePropCost(equip.id)),
+                () => PetEnc.PetEquipChange(equip.type, kidInfo.uuid, 0));
+            return;
+        }
+        string skills = SkillData.GetInstance.GetName(equip.petTempSkill[0]) + (equip.petTempSkill[1] > 0 ? T("、", ", ") + SkillData.GetInstance.GetName(equip.petTempSkill[1]) : "");
+        CreateMakeSelect((MakeSelectLayer ms) =>
+        {
+            ms.SetContent("当前新获得技能" + skills + "，是否要替换原技能", "Got new skill " + skills + ", replace old skills?");
+            ms.AddOption("替换技能", () => Sure("你确定要使用新技能替换原技能吗？", "Confirm replace with new skill?", () => PetEnc.PetEquipChange(equip.type, kidInfo.uuid, 1)), 0, "Replace");
+            ms.AddOption("重新转换", () => Sure("你确定要重新转换吗？", "Confirm reroll?", () => PetEnc.PetEquipChange(equip.type, kidInfo.uuid, 0)), 0, "Reroll");
+            ms.AddOption("取消", null, 0, "Cancel");
+        });
+    }
+
+    private void OnWish()
+    {
+        EquipmentInfo equip = CurEquip;
+        GameEnvironment.GetInstance.LoadScene("PetSkillList", false, false, (GameObject go) =>
+        {
+            go.GetComponent<PetSkillListLayer>().SetWishSkill(equip.type, equip.petWishSkill[0], equip.petWishSkill[1], equip.notWishSkillTimes,
+                (List<int> list) => PetEnc.PetEquipWish(equip.type, kidInfo.uuid, list[0], list[1]));
+        });
+    }
+
+    /// <summary>
+    /// The stones of the equipment's set; one kind of stone to an item.
+    /// </summary>
+    private void OnInlay()
+    {
+        EquipmentInfo equip = CurEquip;
+        CreateDialog((DialogLayer dl) =>
+        {
+            dl.SetContent("镶嵌", "请选择要镶嵌的魂石类型", true, null, "Inlay", "Select Soul Stone type");
+            foreach (int itemID in EquipData.GetInstance.GetSetSengokuID(equip.id))
+            {
+                string itemName = HomeItemData.GetInstance.GetItemName(itemID);
+                dl.AddOption(itemName, () =>
+                {
+                    if (equip.sengoku.Count > 0 && !equip.sengoku.Exists(x => x.id == itemID))
+                    {
+                        Msg("一件装备只能镶嵌同一种魂石", "Can only inlay same type of Soul Stone");
+                        return;
+                    }
+                    Sure("你确定要镶嵌" + itemName + "吗？", "Inlay " + itemName + "?", () => PetEnc.PetEquipInlay(equip.type, kidInfo.uuid, itemID));
+                });
+            }
+        });
+    }
+
+    /// <summary>
+    /// An inlaid stone converts to another stone of the set, one level less.
+    /// </summary>
+    private void OnStoneTransfer()
+    {
+        EquipmentInfo equip = CurEquip;
+        List<int> setList = EquipData.GetInstance.GetSetSengokuID(equip.id);
+        if (setList.Count < 2 || equip.sengoku.Count == 0)
+        {
+            Msg("没有可以转换的魂石", "No Soul Stones to convert");
+            return;
+        }
+        CreateDialog((DialogLayer dl) =>
+        {
+            dl.SetContent("转换魂石", "请选择要转换的魂石", true, null, "Convert Soul Stone", "Select Soul Stone to convert");
+            foreach (SengokuInfo stone in equip.sengoku)
+            {
+                foreach (int target in setList.FindAll(x => x != stone.id))
+                {
+                    string text = string.Format("{0}级{1}转换为{2}", stone.level, HomeItemData.GetInstance.GetItemName(stone.id), HomeItemData.GetInstance.GetItemName(target));
+                    string enText = string.Format("Lv {0} {1} to {2}", stone.level, HomeItemData.GetInstance.GetItemName(stone.id), HomeItemData.GetInstance.GetItemName(target));
+                    dl.AddOption(text, () => Sure("转换魂石后镶嵌等级减1，你确定要将" + text + "吗？", "Conversion reduces level by 1. Convert " + enText + "?",
+                        () => PetEnc.PetEquipStoneTransfer(stone.id, target, equip.type, kidInfo.uuid)), enText);
+                }
+            }
         });
     }
 

@@ -75,11 +75,17 @@ namespace Program.Tests
 
         /// <summary>Job 26: the child that follows the role (4001 CheckFollowing at entry) opens on
         /// Children (4001 Check with its uuid) and Kid speaks the reply's data; Raise, Study sends
-        /// 4001 Learn and speaks the result.</summary>
+        /// 4001 Learn and speaks the result; Skills lists the reply's skills; Equipment (2609) lists
+        /// the child's equipment, where Refine (bank password 1032) sends 2611 with the child's uuid
+        /// and speaks the result, and Convert Stone on an item without stones says so.</summary>
         [Fact]
         public void ChildOpensAndStudies()
         {
-            GameRun run = GameRun.Run(FromSupport(1, "RightArrow", "RightArrow", "RightArrow", "UpArrow", "UpArrow", "wait 1"), job: "Kid");
+            GameRun run = GameRun.Run(FromSupport(1, "RightArrow", "RightArrow", "RightArrow", "UpArrow", "UpArrow", "wait 1",
+                "DownArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "RightArrow", "DownArrow",
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "LeftArrow", "UpArrow", "RightArrow", "UpArrow", "wait 1",
+                "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2",
+                "DownArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1"), job: "Kid");
 
             byte[] kid = { 5, (byte)'k', (byte)'i', (byte)'d', (byte)'-', (byte)'1' };
             List<GameServer.Request> operations = run.Requests(4001);
@@ -91,6 +97,15 @@ namespace Program.Tests
             Assert.Contains("Xiaobao, level 5, Yuxu Mountain, power 260, click to rename", run.Said);
             Assert.Contains("Spirit aptitude 1200, fed 2 times; HP aptitude 1100, fed 1 times; Speed aptitude 1000, fed 0 times", run.Said);
             Assert.Contains("Successfully learn", run.Said);
+            Assert.Contains("Yuxu Sword", run.Said);
+            Assert.Contains("Moon Slash", run.Said);
+            Assert.Contains("Copper Collar, refine level 2", run.Said);
+            Assert.Contains("Safety Amulet, refine level 0", run.Said);
+            GameServer.Request refine = Assert.Single(run.Requests(2611));
+            Assert.Equal("kid-1", Field(refine, "PetUUID"));
+            Assert.Equal("21", Field(refine, "EquipType"));
+            Assert.Contains("Refine success! Copper Collar Refine Lv is 3", run.Said);
+            Assert.Contains("No Soul Stones to convert", run.Said);
         }
 
         /// <summary>Job 27: with fly-up on (1014 ClientUI bit 4), Life soul opens Soul with the grids
