@@ -630,7 +630,7 @@ public class KidLayer : GameBase
     {
         EquipmentInfo equip = CurEquip;
         List<int> setList = EquipData.GetInstance.GetSetSengokuID(equip.id);
-        if (setList.Count < 2 || equip.sengoku.Count == 0)
+        if (setList.Count < 2)
         {
             Msg("没有可以转换的魂石", "No Soul Stones to convert");
             return;
