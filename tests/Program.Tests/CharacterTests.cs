@@ -144,17 +144,18 @@ namespace Program.Tests
             Assert.Contains(run.Said, s => s.StartsWith("Current Attr , Green Blade Lv10") && s.Contains("Attack plus 28"));
         }
 
-        /// <summary>Job 22: Backpack opens Bag with the items of 1234 and 1203 on their tabs; using
-        /// the pill sends 1232 with its uuid and count, speaks the result, and the reply's count
-        /// is spoken.</summary>
+        /// <summary>Job 22: Backpack opens Bag with the items of 1234 and 1203 on their tabs; the
+        /// pill's buttons are spoken with their labels; using it sends 1232 with its uuid and count,
+        /// speaks the result, and the reply's count is spoken.</summary>
         [Fact]
         public void BagUsesAnItem()
         {
             GameRun run = GameRun.Run(FromMenu(14,
-                "RightArrow", "UpArrow", "wait 1", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 2",
+                "RightArrow", "UpArrow", "wait 1", "UpArrow", "wait 1", "RightArrow", "RightArrow", "LeftArrow", "UpArrow", "wait 1", "RightArrow", "Return", "wait 2",
                 "DownArrow"), job: "Bag");
 
             Assert.Contains("Usable Items List, Total of 1 items", run.Said);
+            Assert.Contains("Batch Use Button", run.Said);
             Assert.Contains("Rejuvenation Pill, Remaining 3", run.Said);
             // uuid "101" (length-prefixed), count 1, no other user.
             Assert.Equal(new byte[] { 3, (byte)'1', (byte)'0', (byte)'1', 1, 0, 0, 0, 0, 0, 0, 0 }, Assert.Single(run.Requests(1232)).Binary);

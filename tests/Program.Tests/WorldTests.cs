@@ -102,6 +102,21 @@ namespace Program.Tests
             Assert.Equal(2, run.Requests(1014).Count);
         }
 
+        /// <summary>Job 9, the beacon (last in the main menu): Use beacon loads it from Roles/MyRole at
+        /// the role, and it speaks its place once still; under Edit beacon W moves it north instead
+        /// of the role, and it speaks its new place when it stops.</summary>
+        [Fact]
+        public void BeaconSpeaksItsPlaceWhenItStops()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(Enumerable.Repeat("RightArrow", 20)).Concat(new[]
+            {
+                "UpArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "LeftArrow", "LeftArrow", "UpArrow", "hold W 1", "wait 1",
+            }));
+
+            Assert.Contains("300 ， 300", run.Said);
+            Assert.Contains(run.Said, s => s.StartsWith("300 ， 3") && s != "300 ， 300");
+        }
+
         /// <summary>Job 11: M opens the mini-map of map 1 and M closes it again. It only draws and
         /// takes pointer clicks, so the run shows it working by raising no error.</summary>
         [Fact]

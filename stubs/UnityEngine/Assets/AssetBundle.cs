@@ -17,6 +17,8 @@
 //   Renwu: JYTaskLayer(connectedTaskPanel=Bg/List/Panel)
 //                                      an object member refers to the object at that path below
 //                                      the prefab's root (or its component of the member's type)
+//   MyWorld: MyWorldLayer(gpsObject=None)
+//                                      "None": the reference is left empty (not filled blank)
 //   SkillPlanLayer: SkillPlanLayer(PlanBtns=Bg/Plans/1;Bg/Plans/2)
 //                                      an array member refers to the objects at those paths
 //   Message                            no colon: an object without scripts

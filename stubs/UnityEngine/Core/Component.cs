@@ -23,6 +23,9 @@ namespace UnityEngine
         /// <summary>How many blank fills made this component (fills stop at a depth of 4).</summary>
         internal int fillDepth;
 
+        /// <summary>Serialized fields its listing leaves None ("field=None"): never filled.</summary>
+        internal string[] noneFields = new string[0];
+
         /// <summary>Start has run.</summary>
         internal bool started;
 

@@ -134,19 +134,20 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        /// <summary>Searches the active part of the tree; on unwritten content a missing engine
-        /// component is added blank to this object.</summary>
+        /// <summary>Searches the active part of the tree; on unwritten content an engine component
+        /// missing on this object is that of its child named after the type (made blank if
+        /// missing), as a button's label is its "Text" child.</summary>
         public T GetComponentInChildren<T>()
         {
             List<T> list = new List<T>();
+            if (unwritten && Engine.CanAddBlank(typeof(T)) && (object)Find(typeof(T)) == null)
+            {
+                return (T)(object)transformComponent.Find(typeof(T).Name).gameObjectValue.GetComponent(typeof(T));
+            }
             CollectInChildren(list, true);
             if (list.Count > 0)
             {
                 return list[0];
-            }
-            if (unwritten && Engine.CanAddBlank(typeof(T)))
-            {
-                return (T)(object)Engine.AddComponent(this, typeof(T), true);
             }
             return default(T);
         }

@@ -5,9 +5,10 @@
 //
 // Unwritten content: the objects of the first scene and of listed prefabs stand for scene content
 // that is not written. On such an object Transform.Find makes blank children along a missing
-// path, GetComponent/GetComponentInChildren of an engine type (a concrete type of this assembly,
-// or the game's own subclass of one) adds a blank one, and before Awake each null serialized
-// field (public or [SerializeField]) of a listed script is filled: a Component or GameObject field
+// path, GetComponent of an engine type (a concrete type of this assembly, or the game's own
+// subclass of one) adds a blank one (GetComponentInChildren on a child named after the type, as
+// a button's "Text"), and before Awake each null serialized field (public or [SerializeField]) of
+// a listed script, unless listed None, is filled: a Component or GameObject field
 // with a child named after the field (made blank if missing), an array or List with an empty one,
 // a string with "", a [Serializable] class with a new instance. Objects the code makes itself are
 // left as they are.
@@ -675,7 +676,7 @@ namespace UnityEngine.StandIn
             {
                 foreach (FieldInfo f in t.GetFields(Members))
                 {
-                    if (!ObjectCloner.IsSerialized(f, false) || f.GetValue(c) != null)
+                    if (!ObjectCloner.IsSerialized(f, false) || f.GetValue(c) != null || c.noneFields.Contains(f.Name))
                     {
                         continue;
                     }

@@ -169,6 +169,13 @@ namespace UnityEngine.StandIn
                     });
                     continue;
                 }
+                if (typeof(Object).IsAssignableFrom(type) && text == "None")
+                {
+                    // "gpsObject=None": a reference the prefab leaves empty (the code sets it), so
+                    // it is not filled blank.
+                    c.noneFields = c.noneFields.Append(name).ToArray();
+                    continue;
+                }
                 if (typeof(Object).IsAssignableFrom(type))
                 {
                     // "group=Bg/Tabs": a reference to the object at that path of the prefab (or a

@@ -71,6 +71,7 @@ namespace UnityEngine.StandIn
                 copy.gameObjectValue = go;
                 copy.isContent = c.isContent;
                 copy.fillDepth = c.fillDepth;
+                copy.noneFields = c.noneFields;
                 if (c is Behaviour b)
                 {
                     ((Behaviour)copy).enabledValue = b.enabledValue;
