@@ -70,8 +70,8 @@ public class BroadController : MonoBehaviour
             yield return null;
         }
         yield return new WaitForSeconds(2);
-        // Removal must come before Destroy so MoveMsgAction never looks up a key that is no longer
-        // there.
+        // Removal stops MoveMsgAction's lookups: Destroy takes effect only at the end of the frame,
+        // so msg is not yet null when it next runs.
         msgList.Remove(msg);
         Destroy(msg.gameObject);
     }
@@ -80,9 +80,9 @@ public class BroadController : MonoBehaviour
     {
         while (msg != null)
         {
-            // The null check must come before the lookup: once the message is destroyed, msgList
-            // no longer holds it.
-            while (msg != null && msg.localPosition.y != msgList[msg].y)
+            // The key check must come before the lookup: once the message is removed, msgList no
+            // longer holds it.
+            while (msgList.ContainsKey(msg) && msg.localPosition.y != msgList[msg].y)
             {
                 msg.localPosition = Vector3.MoveTowards(msg.localPosition, msgList[msg], 5);
                 yield return null;
