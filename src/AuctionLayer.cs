@@ -158,7 +158,8 @@ public class AuctionLayer : GameBase
             txt_Msg.text = GetPrice(info.BasePrice, info.NowMult).ToString();
         }
 
-        // Warp items are reused, so each refresh adds another listener to the same object.
+        // Warp items are reused, so the listener of an earlier fill is removed first.
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(() =>
         {
             nowIndex = dataIndex;
@@ -170,9 +171,9 @@ public class AuctionLayer : GameBase
     {
         // Unparseable text leaves the raise unchanged and says nothing. A parsed value is applied
         // without the 0..5 limit the step buttons keep.
-        if (int.TryParse(arg0, out addMult))
+        if (int.TryParse(arg0, out int mult))
         {
-            SetAddMult(addMult);
+            SetAddMult(mult);
             PlayTextSound("加价倍数" + addMult + ",当前出价" + Txt_FinalPrice.text + "仙石", "Markup multiple " + addMult  + ", current bid " + Txt_FinalPrice.text + " Immortal Stones");
         }
     }
@@ -241,7 +242,7 @@ public class AuctionLayer : GameBase
             return;
         }
 
-        if (infoList.Count == 0)
+        if (infoList.Count == 0 || nowIndex >= infoList.Count)
         {
             return;
         }
@@ -257,7 +258,7 @@ public class AuctionLayer : GameBase
         {
             return;
         }
-        if (nowIndex == -1)
+        if (nowIndex == -1 || nowIndex >= infoList.Count)
         {
             return;
         }
