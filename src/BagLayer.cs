@@ -31,6 +31,7 @@ public class BagLayer : GameBase
     private Coroutine autoUseTask;
 
     string nowUuid = string.Empty;
+    private HomeBagInfoItem throwItem;
     #endregion   
 
     #region Override Function
@@ -518,6 +519,7 @@ public class BagLayer : GameBase
                 // Stores the UUID before the request, so the refresh that follows can reselect the
                 // item or detect that it is gone.
                 nowUuid = infoItem.ItemUUID;
+                throwItem = infoItem;
                 OnThrowSureButtonClik(infoNum);
             });
 
@@ -573,6 +575,7 @@ public class BagLayer : GameBase
                         PlatformAdaptManage.GetInstance.UseEnglish ? messageEn : message, delegate ()
                          {
                              nowUuid = infoItem.ItemUUID;
+                             throwItem = infoItem;
                              OnThrowSureButtonClik(number);
                          });
                     };
@@ -586,9 +589,8 @@ public class BagLayer : GameBase
     /// </summary>
     private void OnThrowSureButtonClik(int num)
     {
-        // Reads bagList[nowIndex] again rather than taking the captured item. The target is
-        // whatever is selected when this runs.
-        HomeBagInfoItem infoItem = bagList[nowIndex];
+        // Uses the item the user confirmed, stored in throwItem by the caller.
+        HomeBagInfoItem infoItem = throwItem;
         if (num <= 0)
             return;
         // 显示口令输入框
@@ -651,9 +653,10 @@ public class BagLayer : GameBase
         {
             if (NeedCheckPassword(bagList[nowIndex].ItemID))
             {
+                HomeBagInfoItem batchItem = bagList[nowIndex];
                 Global.GetInstance.Fairyland.UseItemPasswordSure(null, (string b) =>
                 {
-                    InputNumber(bagList[nowIndex]);
+                    InputNumber(batchItem);
                 });
             }
             else
@@ -668,13 +671,13 @@ public class BagLayer : GameBase
             string messageEn = string.Format("Auto use {0}? It will be used continuously until quantity is 0. Can be stopped manually.", HomeItemData.GetInstance.GetItemName(bagList[nowIndex].ItemID));
             var temp = PlatformAdaptManage.GetInstance.UseEnglish ? messageEn : message;
 
+            HomeBagInfoItem autoItem = bagList[nowIndex];
             if (NeedCheckPassword(bagList[nowIndex].ItemID))
             {
                 Global.GetInstance.Fairyland.UseItemPasswordSure(temp, (string b) =>
                 {
-                    // Indexes bagList when the password callback fires, not when the button was
-                    // clicked. A refresh in between can change which entry auto use starts on.
-                    autoUseTask = StartCoroutine(AutoUse(bagList[nowIndex]));
+                    // Uses the entry captured when the button was clicked.
+                    autoUseTask = StartCoroutine(AutoUse(autoItem));
                 });
             }
             else
@@ -682,7 +685,7 @@ public class BagLayer : GameBase
                 CreateMakeSure(temp,
                  delegate ()
                  {
-                     autoUseTask = StartCoroutine(AutoUse(bagList[nowIndex]));
+                     autoUseTask = StartCoroutine(AutoUse(autoItem));
                  });
             }
         }
