@@ -56,6 +56,7 @@ public partial class Battle : GameBase
         if (effectType == 0)
         {
             bool isFinish = false;
+            bool launched = false;
             for (UInt16 i = 0; i < targetList.Count; i++)
             {
                 // An empty target slot counts as finished so the wait below cannot hang on a
@@ -64,6 +65,7 @@ public partial class Battle : GameBase
                     isFinish = true;
                 else if (!targetList[i].nonTarget && targetList[i].posId != sourcePos)
                 {
+                    launched = true;
                     Transform destRole = roles[targetList[i].posId].Role3D;
                     Vector3 dest = destRole.position;
                     GameEnvironment.GetInstance.LoadAsset<GameObject>("Skill", SkillData.GetInstance.GetEffect(skillId, order), (obj) =>
@@ -84,10 +86,10 @@ public partial class Battle : GameBase
                     });
                 }
             }
-            // Waits until one projectile has hit or a listed target slot is empty. It does not
-            // wait for every projectile, so the next action can start while others are still
-            // flying.
-            while (!isFinish)
+            // Once a projectile is launched, waits until one has hit or a listed target slot is
+            // empty. It does not wait for every projectile, so the next action can start while
+            // others are still flying.
+            while (!isFinish && launched)
                 yield return null;
         }
         else if (effectType == 1)
