@@ -398,15 +398,15 @@ public class BattleDec
                 say_Pack2.posId = GetPosId(camppos7, myCamp);
                 say_Pack2.sayStr = (string)actionResult8["say"];
                 byte b2 = (say_Pack2.activeTime = (byte)actionResult8["ActiveTime"]);
-                // Bit 2 is tested first, so any ActiveTime with that bit set goes to preAction,
-                // including values that also match mask 3.
-                if ((b2 & 2) == 2)
-                {
-                    action_Pack.sayList_preAction.Add(say_Pack2);
-                }
-                else if ((b2 & 3) == 3)
+                // The mask 3 is tested first, so an ActiveTime that matches both masks counts as
+                // after-action speech.
+                if ((b2 & 3) == 3)
                 {
                     action_Pack.sayList_aftAction.Add(say_Pack2);
+                }
+                else if ((b2 & 2) == 2)
+                {
+                    action_Pack.sayList_preAction.Add(say_Pack2);
                 }
             }
             action_Pack.buffEffectList_preAction = new List<BuffEffect_Pack>();
