@@ -295,6 +295,8 @@ public class BattleRemLayer : GameBase
             // The selection is cleared before the focus jump, so the list is entered with no item
             // focused.
             curIndex = -1;
+            DelAllChildElement(contentMenuId);
+            contentArray = null;
             if (battleRemList.Count > 0)
             {
                 JumpToLayer(titleListMenuId, curIndex, ScreenArea.Screen_PartI, false);
