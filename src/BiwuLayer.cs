@@ -199,8 +199,9 @@ public class BiwuLayer : GameBase
 		((Component)go.transform.Find("Level")).GetComponent<UnityEngine.UI.Text>().text = item.level.ToString();
 		((Component)go.transform.Find("Score")).GetComponent<UnityEngine.UI.Text>().text = item.score.ToString();
 		((Component)go.transform.Find("Sect")).GetComponent<UnityEngine.UI.Text>().text = EstablishData.GetInstance.GetSchoolNameBySchoolId(item.sect);
-		// Warp-content rows are reused. AddListener runs on each init and does not clear older
-		// listeners, so a reused row may trigger RankRoleInfo for earlier items as well.
+		// Warp-content rows are reused, so older listeners are cleared on each init before the
+		// current item's listener is added.
+		go.GetComponent<EXUI>().onClick.RemoveAllListeners();
 		go.GetComponent<EXUI>().onClick.AddListener((UnityAction)delegate
 		{
 			ChatEnc.RankRoleInfo(item.id);
