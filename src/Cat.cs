@@ -66,7 +66,7 @@ public class Cat : FootSound
             yield return new WaitForSeconds(5);
             // Random.Range with int arguments excludes the upper bound, so each offset is an
             // integer from -5 to 4.
-            Vector3 destination = new Vector3(transform.position.x + Random.Range(-5, 5), transform.position.y + Random.Range(-5, 5), transform.position.z + Random.Range(-5, 5));
+            Vector3 destination = new Vector3(player.transform.position.x + Random.Range(-5, 5), player.transform.position.y + Random.Range(-5, 5), player.transform.position.z + Random.Range(-5, 5));
             StartAutomove(destination);
             yield return null;
         }
