@@ -508,7 +508,11 @@ public class ChatDec {
 
     public static void OnGetBattleShareList(ActionResult actionResult)
     {
-        // There is no null check here, so a failed request (null result) throws.
+        // A failed request (null result) returns quietly.
+        if (actionResult == null)
+        {
+            return;
+        }
         ActionResult[] battleRems = (ActionResult[])actionResult["data"];
         if (battleRems.Length == 0)
         {
