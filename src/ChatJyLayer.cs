@@ -1233,9 +1233,9 @@ public class ChatJyLayer : GameBase
             privateChatInfo.senderName = chatInfo.senderName;
             privateChatInfo.faceID = chatInfo.faceId;
 
-            // chatDict is created only if the key is missing. The list is shared with
+            // chatDict is created only if the key is missing or null. The list is shared with
             // privateChatInfo, so the insert below is also what gets saved.
-            if (!privateChatData.chatDict.ContainsKey(chatInfo.senderId))
+            if (!privateChatData.chatDict.ContainsKey(chatInfo.senderId) || privateChatData.chatDict[chatInfo.senderId] == null)
             {
                 privateChatData.chatDict[chatInfo.senderId] = new List<ChatInfo>();
             }
