@@ -13,8 +13,11 @@ class ControlTypes
         {
             Component com = UIObject as Component;
             // Side effect: records the described object's GameObject on GesturesBaseLayer; a
-            // non-Component object would throw here.
-            GesturesBaseLayer.go = com.gameObject;
+            // non-Component object records nothing.
+            if (com != null)
+            {
+                GesturesBaseLayer.go = com.gameObject;
+            }
             System.Type type = UIObject.GetType();
             // Exact type comparisons: subclasses of these controls fall through to the empty
             // string.
