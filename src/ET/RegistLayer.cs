@@ -175,6 +175,7 @@ namespace ET
             }, (strErr) =>
             {
                 Debug.Log((PlatformAdaptManage.GetInstance.UseEnglish ? "Request sending mobile verification code error: " : "请求发送手机验证码错误:") + strErr);
+                vaildcodeBtn.interactable = true;
             });
         }
 
@@ -203,6 +204,7 @@ namespace ET
             }, (strErr) =>
             {
                 Debug.Log((PlatformAdaptManage.GetInstance.UseEnglish ? "Request sending mobile verification code error: " : "请求发送手机验证码错误:") + strErr);
+                vaildcodeBtn.interactable = true;
             });
         }
 
