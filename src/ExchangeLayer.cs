@@ -104,6 +104,7 @@ public class ExchangeLayer : GameBase
         }
         des.text = ExchangeData.GetInstance.GetExchangeDec(exchangeInfoItem.ExchangeID);
 
+        btnExchange.onClick.RemoveAllListeners();
         btnExchange.onClick.AddListener(delegate ()
         {
             string mess = string.Empty;
