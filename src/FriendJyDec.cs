@@ -296,6 +296,10 @@ public class FriendJyDec
 	[ActionType(Protocol.ActionType.AttentionFriend, SceneType.Normal)]
 	public static void OnAttentionFriend(ActionResult actionResult)
 	{
+		if (actionResult == null)
+		{
+			return;
+		}
 		// The action byte means: 0 cancel follow, 1 follow, 2 friend came online, 3 friend went
 		// offline, 4 friend is hosted. Any other value is ignored.
 		byte action = ((byte)actionResult["action"]);//0，取消关注；1，关注；2，上线通知；3，下线通知；4，托管
