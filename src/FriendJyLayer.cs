@@ -205,14 +205,13 @@ public class FriendJyLayer : GameBase
         tuoguanCount = 0;
         foreach (var item in fairyland.FriendList)
         {
-            // isOnline doubles as a status code: 0 counts as online, 1 counts as hosted. Values
-            // from 2 to 59 are shown as hosted in the list rows, yet they are not counted here, so
-            // these totals can differ from the row colours.
+            // isOnline doubles as a status code: 0 counts as online, 1 to 59 count as hosted,
+            // matching the list rows.
             if (item.isOnline == 0)
             {
                 onlineCount++;
             }
-            else if (item.isOnline == 1)
+            else if (item.isOnline < 60)
             {
                 tuoguanCount++;
             }
