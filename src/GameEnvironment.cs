@@ -2398,6 +2398,7 @@ public class GameEnvironment : MonoBehaviour
             PlatformAdaptManage.GetInstance.PlayTextSound(erroInfo + DateTime.Now.ToString("MMdd HH:mm:ss"), PlatformAdaptManage.E_TTS_TYPE.ETT_FIRST, true);
             PlatformAdaptManage.GetInstance.CopyToClipboard();
             GameBase.Msg("发现游戏异常，异常信息已复制到剪切板，请粘贴发送给客服");
+            erroInfo = null;
             yield break;
         }
 
