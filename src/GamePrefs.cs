@@ -1114,7 +1114,7 @@ public class GamePrefs
     {
         get
         {
-            return (float.Parse(INIOperationClass.INIGetStringValue(iniPath, "TTS", "TouchTime", "0.5")));
+            return (float.Parse(INIOperationClass.INIGetStringValue(iniPath, "TTS", "TouchTime", (0.5f).ToString())));
         }
 
         set
