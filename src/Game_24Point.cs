@@ -352,7 +352,7 @@ public class Game_24Point : MonoBehaviour
         m_24PointResult.Insert(0, result);
         // A level is cleared only when the final remaining number equals 24. Reaching 24 while
         // other numbers are still left does not count.
-        if (result == 24 && m_24PointResult.Count == 1)
+        if (Mathf.Approximately(result, 24) && m_24PointResult.Count == 1)
         {
             m_24PointRank += 1;
             GameBase.CreateDialog(obj =>

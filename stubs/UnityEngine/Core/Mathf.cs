@@ -33,6 +33,11 @@ namespace UnityEngine
             return (float)Math.Atan2(y, x);
         }
 
+        public static bool Approximately(float a, float b)
+        {
+            return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8);
+        }
+
         public static float Max(float a, float b)
         {
             return a > b ? a : b;
