@@ -170,6 +170,8 @@ public class GangBattleTableLayer : GameBase
 
         // The result is compared here as raw bytes 1, 2 and 3, while elsewhere the Result enum is
         // used. Both must keep matching.
+        result1.gameObject.SetActive(true);
+        result2.gameObject.SetActive(true);
         if (data.result == 1)
         {
             result1.sprite = win;
