@@ -71,6 +71,7 @@ public class GangJoinLayer : GameBase
                 return;
             }
         }
+        UpdateGangListPanel();
     }
 
     /// <summary>
