@@ -605,6 +605,7 @@ public class GangJyLayer : GameBase
             go.transform.Find("State").GetComponent<Text>().text = member.isOnline == 0 ? "在线" : (member.isOnline < 60 ? "托管" + member.isOnline + "分钟" : (FriendJyLayer.GetTimeDes(member.isOnline) + "前"));
         go.transform.Find("EnterTime").GetComponent<Text>().text = member.EnterTime.ToString("yyyy/MM/dd");
 
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
         go.GetComponent<Button>().onClick.AddListener(() =>
         {
             OnSelectMember(member);
