@@ -345,11 +345,11 @@ public class GesturesBaseLayer : FingerGestures
                     else if (Input.GetKeyDown(KeyCode.M))
                     {
                         // Mute is stored in prefs and also applied to AudioManager, so the two
-                        // stay in step. Unmuting also stops any voice file that is playing.
+                        // stay in step. Muting also stops any voice file that is playing.
                         bool mute = !GamePrefs.MuteAllSound;
                         GamePrefs.MuteAllSound = mute;
                         AudioManager.Mute = mute;
-                        if (!mute)
+                        if (mute)
                         {
                             GameEnvironment.GetInstance.VoiceStopPlayFile();
                         }
