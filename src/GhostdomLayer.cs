@@ -225,6 +225,7 @@ public class GhostdomLayer : GameBase
 		}
 		((Component)go.transform.Find("Describe")).GetComponent<Text>().text = HomeItemData.GetInstance.GetItemDec(item.ItemID);
 		((Component)go.transform.Find("BuyPrice")).GetComponent<Text>().text = item.MoneyNumber.ToString();
+		((UnityEvent)((Component)go.transform.Find("BuyBtn")).GetComponent<Button>().onClick).RemoveAllListeners();
 		((UnityEvent)((Component)go.transform.Find("BuyBtn")).GetComponent<Button>().onClick).AddListener(delegate
 		{
 			InputNumber(item);
