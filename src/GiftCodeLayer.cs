@@ -173,7 +173,8 @@ public class GiftCodeLayer : GameBase
         // 未点击
         var notFlag = go.transform.Find("NoFlag").GetComponent<Button>();
         notFlag.gameObject.SetActive(code.flag == 0);
-        // This adds a listener each time the item is set up and removes none first.
+        // Any listener left from the code this row showed before is removed first.
+        notFlag.onClick.RemoveAllListeners();
         notFlag.onClick.AddListener(delegate ()
         {
             // Only one request is tracked at a time. UpdateCodeFlag applies the reply to whichever
@@ -185,6 +186,7 @@ public class GiftCodeLayer : GameBase
         // 已点击
         var flag = go.transform.Find("Flag").GetComponent<Button>();
         flag.gameObject.SetActive(code.flag == 1);
+        flag.onClick.RemoveAllListeners();
         flag.onClick.AddListener(delegate ()
         {
             reqCode = code;
