@@ -259,6 +259,8 @@ public class GuZhengLayer : GameBase
                     continue;
             }
         }
+        // Wait one frame so OnPlay has stored playTask before it is cleared here.
+        yield return null;
         playTask = null;
         yield break;
     }
