@@ -64,12 +64,12 @@ public class HorseWiki : GameBase
     /// </summary>
     void OnInitTitleItem(GameObject go, int dataIndex)
     {
-        // This overwrites curId while rows are being laid out, so curId only names the mount shown
-        // in the detail panel after OnTitleItemClick has run.
-        curId = horseList[dataIndex];
+        // A local id is used so laying out rows leaves curId naming the mount shown in the detail
+        // panel.
+        byte rowId = horseList[dataIndex];
 
         Image icon = go.transform.Find("Icon").GetComponent<Image>();
-        GameEnvironment.GetInstance.LoadAsset<Sprite>("Icon/JyHorse", curId.ToString(), (obj) =>
+        GameEnvironment.GetInstance.LoadAsset<Sprite>("Icon/JyHorse", rowId.ToString(), (obj) =>
         {
             // The sprite arrives asynchronously; the row may have been destroyed with the screen
             // by then, so the load only writes to it if the Image still exists.
@@ -81,8 +81,9 @@ public class HorseWiki : GameBase
 
         go.GetComponent<Toggle>().group = transform.Find("Wiki/Petlist/Viewport").GetComponent<ToggleGroup>();
 
-        // Listeners are added without clearing, so a row bound more than once keeps every earlier
-        // click handler.
+        // Earlier listeners are cleared first, so a row bound more than once keeps only the
+        // handler for its current index.
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(()=> OnTitleItemClick(dataIndex));
     }
 
