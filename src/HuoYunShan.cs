@@ -60,6 +60,7 @@ public class HuoYunShan : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
+        StopAllCoroutines();
         huogong.gameObject.SetActive(false);
         shipo.gameObject.SetActive(false);
         feihuo.gameObject.SetActive(false);
