@@ -273,10 +273,13 @@ public class JYShopLayer1 : GameBase {
             // If the remembered category is absent here (byte.MaxValue after a tab switch, or one
             // that emptied on refresh), fall back to the lowest category present. Turning the
             // toggle on fires the TitleBar listener, which sets curSort and calls this method
-            // again to fill the list. No list rebuild happens in this branch.
+            // again to fill the list. The explicit Invoke(true) covers a toggle that is already
+            // on, since setting isOn to its current value raises no event. No list rebuild
+            // happens in this branch.
             if (!xianshiShopDict.ContainsKey(curSort)) {
                 curSort = minSortXianshi;
                 bar.GetChild(curSort).GetComponent<Toggle>().isOn = true;
+                bar.GetChild(curSort).GetComponent<Toggle>().onValueChanged.Invoke(true);
             }else {
                 xianshiShopList.Clear();
                 xianshiShopList.AddRange(xianshiShopDict[curSort]);
@@ -347,6 +350,7 @@ public class JYShopLayer1 : GameBase {
         }
         go.transform.Find("Describe").GetComponent<Text>().text = HomeItemData.GetInstance.GetItemDec(homeShopItem.ItemID);
         go.transform.Find("BuyPrice").GetComponent<Text>().text = homeShopItem.MoneyNumber.ToString();
+        go.transform.Find("BuyBtn").GetComponent<Button>().onClick.RemoveAllListeners();
         go.transform.Find("BuyBtn").GetComponent<Button>().onClick.AddListener(() => {
             // Type 1 takes the default branch of InputNumber, which is the only path offering to
             // gift to a friend.
@@ -366,6 +370,7 @@ public class JYShopLayer1 : GameBase {
         }
         go.transform.Find("Describe").GetComponent<Text>().text = HomeItemData.GetInstance.GetItemDec(homeShopItem.ItemID);
         go.transform.Find("BuyPrice").GetComponent<Text>().text = homeShopItem.MoneyNumber.ToString();
+        go.transform.Find("BuyBtn").GetComponent<Button>().onClick.RemoveAllListeners();
         go.transform.Find("BuyBtn").GetComponent<Button>().onClick.AddListener(() => {
             InputNumber(homeShopItem, 2);
         });
@@ -383,6 +388,7 @@ public class JYShopLayer1 : GameBase {
         }
         go.transform.Find("Describe").GetComponent<Text>().text = HomeItemData.GetInstance.GetItemDec(homeShopItem.ItemID);
         go.transform.Find("BuyPrice").GetComponent<Text>().text = homeShopItem.MoneyNumber.ToString();
+        go.transform.Find("BuyBtn").GetComponent<Button>().onClick.RemoveAllListeners();
         go.transform.Find("BuyBtn").GetComponent<Button>().onClick.AddListener(() => {
             InputNumber(homeShopItem, 3);
         });
@@ -399,6 +405,7 @@ public class JYShopLayer1 : GameBase {
         // BuyCurrency 2 means Immortal Stones and anything else Spirit Stones. The purchase flow
         // matches: type 4 checks Immortal Stones and type 2 checks Spirit Stones.
         go.transform.Find("BuyPrice").GetComponent<Text>().text = homeShopItem.MoneyNumber.ToString() + (homeShopItem.BuyCurrency == 2 ? "仙石" : "灵石");
+        go.transform.Find("BuyBtn").GetComponent<Button>().onClick.RemoveAllListeners();
         go.transform.Find("BuyBtn").GetComponent<Button>().onClick.AddListener(() => {
             InputNumber(homeShopItem, (byte)(homeShopItem.BuyCurrency == 2 ? 4 : 2));
         });
