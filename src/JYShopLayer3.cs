@@ -107,6 +107,7 @@ public class JYShopLayer3 : GameBase
 
         go.transform.Find("BuyPrice").GetComponent<Text>().text = homeShopItem.MoneyNumber.ToString();
 
+        go.transform.Find("BuyBtn").GetComponent<Button>().onClick.RemoveAllListeners();
         go.transform.Find("BuyBtn").GetComponent<Button>().onClick.AddListener(() =>
         {
             InputNumber(homeShopItem);
@@ -156,6 +157,11 @@ public class JYShopLayer3 : GameBase
             obj.OnSure = () =>
             {
                 int number = int.Parse(obj.Input.text.Trim());
+                // The quantity is sent as a byte, so a typed amount above that range is cut to it.
+                if (number > byte.MaxValue)
+                {
+                    number = byte.MaxValue;
+                }
 
                 // Cost is price times quantity; a price of 20 and a quantity of 3 cost 60.
                 int totalCost = item.MoneyNumber * number;
@@ -189,8 +195,8 @@ public class JYShopLayer3 : GameBase
                         return;
                     }
 
-                    // The quantity is sent as a byte. The three-character input and the bound
-                    // above keep it small.
+                    // The quantity is sent as a byte. The cut at the top of OnSure keeps it in
+                    // range.
                     GangEnc.BuyDrug((short)item.ItemID, (byte)number);
 
                     // The note is kept until OnBuyItemSuccess posts it.
