@@ -113,6 +113,7 @@ public class JYShopLayer4 : GameBase
 
         go.transform.Find("BuyPrice").GetComponent<Text>().text = homeShopItem.MoneyNumber.ToString();
 
+        go.transform.Find("BuyBtn").GetComponent<Button>().onClick.RemoveAllListeners();
         go.transform.Find("BuyBtn").GetComponent<Button>().onClick.AddListener(() =>
         {
             InputNumber(homeShopItem);
