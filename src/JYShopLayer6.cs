@@ -85,6 +85,7 @@ public class JYShopLayer6 : GameBase
 
         go.transform.Find("Describe").GetComponent<Text>().text = HomeItemData.GetInstance.GetItemDec(homeShopItem.ItemID);
         go.transform.Find("BuyPrice").GetComponent<Text>().text = homeShopItem.MoneyNumber.ToString();
+        go.transform.Find("BuyBtn").GetComponent<Button>().onClick.RemoveAllListeners();
         go.transform.Find("BuyBtn").GetComponent<Button>().onClick.AddListener(() =>
         {
             InputNumber(homeShopItem);
