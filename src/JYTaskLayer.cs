@@ -944,7 +944,14 @@ public class JYTaskLayer : GameBase
         },
             UIObject: accessibleTaskDecValue.transform.parent);
         CreateMenuElement(part2DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
-            if (isReward)
+            if (cb.UpdateType != ActionCallBackUpdate.Update_cb_SoundText)
+            {
+                if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction)
+                {
+                    JumpToLayer(part2MenuId, GetCurrentSound(part2MenuId));
+                }
+            }
+            else if (isReward)
             {
                 if (PlatformAdaptManage.GetInstance.UseEnglish)
                 {
