@@ -144,8 +144,9 @@ public class JiaYuanShopLayer : GameBase
 
         //按钮
         Button buyBtn = go.transform.Find("BuyBtn").GetComponent<Button>();
-        // Listeners are added without clearing, so a reused row can open the quantity prompt more
-        // than once.
+        // Earlier listeners are cleared, so a reused row opens the quantity prompt only for its
+        // current item.
+        buyBtn.onClick.RemoveAllListeners();
         buyBtn.onClick.AddListener(() =>
         {
             //输入数量
@@ -176,6 +177,7 @@ public class JiaYuanShopLayer : GameBase
             go.transform.Find("BuyPrice").GetComponent<Text>().text = string.Format("{0}仙石", homeShopItem.MoneyNumber);
         //按钮
         Button buyBtn = go.transform.Find("BuyBtn").GetComponent<Button>();
+        buyBtn.onClick.RemoveAllListeners();
         buyBtn.onClick.AddListener(() =>
         {
             //输入数量
