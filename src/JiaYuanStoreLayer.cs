@@ -196,25 +196,25 @@ public class JiaYuanStoreLayer : GameBase
     }
 
     /// <summary>
-    /// Clears the local home data and the rows for the tab that is currently shown, then
-    /// recomputes, which leaves the total at zero.
+    /// Clears the local home data and the rows for the sold tab, then recomputes the total for
+    /// the tab that is currently shown.
     /// </summary>
     public void OnSellAllItemSuccess(int bagType)
     {
         GlobalHome home = Global.GetInstance.Fairyland;
-        if (curBagType == 1)
+        if (bagType == 1)
         {
             home.SeedClear();
             seedItemList.Clear();
             seedUIWrapContent.ClearAll();
         }
-        else if (curBagType == 2)
+        else if (bagType == 2)
         {
             home.FertilizerClear();
             fertilizerItemList.Clear();
             fertilizerUIWrapContent.ClearAll();
         }
-        else if (curBagType == 3)
+        else if (bagType == 3)
         {
             home.FruitClear();
             fruitItemList.Clear();
