@@ -168,6 +168,12 @@ public class LangyaFudiDec
 
 	public static void OnGetTotalTime(ActionResult actionResult)
 	{
+		if (actionResult == null)
+		{
+			Debug.Log("获取修炼时间失败");
+			return;
+		}
+
 		LangyaFudiLayer layer = GameEnvironment.GetInstance.GetSceneLayerController<LangyaFudiLayer> ("LangyaFudi");
 		if (layer != null)
 		{
