@@ -468,6 +468,7 @@ public class LangyaFudiLayer : GameBase
             ChatEnc.RankRoleInfo(data.id);
         });
         Button btn = go.transform.Find("Btn").GetComponent<Button>();
+        btn.onClick.RemoveAllListeners();
         // The player's own row keeps its challenge button disabled, so no one can challenge
         // themselves.
         if(data.id == Global.GetInstance.Fairyland.RoleId)
