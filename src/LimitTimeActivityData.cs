@@ -87,14 +87,17 @@ public class LimitTimeActivityData
 		return GameEnvironment.GetInstance.GetRecord<LimitTimeActivityDataCell>((int)id).odesNew;
 	}
 	/// <summary>
-	/// Returns the text before the first full-width comma '，'. IndexOf returns -1 when that comma
-	/// is missing, and Remove(-1) throws.
+	/// Returns the text before the first full-width comma '，'. When that comma is missing, the
+	/// whole string is returned.
 	/// </summary>
 	public string GetAloneDescribe1(short id)
 	{
 		string value = this.GetAloneDescribe(id);
 		int position = value.IndexOf('，');
-		value = value.Remove(position);
+		if (position >= 0)
+		{
+			value = value.Remove(position);
+		}
 		return value;
 	}
 	/// <summary>
