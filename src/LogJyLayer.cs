@@ -95,13 +95,15 @@ public class LogJyLayer : GameBase {
     }
 
     /// <summary>
-    /// A result that arrives after another day was selected is stored under that newer day, because
-    /// only the last requested index is kept.
+    /// A result is stored under the day its entries fall on; an empty result uses the last requested
+    /// index, and only the last requested day is shown.
     /// </summary>
     public void UpdateLogList(List<LogItem> logList) {
-        logLists[curReqIndex] = logList;
+        int index = logList.Count > 0 ? (DateTime.Now.Date - logList[0].time.Date).Days : curReqIndex;
+        if (index < 0 || index >= logLists.Length) index = curReqIndex;
+        logLists[index] = logList;
         // The slot is now non-null, so this call takes the cached branch and refreshes the list.
-        GetLogList(curReqIndex);
+        if (index == curReqIndex) GetLogList(curReqIndex);
     }
 
     void OnClose() {
