@@ -197,6 +197,11 @@ public class LoginLayer : GameBase
             }
         });
         serverListUIWarpContent.Init(serverList.Count, 0);
+        if (serverList.Count == 0)
+        {
+            curServerText.text = "";
+            return;
+        }
 
         var server = serverList[lastServerIndex];
         curServerText.text = server.serverName;
