@@ -128,10 +128,9 @@ public class MapEnc
         ActionParam param = new ActionParam();
         param["NPCId"] = npcId;
         param["Cmd"] = (short)cmd;
-        // Here the int cast runs before the multiply, so the fraction is dropped: 1.5f becomes
-        // 10000, not 15000.
-        param["X"] = (int)RoleController.GetInstance.PosX * 10000;
-        param["Y"] = (int)RoleController.GetInstance.PosY * 10000;
+        // The position is scaled before the int cast, so fractions are kept.
+        param["X"] = (int)(RoleController.GetInstance.PosX * 10000f);
+        param["Y"] = (int)(RoleController.GetInstance.PosY * 10000f);
         param["state"] = state;
         param["Cert"] = Global.GetInstance.Cert;
 
@@ -185,9 +184,9 @@ public class MapEnc
 
         //切换地图线路
         ActionParam param = new ActionParam();
-        // As in SlectOption, the int cast comes before the scale, so the fraction is lost.
-        param["X"] = (int)RoleController.GetInstance.PosX * 10000;
-        param["Y"] = (int)RoleController.GetInstance.PosY * 10000;
+        // As in SlectOption, the position is scaled before the int cast, so the fraction is kept.
+        param["X"] = (int)(RoleController.GetInstance.PosX * 10000f);
+        param["Y"] = (int)(RoleController.GetInstance.PosY * 10000f);
         param["VDir"] = (short)0;
         param["MapId"] = Global.GetInstance.Fairyland.CurMapId;
         param["WorldLine"] = line;
