@@ -181,8 +181,10 @@ public class MirrorFateLayer : GameBase
             else
                 go.transform.Find("State").GetComponent<Text>().text = string.Format("{0}分", GuildMirrorData.GetInstance.GetBattleScore(mirrorLevelInfo.battleID));
             go.transform.Find("Name").GetComponent<Text>().text = "";
+            battleBtn.interactable = true;
             // Only rows that have not been cleared get a click listener that sends a challenge
             // request.
+            battleBtn.onClick.RemoveAllListeners();
             battleBtn.onClick.AddListener(delegate ()
             {
                 OnBattleButtonClick(go);
