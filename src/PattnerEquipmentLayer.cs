@@ -1773,8 +1773,8 @@ public class PattnerEquipmentLayer : GameBase {
                 cb.SoundString = transform.Find("Bg/Function/setPanel/disassemblePanel/Bg/Tip").GetComponent<Text>().text;
             }
             else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction) {
-                // Down returns to part2DetailMenuId[2] and closes the conversion panel.
-                JumpToLayer(part2DetailMenuId[2], GetCurrentSound(part2DetailMenuId[2]), ScreenArea.Screen_PartI, true);
+                // Down returns to part2DetailMenuId[3] and closes the conversion panel.
+                JumpToLayer(part2DetailMenuId[3], GetCurrentSound(part2DetailMenuId[3]), ScreenArea.Screen_PartI, true);
                 transform.Find("Bg/Function/setPanel/disassemblePanel").gameObject.SetActive(false);
             }
         }, ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/setPanel/disassemblePanel/Bg/Tip"));// 手势
@@ -1791,13 +1791,13 @@ public class PattnerEquipmentLayer : GameBase {
                 PlatformAdaptManage.GetInstance.PlayTextSound(tempStr, tempStr);
             }
             else if (param.Type == ActionCallBackUpdate.Update_cb_function) {
-                JumpToLayer(part2DetailMenuId[2], GetCurrentSound(part2DetailMenuId[2]), ScreenArea.Screen_PartI, true);
+                JumpToLayer(part2DetailMenuId[3], GetCurrentSound(part2DetailMenuId[3]), ScreenArea.Screen_PartI, true);
                 disassembleToggleList[param.Index].transform.Find("disassembleBtn").GetComponent<Button>().onClick.Invoke();
             }
         }, disassembleToggleList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, (ref GesturesCb cb) => {
             // 手势
             if (cb.UpdateType == ActionCallBackUpdate.Update_cb_DownAction) {
-                JumpToLayer(part2DetailMenuId[2], GetCurrentSound(part2DetailMenuId[2]), ScreenArea.Screen_PartI, true);
+                JumpToLayer(part2DetailMenuId[3], GetCurrentSound(part2DetailMenuId[3]), ScreenArea.Screen_PartI, true);
                 transform.Find("Bg/Function/setPanel/disassemblePanel").gameObject.SetActive(false);
             }
         }, null, transform.Find("Bg/Function/setPanel/disassemblePanel/Bg/disassembleItemList/Viewport").GetComponent<UIWarpContent>());// 手势
