@@ -37,6 +37,7 @@ public class PetDec
         }
 
         var actions = (ActionResult[])actionResult["Children_1"];
+        var knownPets = new HashSet<string>();
         for (int i = 0; i < actions.Length; i++)
         {
             // Pets are matched by UUID, so a repeated UUID updates the existing entry in place
@@ -44,10 +45,10 @@ public class PetDec
             var pet = home.FindPet((string)actions[i]["UUID"]);
             if (pet != null)
             {
-                // Setting append to 3 records that at least one pet was already known; the
-                // equipment and skill lists below are then skipped entirely, because adding them
-                // again would duplicate entries on pets that already hold them.
-                append = 3;
+                // Recording the UUID marks this pet as already known; its equipment and skill
+                // rows below are then skipped, because adding them again would duplicate entries
+                // on pets that already hold them.
+                knownPets.Add(pet.uuid);
                 pet.uuid = (string)actions[i]["UUID"];
                 pet.id = (int)actions[i]["ID"];
                 pet.level = (ushort)actions[i]["Level"];
@@ -137,7 +138,7 @@ public class PetDec
                 equip.petTempSkill[0] = (int)equips[i]["PetEquipTempSkill1"];
                 equip.petTempSkill[1] = (int)equips[i]["PetEquipTempSkill2"];
                 var pet = home.FindPet(petUUID);
-                if (pet != null)
+                if (pet != null && !knownPets.Contains(petUUID))
                 {
                     pet.equipList.Add(equip);
                 }
@@ -156,7 +157,7 @@ public class PetDec
                 var uuid = (string)skills[i]["sPetUUID"];
                 skill.id = skillID;
                 var pet = home.FindPet(uuid);
-                if (pet != null)
+                if (pet != null && !knownPets.Contains(uuid))
                 {
                     pet.skillList.Add(skill);
                 }
