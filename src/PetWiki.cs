@@ -43,8 +43,9 @@ public class PetWiki : GameBase
         // Joins each row to the viewport's ToggleGroup so only one pet row shows as picked.
         go.GetComponent<Toggle>().group = transform.Find("Wiki/Petlist/Viewport").GetComponent<ToggleGroup>();
 
-        // This adds a listener each time the row is initialised. A reused row can end up with more
-        // than one click handler.
+        // Earlier listeners are cleared each time the row is initialised, so a reused row keeps
+        // only one click handler.
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(() => { OnTitleItemClick(dataIndex); });
 
     }
