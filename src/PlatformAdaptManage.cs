@@ -155,14 +155,14 @@ public abstract class PlatformAdaptManage
                         next_start_index = param_next_start_index;
                         // Searching from the end of the previous value keeps a literal that
                         // appears more than once from matching an earlier spot.
-                        param_start_index = text.IndexOf(keyList, next_start_index) + keyList.Length;
+                        param_start_index = text.IndexOf(keyList, next_start_index, StringComparison.OrdinalIgnoreCase) + keyList.Length;
                         if (nextKeyList == string.Empty)
                         {
                             param_next_start_index = text.Length;
                         }
                         else
                         {
-                            param_next_start_index = text.IndexOf(nextKeyList, param_start_index);
+                            param_next_start_index = text.IndexOf(nextKeyList, param_start_index, StringComparison.OrdinalIgnoreCase);
                         }
                         string value;
                         // An anchor that is missing, or that sits before the start, leaves the
