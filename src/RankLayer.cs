@@ -272,6 +272,7 @@ public class RankLayer : GameBase
     void OnInitExpMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[0][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -287,6 +288,7 @@ public class RankLayer : GameBase
     void OnInitStateMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[1][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -303,6 +305,7 @@ public class RankLayer : GameBase
     void OnInitPowerMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[2][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -318,6 +321,7 @@ public class RankLayer : GameBase
     void OnInitPetMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[3][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -333,6 +337,7 @@ public class RankLayer : GameBase
     void OnInitPartnerMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[4][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -348,6 +353,7 @@ public class RankLayer : GameBase
     void OnInitHorseMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[5][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -363,6 +369,7 @@ public class RankLayer : GameBase
     void OnInitAnswerMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[6][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -378,6 +385,7 @@ public class RankLayer : GameBase
     void OnInitXiuLianMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[7][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -396,6 +404,7 @@ public class RankLayer : GameBase
     void OnInitRefineMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[8][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -410,6 +419,7 @@ public class RankLayer : GameBase
     void OnInitInlayMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[9][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -424,6 +434,7 @@ public class RankLayer : GameBase
     void OnInitZhanlingMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[10][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -439,6 +450,7 @@ public class RankLayer : GameBase
     void OnInitMinghunMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[11][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -453,6 +465,7 @@ public class RankLayer : GameBase
     void OnInitLingmaiMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[12][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -470,6 +483,7 @@ public class RankLayer : GameBase
     void OnInitTributeMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[13][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -485,6 +499,7 @@ public class RankLayer : GameBase
     void OnInitChallengeMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[14][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -502,6 +517,7 @@ public class RankLayer : GameBase
     void OnInitHomeMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[15][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
@@ -549,6 +565,7 @@ public class RankLayer : GameBase
     void OnInitFactionMemberItem(GameObject go, int dataIndex)
     {
         RankInfo member = rankInfoListArray[19][dataIndex];
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
 
         go.transform.Find("Rank").GetComponent<Text>().text = member.rank.ToString();
         go.transform.Find("Name").GetComponent<Text>().text = member.name1;
