@@ -65,9 +65,10 @@ public class ReleaseMountsPetData
         string data = string.Empty;
         QpDBProxy.GetInstance.ExecuteSyncQuery(string.Format(@"SELECT [IngotNumber] FROM ReleaseMountsPet_JY WHERE[ID] = {0}", id), (dbResult, nRows, nColoms) =>
         {
-            data = dbResult[0, 0];
+            if (nRows > 0)
+                data = dbResult[0, 0];
         });
 
-        return int.Parse(data);
+        return string.IsNullOrEmpty(data) ? 0 : int.Parse(data);
     }
 }
