@@ -366,6 +366,9 @@ public class ScheduleLayer : GameBase
     {
         GlobalHome Ins = Global.GetInstance.Fairyland;
         go.transform.Find("Name").GetComponent<Text>().text = ScheduleData.GetInstance.GetTitle(id);
+        go.transform.Find("Number").GetComponent<Text>().text = "";
+        go.transform.Find("OtherNumber").GetComponent<Text>().text = "";
+        go.transform.Find("Time").GetComponent<Text>().text = "";
         // A limit of 0 means that no "n/limit" text is written for this row.
         ushort limitNumber = ScheduleData.GetInstance.GetAwardLimit(id);
 
@@ -662,6 +665,7 @@ public class ScheduleLayer : GameBase
         }
 
         // 前往按钮
+        go.transform.Find("GoBtn").GetComponent<Button>().onClick.RemoveAllListeners();
         go.transform.Find("GoBtn").GetComponent<Button>().onClick.AddListener(new UnityEngine.Events.UnityAction(
             delegate ()
             {
