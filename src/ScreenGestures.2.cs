@@ -61,7 +61,7 @@ public partial class ScreenGestures
         // case.
         NoSupport(BaseLayer);
         BaseLayer.menuElementList.Add(Elem);
-        if (BaseLayer != null)
+        if (BaseLayer != null && BaseLayer == GetMenuBaseLayer())
         {
             int Index = BaseLayer.nCurSound;
             // Refreshes the focus cache from the layer's index, since adding can make a previously
@@ -115,7 +115,8 @@ public partial class ScreenGestures
         if (BaseLayer.nCurSound >= pos)
             BaseLayer.nCurSound += 1;
 
-        menuLayer.currentElem = null;
+        if (BaseLayer == GetMenuBaseLayer())
+            menuLayer.currentElem = null;
 
         return Elem.GetElmentID;
     }
@@ -355,10 +356,16 @@ public partial class ScreenGestures
     public int GetCurIndex(int parentElemId)
     {
         MenuBaseLayer BaseLayer = null;
-        FindScreenElement(parentElemId, menuLayer as MenuBaseLayer, ref BaseLayer);
+        if (parentElemId == 0)
+            BaseLayer = menuLayer as MenuBaseLayer;
+        else
+            FindScreenElement(parentElemId, menuLayer as MenuBaseLayer, ref BaseLayer);
+
+        if (BaseLayer == null)
+            return -100;
 
         ScreenElement _Elem = BaseLayer as ScreenElement;
-        if (_Elem.ComponentType == GesturesComponentType.ComponentType_Common || _Elem.ComponentType == GesturesComponentType.ComponentType_MainCommon)
+        if (_Elem == null || _Elem.ComponentType == GesturesComponentType.ComponentType_Common || _Elem.ComponentType == GesturesComponentType.ComponentType_MainCommon)
         {
             return BaseLayer.nCurSound;
         }
