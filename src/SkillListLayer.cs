@@ -129,8 +129,9 @@ public class SkillListLayer : GameBase
         }
 
         EXUI ex = go.GetComponent<EXUI>();
-        // The listener is added every time a row is initialised. A reused row object gains one
-        // more listener per reuse.
+        // The listener is added every time a row is initialised. Earlier listeners are removed
+        // first, so a reused row object keeps only the one for its current talent.
+        ex.onClick.RemoveAllListeners();
         ex.onClick.AddListener(() =>
         {
             Detail(ex, TalentData.GetInstance.GetDesc(talntNum), "none");
