@@ -126,6 +126,11 @@ public class SoulDec
 
     public static void OnSoulTransfer(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            Debug.Log("获取命魂转移失败");
+            return;
+        }
         GlobalHome global = Global.GetInstance.Fairyland;
         byte add = (byte)actionResult["add"];
         ActionResult[] childrenResult = (ActionResult[])actionResult["PropList"];
