@@ -212,14 +212,20 @@ public class SoulLayer : GameBase {
 
     // 判断命魂选中状态
     void CtrlToggleShow () {
-        if (bagToggleList.Count > 0) {
+        if (bagList.Count > 0) {
             // If the bag shrank below the old choice, the selection is clamped to the last row.
-            if (bagToggleList.Count - 1 < bagIndex)
-                bagIndex = bagToggleList.Count - 1;
-            bagToggleList[bagIndex].isOn = true;
+            if (bagList.Count - 1 < bagIndex)
+                bagIndex = bagList.Count - 1;
+            Toggle toggle = FindBagToggle(bagIndex);
+            if (toggle != null)
+                toggle.isOn = true;
         } else {
             bagIndex = -1;
         }
+    }
+
+    private Toggle FindBagToggle (int index) {
+        return bagToggleList.FindLast(t => t.GetComponent<UIWarpContentItem>().Index == index);
     }
 
     void onInitSoulBagItem (GameObject go, int dataIndex) {
@@ -807,8 +813,7 @@ public class SoulLayer : GameBase {
             //播报命魂属性信息
             if (param.Type == ActionCallBackUpdate.Update_cb_SoundText) {
                 string cbString = string.Empty;
-                // param.Index indexes bagList in its sorted order, the same order as
-                // bagToggleList.
+                // param.Index indexes bagList in its sorted order.
                 HomeBagInfoItem item = bagList[param.Index];
                 // 数量取两种数值中的非0项，后面会只存在一种数值
                 int num_number = 0;
@@ -834,8 +839,17 @@ public class SoulLayer : GameBase {
                 PlatformAdaptManage.GetInstance.PlayTextSound(cbString, cbString);
 
             } else if (param.Type == ActionCallBackUpdate.Update_cb_function) {
-                bagToggleList[param.Index].isOn = true;
-                OnBagToggleClick(bagToggleList[param.Index]);
+                Toggle toggle = FindBagToggle(param.Index);
+                if (toggle != null) {
+                    toggle.isOn = true;
+                    OnBagToggleClick(toggle);
+                } else {
+                    bagIndex = param.Index;
+                    gridIndex = -1;
+                    if (bagList[bagIndex].ItemID < 14200) {
+                        UpdateMountText();
+                    }
+                }
                 //通过子类菜单直接跳过当前大类菜单
                 JumpToLayer(part1DetailMenuId, -1, ScreenArea.Screen_PartI);
             }
