@@ -362,7 +362,7 @@ public class SoulSynthesizeLayer : GameBase
                     int nextIndex = GetNextIndex(itemIndex, num);
                     if (soulMenuIndexList.Contains(nextIndex))
                     {
-                        nextIndex = GetNextIndex(nextIndex, num);
+                        nextIndex = GetNextIndex(nextIndex, nextIndex + ((num > itemIndex) ? 1 : (-1)));
                         if (!soulMenuIndexList.Contains(nextIndex))
                         {
                             isOnMenu = false;
