@@ -110,8 +110,8 @@ public class SoulWiki : GameBase
         // Only the displayed value has "增加" replaced by "+". The spoken text in AddComponentTts
         // reads the description unchanged.
         value.text = SoulAttributeData.GetInstance.GetSoulDec(warSpirit).Replace("增加","+");
-        // The listener is added without clearing old ones, so a recycled row may run several click
-        // handlers.
+        // Old listeners are cleared first, so a recycled row runs only its current click handler.
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(() =>
         {
             OnWarSpiritClick(dataIndex);
