@@ -64,9 +64,10 @@ public class TeacherDec
         string pupilName = (string)actionResult["PupilName"];
         bool agree = (bool)actionResult["Agree"];
         // Only accepted responses are expected here; the assert fires only in development builds,
-        // and the success message shows either way.
+        // and the success message shows only when the request was accepted.
         Debug.Assert(agree);
-        GameBase.Msg(teacherName + "已收" + pupilName + "为徒", teacherName + " received " + pupilName + " as an apprentice");
+        if (agree)
+            GameBase.Msg(teacherName + "已收" + pupilName + "为徒", teacherName + " received " + pupilName + " as an apprentice");
         // The title is reparsed on every change so the stored master–apprentice title follows the
         // server.
         Global.GetInstance.Fairyland._strTeacherPupilTitle = GlobalMethod.ParseServerString((string)actionResult["TeacherPupilTitle"]);
