@@ -289,6 +289,7 @@ public class TeamDec
         if (sb != null)
         {
             Debug.Log("[[[被屏蔽对象]]]");
+            return;
         }
 
         var question = GameEnvironment.GetInstance.GetSceneLayerController<QuestionLayer>("Question");
