@@ -573,6 +573,9 @@ public class TeamLayer : GameBase
         Text onlineState = go.transform.Find("IsOnline").GetComponent<Text>();
         Button applyButton = go.transform.Find("ApplyBtn").GetComponent<Button>();
         Button refuseButton = go.transform.Find("RefuseBtn").GetComponent<Button>();
+        applyButton.onClick.RemoveAllListeners();
+        refuseButton.onClick.RemoveAllListeners();
+        toggle.onValueChanged.RemoveAllListeners();
         bool isEnglish = PlatformAdaptManage.GetInstance.UseEnglish;
         TeamInfo info = null;
         if (teamList.Count > dataIndex)
@@ -708,10 +711,10 @@ public class TeamLayer : GameBase
     }
 
     /// <summary>
-    /// Accepts applicants one at a time, 0.5 s apart, until 4 minus teamList.Count have been sent
-    /// or no applicants remain. Ids already sent are remembered, so replies that reorder applyList
-    /// cause no repeats. The button stays disabled while this runs, and the click handler checks it
-    /// to block a second run.
+    /// Accepts applicants one at a time, 0.5 s apart, until 4 minus teamList.Count have been sent,
+    /// no applicants remain, or every remaining applicant has already been sent an accept. Ids
+    /// already sent are remembered, so replies that reorder applyList cause no repeats. The button
+    /// stays disabled while this runs, and the click handler checks it to block a second run.
     /// </summary>
     IEnumerator AgreeAll()
     {
@@ -719,19 +722,24 @@ public class TeamLayer : GameBase
         agreeAllBtn.interactable = false;
         List<int> agreeList = new List<int>();
         int needNum = 4 - teamList.Count;
-        // The loop ends only when enough accepts have been sent or applyList is empty. If every
-        // remaining applicant is already in agreeList, each pass just waits until the server reply
-        // shrinks the list.
+        // The loop ends when enough accepts have been sent, applyList is empty, or every
+        // remaining applicant is already in agreeList.
         while (agreeList.Count < needNum && applyList.Count > 0)
         {
+            bool sent = false;
             for (int i = 0; i < applyList.Count; i++)
             {
                 if (agreeList.Contains(applyList[i].id) == false)
                 {
                     agreeList.Add(applyList[i].id);
                     TeamEnc.GetAccept(applyList[i].id);
+                    sent = true;
                     break;
                 }
+            }
+            if (sent == false)
+            {
+                break;
             }
             yield return new WaitForSeconds(0.5f);
         }
