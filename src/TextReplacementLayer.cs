@@ -12,7 +12,7 @@ public class TextReplacementLayer : GameBase {
     /// Fallback path; it is used only after an operation on the Documents path fails, never when
     /// that file is simply absent.
     /// </summary>
-    private string localizationFile1 = Application.persistentDataPath + "/localization.txt";
+    private string localizationFile1;
     /// <summary>
     /// Primary path, checked first by every button; if it does not exist, the action stops with a
     /// "does not exist" message without trying the fallback.
@@ -20,6 +20,7 @@ public class TextReplacementLayer : GameBase {
     private const string localizationFile = "/storage/emulated/0/Documents/Lyxl2/localization.txt";
     
     public override void Init() {
+        localizationFile1 = Application.persistentDataPath + "/localization.txt";
         transform.Find("Bg/CloseBtn").GetComponent<Button>().onClick.AddListener(() => {
             Destroy(gameObject);
         });
