@@ -71,10 +71,7 @@ public class TitleLayer : GameBase
         tog.group = transform.Find("Bg/ScrollView/Viewport").GetComponent<ToggleGroup>();
 
         go.transform.Find("Name").GetComponent<Text>().text = Global.GetInstance.Fairyland.GetTitleName(id);
-        if (Global.GetInstance.Fairyland.TitleId == id)
-        {
-            go.transform.Find("Tag").gameObject.SetActive(true);
-        }
+        go.transform.Find("Tag").gameObject.SetActive(Global.GetInstance.Fairyland.TitleId == id);
 
         // AddListener adds to earlier listeners, so a reused row object can carry handlers for
         // older indexes; each one sets nowIndex and redraws.
