@@ -208,6 +208,7 @@ public class TouchInput : MonoBehaviour
                         {
                             unholdFingerList.Remove(item.fingerId);
                         }
+                        holdingFingerList.Remove(item.fingerId);
                         if (slideHoldingFingerList.Contains(item.fingerId))
                         {
                             slideHoldingFingerList.Remove(item.fingerId);
