@@ -70,7 +70,7 @@ public class TouchMove : MonoBehaviour
                         }
                     }
                 }
-                else if (touch.phase == TouchPhase.Ended)
+                else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                 {
                     if (touch.fingerId == m_Id)
                     {
