@@ -14,6 +14,8 @@ public class UICamera : MonoBehaviour
 
     bool playing = false;
 
+    RenderTexture renderTexture;
+
     public GameObject Role
     {
         get
@@ -36,6 +38,7 @@ public class UICamera : MonoBehaviour
 
         // The render texture uses sizeDelta truncated to integers and a 16-bit depth buffer.
         camera.targetTexture = new RenderTexture((int)GetComponent<RectTransform>().sizeDelta.x, (int)GetComponent<RectTransform>().sizeDelta.y, 16);
+        renderTexture = camera.targetTexture;
         GetComponent<RawImage>().texture = camera.targetTexture;
 
         camera.gameObject.AddComponent<MouseLook>();
@@ -100,7 +103,13 @@ public class UICamera : MonoBehaviour
         Destroy(role);
         if (camera!=null)
         {
+            camera.targetTexture = null;
             Destroy(camera.gameObject);
+        }
+        if (renderTexture != null)
+        {
+            renderTexture.Release();
+            Destroy(renderTexture);
         }
     }
 

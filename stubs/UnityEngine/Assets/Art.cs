@@ -83,5 +83,10 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
+
+        // No graphics memory stands behind the stand-in's texture: nothing to free.
+        public void Release()
+        {
+        }
     }
 }
