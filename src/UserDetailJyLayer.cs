@@ -454,6 +454,11 @@ public class UserDetailJyLayer : GameBase
                 // when the button is clicked, not when the dialog opens.
                 atkBtn.onClick.AddListener(() =>
                 {
+                    if (roleTran == null)
+                    {
+                        Msg("你们距离太远了", "You are too far away", true);
+                        return;
+                    }
                     OnDuoQiBtn(curDuoqi, roleTran.tag);
                 });
                 atkBtn.gameObject.SetActive(true);
