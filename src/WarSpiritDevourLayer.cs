@@ -113,6 +113,7 @@ public class WarSpiritDevourLayer : GameBase
           warSpiritData.ToItemType(item.type), warSpiritData.ToItemStar(item.star), item.lv);
         }
         
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(() =>
         {
             OnMenuClick(dataIndex);
