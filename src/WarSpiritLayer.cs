@@ -208,8 +208,9 @@ public class WarSpiritLayer : GameBase
         name.text = itemName;
         level.text = all[uuid].lv.ToString();
         value.text = $"{warSpiritData.ToItemType(all[uuid].type)}:{warSpiritData.ToItemStar(all[uuid].star)}";
-        // A listener is added each time a row is initialised. If the warp list reuses row objects,
-        // that row will then fire every handler added before.
+        // Earlier listeners are removed each time a row is initialised, so a reused row object
+        // fires only the handler for its current data.
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(delegate () { OnBagToggleClick(dataIndex); PlatformAdaptManage.GetInstance.PlayTextSound($"已选择{warSpiritData.GetShortDec(all[uuid])}", $"Selected {warSpiritData.GetShortDec(all[uuid])}"); UpdateMountText(); });
     }
 
