@@ -306,6 +306,18 @@ public class WindowPlatformAdaptManage : PlatformAdaptManage
         public static extern IntPtr SetWindowLong(IntPtr hWnd, int nIndex, CallBack wndProc);
         [DllImport("user32.dll")]
         public static extern IntPtr CallWindowProc(IntPtr wndProc, IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+        [DllImport("user32.dll", EntryPoint = "SetWindowLongPtr")]
+        private static extern IntPtr SetWindowLongPtr64(IntPtr hWnd, int nIndex, IntPtr wndProc);
+        [DllImport("user32.dll", EntryPoint = "SetWindowLong")]
+        private static extern IntPtr SetWindowLong32(IntPtr hWnd, int nIndex, IntPtr wndProc);
+        private static IntPtr SetWndProcPtr(IntPtr hWnd, IntPtr wndProc)
+        {
+            if (IntPtr.Size == 8)
+            {
+                return SetWindowLongPtr64(hWnd, GWL_WNDPROC, wndProc);
+            }
+            return SetWindowLong32(hWnd, GWL_WNDPROC, wndProc);
+        }
         [DllImport("user32.dll")]
         private static extern IntPtr GetForegroundWindow();
 
@@ -425,12 +437,12 @@ public class WindowPlatformAdaptManage : PlatformAdaptManage
             _WndProc = CustomWndProc;
             // SetWindowLong returns the previous window procedure, which CustomWndProc forwards
             // to.
-            OldWndProc = SetWindowLong(GetProcessWnd(), GWL_WNDPROC, _WndProc);
+            OldWndProc = SetWndProcPtr(GetProcessWnd(), Marshal.GetFunctionPointerForDelegate(_WndProc));
         }
         internal static void StopWndProc()
         {
             Debug.Log("StopWndProc");
-            OldWndProc = SetWindowLong(GetProcessWnd(), GWL_WNDPROC, null);
+            SetWndProcPtr(GetProcessWnd(), OldWndProc);
         }
 
         internal static List<ProcessEntry32> GetProcList()
@@ -613,7 +625,7 @@ public class WindowPlatformAdaptManage : PlatformAdaptManage
             datetimeDelayUnhook = datetime20990101;
             // 0x0002 is KEYEVENTF_KEYUP. A synthetic release of the triggering key ends its normal
             // key-down state outside the hook.
-            Keybd_event((byte)kc, 0, 0x0002, 0);
+            Keybd_event((byte)(kc >= KeyCode.A && kc <= KeyCode.Z ? kc - KeyCode.A + 65 : (int)kc), 0, 0x0002, 0);
             Debug.Log("安装键盘钩子：" + kc.ToString());
             dictLastKeyMsg.Clear();
             if (!dictKeyDownMsg.ContainsKey(kc))
