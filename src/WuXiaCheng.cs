@@ -176,6 +176,7 @@ public class WuXiaCheng : MonoBehaviour
                 agent.speed = 6.0f;
                 break;
         }
+        agent.isStopped = false;
         agent.SetDestination(target.position);
         paodekuaiNpc.GetComponent<Animator>().Play("run");
     }
@@ -344,6 +345,7 @@ public class WuXiaCheng : MonoBehaviour
         else if (number == 4)
         {
             str = eng ? "I Ultimate kill, " : "铁匠发动必杀，";
+            enemynuqi = 0;
             if (attack > enemyattack)
             {
                 enemyhp -= attack - enemyattack;
@@ -399,6 +401,7 @@ public class WuXiaCheng : MonoBehaviour
         {
             str = eng ? "I Ultimate kill, " : "铁匠发动必杀，";
             hp -= enemyattack + 5;
+            enemynuqi = 0;
             str += (eng ? "Your HP reduced " : "你的血气减少") + (enemyattack + 5).ToString() + "\n";
         }
 
@@ -441,6 +444,7 @@ public class WuXiaCheng : MonoBehaviour
         {
             str = eng ? "I Ultimate kill, " : "铁匠发动必杀，";
             hp -= enemyattack * 2;
+            enemynuqi = 0;
             str += (eng ? "Your HP reduced " : "你的血气减少") + (enemyattack * 2).ToString() + "\n";
         }
         OnDantiaoWin();
@@ -469,7 +473,7 @@ public class WuXiaCheng : MonoBehaviour
                 obj.AddOption("再来一局", OnDantiao, "One more game");
             });
         }
-        else if (hp > 0 && enemyhp > 0)
+        else
         {
             OnDantiaoGame();
         }
