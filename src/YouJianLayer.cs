@@ -128,8 +128,9 @@ public class YouJianLayer : GameBase
         }
 
 
-        // A listener is added each time the row is bound and none are removed, so a reused row can
-        // collect several handlers from earlier bindings.
+        // Listeners from earlier bindings are removed before the one for this binding is added,
+        // so a reused row keeps a single handler.
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(() =>
            {
                // Clicking the mail that is already open just moves spoken focus to the detail
@@ -173,11 +174,14 @@ public class YouJianLayer : GameBase
             // counters refreshed at the end of this method stay correct.
             mailInfoList[mailIndex].Status = 2;
             // Scroll rows are named by index. If the recycled list has moved the row away, Find
-            // returns null and the next line throws.
+            // returns null and the row is recoloured when it is bound again.
             var trans = myUIWrapContent.transform.Find(string.Format("Content/ScrollItem{0}", mailIndex));
 
-            trans.Find("mailNatureText").GetComponent<Text>().color = Color.green;
-            trans.Find("mailNatureText").GetComponent<Text>().text = PlatformAdaptManage.GetInstance.UseEnglish ? "Claimed" : "已领取";
+            if (trans != null)
+            {
+                trans.Find("mailNatureText").GetComponent<Text>().color = Color.green;
+                trans.Find("mailNatureText").GetComponent<Text>().text = PlatformAdaptManage.GetInstance.UseEnglish ? "Claimed" : "已领取";
+            }
         }
         else
         {
