@@ -55,9 +55,9 @@ public class YoujianDec {
             return;
         }
 
-        // Find returns null when the path is missing, and GetComponent would then throw before the
-        // null check.
-        YouJianLayer youJianLayer = GameEnvironment.GetInstance.transform.Find("NormalLayer/Mail").GetComponent<YouJianLayer>();
+        // Find returns null when the path is missing, so GetComponent is called only when the path
+        // is found.
+        YouJianLayer youJianLayer = GameEnvironment.GetInstance.transform.Find("NormalLayer/Mail")?.GetComponent<YouJianLayer>();
         if (youJianLayer != null) {
             string emailUUID = (string)actionResult["EmailUUID"];
             string title = GlobalMethod.ParseServerString((string)actionResult["Title"]);
@@ -128,7 +128,7 @@ public class YoujianDec {
             return;
         }
         string emailUUID = (string)actionResult["EmailUUID"];
-        YouJianLayer youJianLayer = GameEnvironment.GetInstance.transform.Find("NormalLayer/Mail").GetComponent<YouJianLayer>();
+        YouJianLayer youJianLayer = GameEnvironment.GetInstance.transform.Find("NormalLayer/Mail")?.GetComponent<YouJianLayer>();
         if (youJianLayer != null) {
             youJianLayer.DelOneMail(emailUUID);
         }
@@ -244,7 +244,7 @@ public class YoujianDec {
         var lingshi = (int)actionResult["LingStone"];
         var adventureMedal = (int)actionResult["AdventureMedal"];
         homeInfo.HomeCoin += currency;
-        // AdventureMedal is shown in the message but is not added to the stored total here.
+        homeInfo.AdventureMedal += adventureMedal;
         homeInfo.Xianshi += xianshi;
         homeInfo.Lingshi += lingshi;
         var isEng = PlatformAdaptManage.GetInstance.UseEnglish;
