@@ -255,6 +255,11 @@ public class ZhuanHunLayer : GameBase
 
         Equip = Global.GetInstance.Fairyland.FindEquipByType((byte)(equipIndex + 1));
         ShowProperty();
+        nowAtrribute = 0;
+        targetAtrribute = 0;
+        atrributeViewport.ClearAll();
+        changeViewport.ClearAll();
+        atrributeViewport2.ClearAll();
         // An empty list happens when every non-zero stat is the main attribute, or when all stats
         // are zero.
         if (propertyKeys.Count == 0)
@@ -263,7 +268,6 @@ public class ZhuanHunLayer : GameBase
             return;
         }
 
-        atrributeViewport.ClearAll();
         // propertyValue and propertyKeys always have the same count, because CheckProperty adds to
         // both together.
         atrributeViewport.Init(propertyValue.Count, 0);
@@ -318,6 +322,10 @@ public class ZhuanHunLayer : GameBase
     /// </summary>
     void OnChangeAttribute()
     {
+        if (nowAtrribute == 0 || targetAtrribute == 0)
+        {
+            return;
+        }
         Global.GetInstance.Fairyland.UseItemPasswordSure(null,(inputPassword) =>
         {
             EquipEnc.ZhuanHun(Equip.type, nowAtrribute, targetAtrribute, inputPassword);
