@@ -461,8 +461,9 @@ public class LangyaFudiLayer : GameBase
         go.transform.Find("Name").GetComponent<Text>().text = data.name;
         go.transform.Find("Level").GetComponent<Text>().text = data.level.ToString();
         go.transform.Find("Sect").GetComponent<Text>().text = EstablishData.GetInstance.GetSchoolNameBySchoolId(data.sect);
-        // The row objects come from a recycling scroll list and this handler is added without
-        // removing earlier ones. A reused row can therefore fire its info request more than once.
+        // The row objects come from a recycling scroll list, so earlier handlers are removed
+        // before this one is added.
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(()=>
         {
             ChatEnc.RankRoleInfo(data.id);
@@ -496,10 +497,10 @@ public class LangyaFudiLayer : GameBase
         go.transform.Find("Name").GetComponent<Text>().text = data.senderName;
         // A sender id of 0 or the player's own id gets no profile link. The listener list is
         // cleared first because rows are reused.
+        EXUI exui = go.GetComponent<EXUI>();
+        exui.onClick.RemoveAllListeners();
         if (data.senderId != 0 && data.senderId != Global.GetInstance.Fairyland.RoleId)
         {
-            EXUI exui = go.GetComponent<EXUI>();
-            exui.onClick.RemoveAllListeners();
             exui.onClick.AddListener(()=>
             {
                 ChatEnc.ReqRoleInfo(data.senderId, null, 0);
