@@ -843,6 +843,7 @@ public class GangJyLayer : GameBase
             });
         }
 
+        go.GetComponent<Button>().onClick.RemoveAllListeners();
         go.GetComponent<Button>().onClick.AddListener(() =>
         {
             ChatEnc.ReqRoleInfo(apply.id);
