@@ -262,6 +262,7 @@ public class JiaYuanStoreLayer : GameBase
 
         Button button = go.transform.Find("BuyBtn").GetComponent<Button>();
         button.GetComponentInChildren<Text>().text = PlatformAdaptManage.GetInstance.UseEnglish ? "Sell" : "出售";
+        button.onClick.RemoveAllListeners();
         button.onClick.AddListener(delegate {
             InputNumber(homeBagItem);
         });
@@ -331,6 +332,7 @@ public class JiaYuanStoreLayer : GameBase
 
         Button button = go.transform.Find("BuyBtn").GetComponent<Button>();
         button.GetComponentInChildren<Text>().text = PlatformAdaptManage.GetInstance.UseEnglish ? "Sell" :"出售";
+        button.onClick.RemoveAllListeners();
         button.onClick.AddListener(delegate {
             InputNumber(homeBagItem);
         });
