@@ -138,6 +138,21 @@ namespace Program.Tests
             Assert.Contains("Purchase successful", run.Said);
         }
 
+        /// <summary>Job 40: a quantity typed above a byte's range (300) is bought as 255 at the
+        /// Tonic Diet Room, the amount its confirmation speaks, not wrapped when 2947 sends it as a
+        /// byte.</summary>
+        [Fact]
+        public void TonicDietRoomCutsATypedQuantityToAByte()
+        {
+            GameRun run = GameRun.Run(Script(GangButton, GangLandNpcs, Right(4), WalkTo,
+                Keys("RightArrow", "UpArrow", "wait 2", "RightArrow", "UpArrow", "UpArrow", "wait 1", "RightArrow", "Return", "Backspace", "text 300", "Return",
+                    "RightArrow", "RightArrow", "UpArrow", "wait 1"),
+                ConfirmWithPassword), job: "Gang", editReplies: dir => System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "2960.txt"), "int 20000\nint 0\n"));
+
+            Assert.Contains("Buying 255 Tonic Dish costs 12750 Gang Contribution. Confirm?", run.Said);
+            Assert.Contains("255", Assert.Single(run.Requests(2947)).Fields.Where(f => f.Key == "Num").Select(f => f.Value));
+        }
+
         /// <summary>Job 41: the Gang Master's Mirror Fate asks for the battle (3001), opens MirrorFate
         /// with both gangs of the reply and the stages (3002), and challenging a free stage sends
         /// 3003.</summary>
