@@ -44,18 +44,22 @@ namespace Program.Tests
 
         /// <summary>Job 38: without a gang the Gang button offers to join; GangJoin asks for the gang
         /// ids (2984) and those gangs (2939), speaks them from the reply, and applying to one sends
-        /// its id (2937).</summary>
+        /// its id (2937). Refresh List asks for the ids again, and its empty reply empties the
+        /// list.</summary>
         [Fact]
         public void JoinListSpeaksTheGangsAndAppliesToOne()
         {
             GameRun run = GameRun.Run(Script(GangButton,
-                Keys("RightArrow", "UpArrow", "wait 3", "RightArrow", "UpArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1")), job: "GangJoin");
+                Keys("RightArrow", "UpArrow", "wait 3", "RightArrow", "UpArrow", "UpArrow", "wait 1", "RightArrow", "UpArrow", "wait 1",
+                    "DownArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1", "LeftArrow", "LeftArrow", "wait 0.5")), job: "GangJoin");
 
             Assert.Contains("You haven't joined a gang yet. You can choose to join an existing one or create your own.", run.Said);
             Assert.Equal("g1;g2;", Encoding.UTF8.GetString(Assert.Single(run.Requests(2939)).Binary).Substring(1));
             Assert.Contains("Azure, Leader Bolan, Level 3, Members 12, Limit 50, click to apply.", run.Said);
             Assert.Contains("g1", Assert.Single(run.Requests(2937)).Fields.Where(f => f.Key == "FactionId").Select(f => f.Value));
             Assert.Contains("The application to join the gang has been sent out", run.Said);
+            Assert.Equal(2, run.Requests(2984).Count);
+            Assert.Contains("Gang List, Empty", run.Said);
         }
 
         /// <summary>Job 38: creating a gang asks for its name and the bank password, sends the name
