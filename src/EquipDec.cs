@@ -167,6 +167,11 @@ public class EquipDec
     }
     public static void OnZhuanHun(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            Debug.Log("获得转魂信息失败");
+            return;
+        }
         // Keys are read exactly as the server spells them; correcting the spelling here would fail
         // the lookup.
         var euqipType = (byte)actionResult["euqipType"];
@@ -184,6 +189,11 @@ public class EquipDec
 
     public static void OnGetZhuanHun(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            Debug.Log("获得转魂预览失败");
+            return;
+        }
         Int16 newValue = (Int16)actionResult["newValue"];
         ZhuanHunLayer controller = GameEnvironment.GetInstance.GetSceneLayerController<ZhuanHunLayer>("ZhuanHun");
         if (controller != null)
