@@ -64,8 +64,8 @@ public class SoulWiki : GameBase
         {
             title.text = starList[dataIndex] + "级命魂";
         }
-        // The listener is added without clearing old ones. A reused row keeps every earlier
-        // handler.
+        // Old listeners are cleared first, so a reused row runs only its current click handler.
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(() => { OnTitleItemClick(dataIndex); });
     }
 
