@@ -73,8 +73,9 @@ public class TitleLayer : GameBase
         go.transform.Find("Name").GetComponent<Text>().text = Global.GetInstance.Fairyland.GetTitleName(id);
         go.transform.Find("Tag").gameObject.SetActive(Global.GetInstance.Fairyland.TitleId == id);
 
-        // AddListener adds to earlier listeners, so a reused row object can carry handlers for
-        // older indexes; each one sets nowIndex and redraws.
+        // Listeners of earlier bindings are removed first, so a reused row object sets nowIndex
+        // only for its current index.
+        tog.onValueChanged.RemoveAllListeners();
         tog.onValueChanged.AddListener((bool b)=>
         {
             var tempDataIndex = dataIndex;
