@@ -82,6 +82,7 @@ public class ZhuanHunLayer : GameBase
 
         Toggle toggle1 = temp;
         EXUI exUi = go.GetComponent<EXUI>();
+        exUi.onClick.RemoveAllListeners();
         exUi.onClick.AddListener(() => { OnEquipToggleClick(toggle1); });
 
     }
@@ -94,6 +95,7 @@ public class ZhuanHunLayer : GameBase
 
         Button button = go.GetComponent<Button>();
         int index = dataIndex;
+        button.onClick.RemoveAllListeners();
         button.onClick.AddListener(() =>
         {
             // The index is captured per item so each button reads its own key when clicked, not
@@ -120,6 +122,7 @@ public class ZhuanHunLayer : GameBase
         byte dataId = changePropertys[dataIndex];
         go.transform.Find("LingliLogo/Text").GetComponent<Text>().text = AtrributeTypeToString(dataId);
         Button button = go.GetComponent<Button>();
+        button.onClick.RemoveAllListeners();
         button.onClick.AddListener(() =>
         {
             targetAtrribute = dataId;
