@@ -189,6 +189,7 @@ public class PattnerEquipmentLayer : GameBase {
         temp.group = transform.Find("Bg/EquipItemList/Viewport").GetComponent<UIWarpContent>().GetComponent<ToggleGroup>();
         // 设置每个Item的显示信息
         UpdateEquipItem(go);
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(() => {
             OnEquipToggleClick(temp);
         });
@@ -280,6 +281,7 @@ public class PattnerEquipmentLayer : GameBase {
         }
 
 
+        disassemble.onClick.RemoveAllListeners();
         disassemble.onClick.AddListener(() => {
             OnDisassembleButtonClick(temp);
         });
@@ -375,6 +377,7 @@ public class PattnerEquipmentLayer : GameBase {
                                                                                icon.sprite = obj as Sprite;
                                                                            });
 
+        go.GetComponentInChildren<Button>().onClick.RemoveAllListeners();
         go.GetComponentInChildren<Button>().onClick.AddListener(() => {
             OnSetButtonClick(temp);
         });
