@@ -277,5 +277,20 @@ namespace Program.Tests
             Assert.Contains("Soul Stone conversion successful", run.Said);
             Assert.Contains(run.Said, s => s.StartsWith("Inlay Level 1 Inlaid Soul Stones: Lv.1 Defense Soul Stone"));
         }
+
+        /// <summary>Job 23: a page of the pet list that appends (Replies/PetAppend over Pet's, pushed
+        /// after Rest's 2606) lists Ahu again and a new pet, Xiaobai; Pet opened again, Xiaobai's
+        /// details show with the equipment of that page.</summary>
+        [Fact]
+        public void PetAppendedWithAKnownPetKeepsItsEquipment()
+        {
+            GameRun run = GameRun.Run(FromSupport(0,
+                "UpArrow", "UpArrow", "wait 1", "RightArrow", "LeftArrow", "UpArrow", "wait 1", "DownArrow", "DownArrow", "wait 1", "UpArrow", "wait 2",
+                "UpArrow", "RightArrow", "UpArrow", "wait 1", "RightArrow", "RightArrow", "RightArrow", "wait 1"), job: "Pet", editReplies: GameRun.LayOver("PetAppend"));
+
+            Assert.Contains("Pet List, Total of 2 items", run.Said);
+            Assert.Contains("Xiaobai, Lv 3, HP 120/120, MP 50/50, Exp 40 Next 200, Spirit 25, Speed 18, Atk 30, Def 12, Life 100", run.Said);
+            Assert.Contains("Pet Equipment, 3 items. Slide up for Pet Equipment details", run.Said);
+        }
     }
 }
