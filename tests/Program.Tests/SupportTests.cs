@@ -292,5 +292,22 @@ namespace Program.Tests
             Assert.Contains("Xiaobai, Lv 3, HP 120/120, MP 50/50, Exp 40 Next 200, Spirit 25, Speed 18, Atk 30, Def 12, Life 100", run.Said);
             Assert.Contains("Pet Equipment, 3 items. Slide up for Pet Equipment details", run.Said);
         }
+
+        /// <summary>Job 24: a mount without a ReleaseMountsPet_JY row (Replies/HorseRelease over
+        /// Horse's, a Green Ox) is released for no Spirit Stones: Release says so, and after both
+        /// confirmations and the bank password sends 2904 with its uuid and empties the list.</summary>
+        [Fact]
+        public void MountWithoutARefundReleases()
+        {
+            GameRun run = GameRun.Run(FromSupport(3, new[] { "RightArrow", "UpArrow", "UpArrow", "wait 1" }.Concat(Enumerable.Repeat("RightArrow", 6))
+                .Concat(new[] { "UpArrow", "wait 1", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 1",
+                "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2" }).ToArray()), job: "Horse", editReplies: GameRun.LayOver("HorseRelease"));
+
+            Assert.Contains("Releasing this mount grants no Spirit Stones. Continue?", run.Said);
+            Assert.Contains("Are you sure you want to release Green Ox (1 Star Lv.2) and get no Spirit Stones? It cannot be recovered.", run.Said);
+            Assert.Equal("horse-1", Field(Assert.Single(run.Requests(2904)), "HorseUUID"));
+            Assert.Contains("Release successfully", run.Said);
+            Assert.Contains("Mount List, Empty", run.Said);
+        }
     }
 }
