@@ -309,5 +309,20 @@ namespace Program.Tests
             Assert.Contains("Release successfully", run.Said);
             Assert.Contains("Mount List, Empty", run.Said);
         }
+
+        /// <summary>Job 27: Elemental Conversion, Metal to Water, confirmed (bank password) sends 3255
+        /// with the offset 1; the server refuses it (Replies/SoulTransfer over Soul's), its message is
+        /// spoken and the refused reply is handled without an error.</summary>
+        [Fact]
+        public void LifeSoulConversionRefused()
+        {
+            GameRun run = GameRun.Run(FromEnhance(3, new[] { "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+                "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 1", "RightArrow", "Return", "wait 1",
+                "RightArrow", "Return", "text secret", "Return", "RightArrow", "Return", "wait 2" }), job: "Soul", editReplies: GameRun.LayOver("SoulTransfer"));
+
+            Assert.Equal(new byte[] { 1 }, Assert.Single(run.Requests(3255)).Binary);
+            Assert.Contains("Conversion failed", run.Said);
+            Assert.DoesNotContain("OnSoulTransfer", run.Player.Errors);
+        }
     }
 }
