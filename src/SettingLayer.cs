@@ -333,7 +333,7 @@ public class SettingLayer : GameBase {
         muteAll.onValueChanged.AddListener(delegate (bool value) {
             GamePrefs.MuteAllSound = value;
             AudioManager.Mute = value;
-            if (!value)
+            if (value)
             {
                 GameEnvironment.GetInstance.VoiceStopPlayFile();
             }
