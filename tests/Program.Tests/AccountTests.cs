@@ -154,6 +154,21 @@ namespace Program.Tests
             Assert.Contains(run.Said, s => s.StartsWith("The password has been successfully reset"));
             Assert.Contains("Account Input box, Entered 13800138000, Click to Enter. Swipe down to select historical accounts", run.Said);
         }
+
+        /// <summary>A code request that the web API fails (no reply) enables Get Verification code
+        /// again, so a second press asks again.</summary>
+        [Fact]
+        public void FailedCodeRequestCanBeRepeated()
+        {
+            GameRun run = GameRun.Run(new[]
+            {
+                "wait 3", "Return", "wait 0.5",
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "Return", "wait 1",
+                "Return", "text 13800138000", "Return", "RightArrow", "RightArrow", "RightArrow", "Return", "wait 1", "Return", "wait 1",
+            }, job: "Register", editReplies: dir => File.Delete(Path.Combine(dir, "web", "users", "api", "ValidateCode", "RegCodeByPhone.txt")));
+
+            Assert.Equal(2, run.Received.Count(r => r.Path == "users/api/ValidateCode/RegCodeByPhone"));
+        }
     }
 
     /// <summary>Job 4: delete, un-delete and un-stick a role on SelectRole (1027-1029, 1041).</summary>
