@@ -57,18 +57,20 @@ namespace Program.Tests
         }
 
         /// <summary>Text replacement (B3): a rule of localization.txt in the game folder changes
-        /// what is spoken ("Function Settings&gt;Game Options"); Setting's "Enable Text Replacement"
+        /// what is spoken ("Function Settings&gt;Game Options"), and so does a rule with parameters
+        /// whose words differ from the text in letter case only; Setting's "Enable Text Replacement"
         /// turned off speaks the text as it is.</summary>
         [Fact]
         public void TextReplacementRuleChangesSpeechUntilTurnedOff()
         {
             string folder = Directory.CreateTempSubdirectory("player-run-").FullName;
-            File.WriteAllText(Path.Combine(folder, "localization.txt"), "Function Settings>Game Options\r\n");
+            File.WriteAllText(Path.Combine(folder, "localization.txt"), "Function Settings>Game Options\r\n{what} sound alert {rest}={rest} for {what} sound alerts\r\n");
             GameRun run = GameRun.Run(FromSetting(1,
                 "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 0.3",
                 "DownArrow", "LeftArrow"), runFolder: folder);
 
             Assert.Equal("Game Options. Settings for game operation mode", run.Said.First(s => s.EndsWith("operation mode")));
+            Assert.Contains("Settings for Chat sound alerts", run.Said);
             Assert.Equal("Function Settings. Settings for game operation mode", run.Said.Last(s => s.EndsWith("operation mode")));
         }
 
