@@ -37,6 +37,23 @@ namespace Program.Tests
             Assert.Single(run.Requests(3022));
         }
 
+        /// <summary>Job 13, a round with an action (Replies/Battle/2101.heal.txt): the Elder heals
+        /// himself (a skill without a projectile for its caster), and the round plays on; his
+        /// sayings come before the action (ActiveTime 2), on the hit (4) and after it (3), in that
+        /// order, then the round's and the battle's end (2105).</summary>
+        [Fact]
+        public void RoundPlaysASelfHealAndItsSayingsInOrder()
+        {
+            GameRun run = GameRun.Run(FightTheElder.Concat(new[]
+            {
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "wait 0.2", "UpArrow", "wait 8",
+            }), job: "Battle", editReplies: dir => System.IO.File.Copy(System.IO.Path.Combine(dir, "2101.heal.txt"), System.IO.Path.Combine(dir, "2101.txt"), true));
+
+            Assert.Equal(new[] { "Enemy 2 Elder: Moonlight, heal me!", "Enemy 2 Elder: The moon mends me.", "Enemy 2 Elder: Now we go on.", "Enemy 2 Elder: You still have much to learn." },
+                run.Said.Where(s => s.StartsWith("Enemy 2 Elder: ")));
+            Assert.Single(run.Requests(2105));
+        }
+
         /// <summary>Job 14: after the lost battle, Setting's Battle Record lists it; opening it speaks
         /// the whole battle log; Share to World sends 2718 (channel 1, the gzipped record); Server
         /// battle records (2721) lists the reply's shared battle, whose replay is refused outside
