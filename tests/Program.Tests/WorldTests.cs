@@ -61,7 +61,8 @@ namespace Program.Tests
         }
 
         /// <summary>Job 10: at the Elder the NPC's dialog (2519) speaks its text and options; the
-        /// first option sends 2520 with the NPC and option ids. The server's answer is an audio riddle
+        /// first option sends 2520 with the NPC and option ids and the role's place where it stopped,
+        /// as its last position sync (2500) sent it. The server's answer is an audio riddle
         /// (AudioQuestion), which sends its option 12 when the sound ends, and then opens the teleport
         /// screen by name (2533).</summary>
         [Fact]
@@ -76,6 +77,7 @@ namespace Program.Tests
             Assert.Contains("Tell me about the mountain", run.Said);
             Assert.Equal(new short[] { 11, 12 }, run.Requests(2520).Select(r => BitConverter.ToInt16(r.Binary, 2)));
             Assert.All(run.Requests(2520), r => Assert.Equal(19001, BitConverter.ToInt16(r.Binary, 0)));
+            Assert.All(run.Requests(2520), r => Assert.Equal(IntAt(run.Requests(2500).Last(), 0), IntAt(r, 4)));
             Assert.Equal("Return to Faction Button", run.Said.Last(s => !s.StartsWith("Are you sure")));
         }
 
