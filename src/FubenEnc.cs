@@ -90,10 +90,9 @@ public class FubenEnc
     public static void SlectOption(short npcId, ushort cmd)
     {
         ActionParam actionParam = new ActionParam();
-        // PosX is truncated to int before it is scaled, so any fractional position is dropped. For
-        // example, 12.7 is sent as 120000.
-        actionParam["X"] = (int)RoleController.GetInstance.PosX * 10000;
-        actionParam["Y"] = (int)RoleController.GetInstance.PosY * 10000;
+        // The position is scaled before the int cast, so fractions are kept.
+        actionParam["X"] = (int)(RoleController.GetInstance.PosX * 10000f);
+        actionParam["Y"] = (int)(RoleController.GetInstance.PosY * 10000f);
         actionParam["NPCId"] = npcId;
         actionParam["Cmd"] = (short)cmd;
         actionParam["Cert"] = Global.GetInstance.Cert;
