@@ -287,9 +287,7 @@ public class RoleController : FootSound
 	{
 		SynEntityMgr synMgr = GameEnvironment.GetInstance.synMgr;
 		synMgr.SelfEntity._UserId = Global.GetInstance.Fairyland.RoleId;
-		// The cast to int happens before the multiply, so the fractional part is dropped. Example:
-		// PosX 12.7 gives 120000, not 127000.
-		synMgr.SelfEntity.InitPos((int)PosX * 10000, (int)PosY * 10000, (byte)MoveSpeed);
+		synMgr.SelfEntity.InitPos((int)(PosX * 10000f), (int)(PosY * 10000f), (byte)MoveSpeed);
 		if (maptype == ScreenMapType.SMT_Fairyland)
 		{
 			synMgr.SendConfirmFairyland();
