@@ -74,8 +74,8 @@ public class ChaoYinHu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The show restarts from the first station every time the object is enabled; Unity stops the
-	/// coroutine on disable.
+	/// The show restarts from the first station every time the object is enabled; OnDisable stops
+	/// the coroutine.
 	/// </summary>
 	void OnEnable()
 	{
@@ -87,6 +87,7 @@ public class ChaoYinHu : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
+        StopAllCoroutines();
         feihua.gameObject.SetActive(false);
         shuiji.gameObject.SetActive(false);
         dishui.gameObject.SetActive(false);
