@@ -57,6 +57,7 @@ public class YuXuShan : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
+        StopAllCoroutines();
         jianqi.gameObject.SetActive(false);
         wolong.gameObject.SetActive(false);
         qianhua.gameObject.SetActive(false);
