@@ -68,7 +68,7 @@ public class YueHuaLin : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        StartCoroutine(DiziShilian());
+        StartCoroutine("DiziShilian");
     }
 
     /// <summary>
@@ -77,6 +77,7 @@ public class YueHuaLin : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
+        StopCoroutine("DiziShilian");
         chiyu.gameObject.SetActive(false);
         qingteng.gameObject.SetActive(false);
         ziran.gameObject.SetActive(false);
