@@ -1719,6 +1719,7 @@ public class PetLayer : GameBase
         }
 
         //选择事件
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(()=>
         {
             OnEquipToggleClick(temp);
