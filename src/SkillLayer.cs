@@ -363,6 +363,7 @@ public class SkillLayer : GameBase
             icon.sprite = obj as Sprite;
         });
 
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(delegate ()
         {
             OnInnerToggleClick(temp);
@@ -553,6 +554,7 @@ public class SkillLayer : GameBase
         }
 
         //添加事件
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(delegate ()
         {
             OnSectToggleClick(temp);
@@ -1344,6 +1346,7 @@ public class SkillLayer : GameBase
             icon.sprite = obj as Sprite;
         });
 
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(delegate ()
         {
             OnPracticeToggleClick(temp);
@@ -1732,6 +1735,7 @@ public class SkillLayer : GameBase
             level.text = string.Format("等级：{0}/{1}", AuxiliaryData.GetInstance.GetLevel(skillInfo.id), maxLevel);
 
         //添加事件
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
         go.GetComponent<EXUI>().onClick.AddListener(delegate ()
         {
             OnAuxiliaryToggleClick(temp);
