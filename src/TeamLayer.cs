@@ -787,6 +787,8 @@ public class TeamLayer : GameBase
         short targetId = selectIdList[dataIndex];
         nameText.text = TeamAutoData.GetInstance.GetName(targetId);
         toggle.group = group;
+        go.GetComponent<EXUI>().onClick.RemoveAllListeners();
+        toggle.onValueChanged.RemoveAllListeners();
         // Preselects the server's current destination. If no destination is set (0), the first
         // entry is preselected so that Start Match has a target by default.
         if (this.targetId == targetId)
