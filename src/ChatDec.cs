@@ -448,7 +448,10 @@ public class ChatDec {
 
     public static void OnViewShareBattle(ActionResult actionResult)
     {
-
+        if (actionResult == null)
+        {
+            return;
+        }
         // A replay cannot start during a battle, outside the home map (id 255), or for a team
         // member who is not the captain.
         if(GameEnvironment.GetInstance.isInBattle)
@@ -476,7 +479,10 @@ public class ChatDec {
     }
     public static void OnViewBattleShare(ActionResult actionResult)
     {
-
+        if (actionResult == null)
+        {
+            return;
+        }
         if (GameEnvironment.GetInstance.isInBattle)
         {
             GameBase.Msg(250);
