@@ -638,6 +638,10 @@ public class FriendJyDec
     [ActionType(Protocol.ActionType.SetJieyiTitle, SceneType.Normal)]
     public static void OnSetJieyiTitle(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         byte type = (byte)actionResult["Type"];
         GameBase.CreateInputSure((InputSureLayer obj) =>
         {
@@ -680,6 +684,10 @@ public class FriendJyDec
     [ActionType(Protocol.ActionType.JieyiApply, SceneType.Normal)]
     public static void OnJieyiApply(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         byte type = (byte)actionResult["Type"];
         uint applyId = (uint)actionResult["ApplyID"];
         string applyName = (string)actionResult["ApplyName"];
@@ -739,6 +747,10 @@ public class FriendJyDec
     [ActionType(Protocol.ActionType.DengjiApply, SceneType.Normal)]
     public static void OnDengjiApply(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         uint applyId = (uint)actionResult["ApplyID"];
         GameBase.CreateMakeSelect((MakeSelectLayer obj) =>
         {
