@@ -58,6 +58,10 @@ public class TeacherDec
 
     public static void OnResponse(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         uint teacherId = (uint)actionResult["TeacherId"];
         string teacherName = (string)actionResult["TeacherName"];
         uint pupilId = (uint)actionResult["PupilId"];
@@ -76,6 +80,10 @@ public class TeacherDec
 
     public static void OnResponseBreak(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         string teacherName = (string)actionResult["TeacherName"];
         string pupilName = (string)actionResult["PupilName"];
         bool reward = (bool)actionResult["Reward"];
@@ -90,6 +98,10 @@ public class TeacherDec
 
     internal static void OnGetInfo(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         Global.GetInstance.Fairyland._strTeacherPupilTitle = GlobalMethod.ParseServerString((string)actionResult["TeacherPupilTitle"]);
         Global.GetInstance.Fairyland._strJieyiTitle = GlobalMethod.ParseServerString((string)actionResult["JieyiTitle"]);
     }
