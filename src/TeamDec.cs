@@ -14,6 +14,10 @@ public class TeamDec
     /// </summary>
     public static void OnGetTeamList(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         // Rebuilds the whole party state from one server reply; captain, follow and in-team flags
         // are recomputed here, so each reply overwrites what earlier replies set.
         GlobalHome home = Global.GetInstance.Fairyland;
@@ -592,6 +596,10 @@ public class TeamDec
     /// </summary>    
     public static void OnJoinTeam(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         GameBase.Msg("加入队伍成功", "Successfully joined the team");
     }
 
@@ -600,6 +608,10 @@ public class TeamDec
     /// </summary>
     public static void OnCallBackTeam(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         Global.GetInstance.Fairyland.UpdateTeamLeaderMapInfo(
             (byte)actionResult["MapType"],
             (int)actionResult["MapId"]);
@@ -625,6 +637,10 @@ public class TeamDec
     /// </summary>
     public static void OnDisbandTeam(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         Global.GetInstance.Fairyland.MakeTeamVoicePackage(0, PlatformAdaptManage.GetInstance.UseEnglish ?
             "The team has disbanded" : "队伍解散了", DateTime.Now.ToString(), 1, LanguageData.GetInstance.GetDes(737));
         // The team list is requested again after disbanding; an empty reply makes OnGetTeamList
