@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using Xunit;
@@ -218,6 +219,18 @@ namespace Program.Tests
             Assert.Contains("Xiaoyu hopes to learn from you, do you accept?", run.Said);
             Assert.Equal(new byte[] { 0x25, 0x4E, 0, 0, 1 }, Assert.Single(run.Requests(1302)).Binary);
             Assert.Contains("Lanfeng received Xiaoyu as an apprentice", run.Said);
+        }
+
+        /// <summary>Job 37, refusing: Cancel sends 1302 with agree 0, and the server's answer
+        /// (Agree 0) is not spoken as an accepted apprentice.</summary>
+        [Fact]
+        public void MentorRefusalIsNotSpokenAsAccepted()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[] { "RightArrow", "RightArrow", "UpArrow", "wait 1" }), job: "Mentor",
+                editReplies: dir => File.WriteAllText(Path.Combine(dir, "1302.txt"), File.ReadAllText(Path.Combine(dir, "1302.txt")).Replace("byte 1", "byte 0")));
+
+            Assert.Equal(new byte[] { 0x25, 0x4E, 0, 0, 0 }, Assert.Single(run.Requests(1302)).Binary);
+            Assert.DoesNotContain("Lanfeng received Xiaoyu as an apprentice", run.Said);
         }
 
         /// <summary>Job 32 with job 10's item picker: the card's Gift opens SelectTool with the
