@@ -188,6 +188,20 @@ namespace Program.Tests
             Assert.Equal("20003", Field(Assert.Single(run.Requests(2551)), "UserId"));
         }
 
+        /// <summary>Job 34: Agree all sends 2551 for the applicant; the server leaves the applicant
+        /// in the list (no 2550 follows), so the run ends once every applicant was sent and a second
+        /// Agree all sends 2551 again.</summary>
+        [Fact]
+        public void TeamAgreeAllEndsWhenEveryApplicantWasSent()
+        {
+            GameRun run = GameRun.Run(FromMenu(6,
+                "DownArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 0.5", "RightArrow", "UpArrow", "wait 2",
+                "LeftArrow", "RightArrow", "UpArrow", "wait 0.5", "RightArrow", "UpArrow", "wait 1"), job: "Team");
+
+            Assert.Equal(2, run.Said.Count(s => s == "Do you agree to the player characters in the application list in sequence until the team is full?"));
+            Assert.Equal(new[] { "20003", "20003" }, run.Requests(2551).Select(r => Field(r, "UserId")));
+        }
+
         /// <summary>Job 36: a proposal (3041) is accepted (3042); the spouse's quiz invitation (3049)
         /// is accepted (3050) and the quiz (3051) opens CoupleQuestion with the table's question;
         /// an answer goes out in 3052 and the partner's answer is spoken.</summary>
