@@ -323,5 +323,20 @@ namespace Program.Tests
             Assert.Contains("Qingfeng invites you to join the team, do you agree?", run.Said);
             Assert.Equal("\u0006team-9#N\0\0\u0001", Text(Assert.Single(run.Requests(2559))));
         }
+
+        /// <summary>Job 34 with the blacklist: an invitation (pushed 2558) from a blocked player
+        /// (1608 lists Qingfeng) is neither asked nor answered.</summary>
+        [Fact]
+        public void TeamInviteFromBlockedPlayerIsIgnored()
+        {
+            GameRun run = GameRun.Run(ToCard(
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1.5", "RightArrow", "Return", "wait 1"), job: "PlayerCard",
+                editReplies: dir => File.WriteAllText(Path.Combine(dir, "1608.txt"), string.Join("\n",
+                    "int 50", "int 1", "record", "int 20003", "string Qingfeng", "int 1", "byte 0", "datetime 2026-12-01 10:00:00", "int 1", "end")));
+
+            Assert.Single(run.Requests(2558));
+            Assert.DoesNotContain("Qingfeng invites you to join the team, do you agree?", run.Said);
+            Assert.Empty(run.Requests(2559));
+        }
     }
 }
