@@ -309,6 +309,21 @@ namespace Program.Tests
             Assert.Contains("The player has been added to the blacklist", run.Said);
         }
 
+        /// <summary>Job 32: the card's Favorite sends 3551 after the bank password (1032); without a
+        /// reply the request fails, which is spoken, and its handler returns without an exception.</summary>
+        [Fact]
+        public void FavoriteRequestFailureIsSpoken()
+        {
+            GameRun run = GameRun.Run(ToCard(
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow", "wait 1",
+                "RightArrow", "Return", "wait 1", "RightArrow", "Return", "text " + GameRun.Password, "Return", "RightArrow", "Return", "wait 1.5"), job: "PlayerCard",
+                editReplies: dir => File.Delete(Path.Combine(dir, "3551.txt")));
+
+            Assert.Single(run.Requests(3551));
+            Assert.Contains("No reply for action 3551", run.Said);
+            Assert.DoesNotContain("FriendJyDec.OnAttentionFriend", run.Player.Errors);
+        }
+
         /// <summary>Job 34: the card's Invite Team sends 2558; the invitee's acceptance (2559, Agree 1)
         /// is spoken, and another player's invitation (pushed 2558) is agreed to with 2559 (team id,
         /// inviter, 1).</summary>
