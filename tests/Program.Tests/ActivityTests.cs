@@ -37,6 +37,18 @@ namespace Program.Tests
             Assert.Contains("1，First Steps，Meet the elder of Yuxu Mountain", run.Said);
         }
 
+        /// <summary>Job 42: DownArrow on the available quest's reward entry goes back to the
+        /// available list, and RightArrow then stays on that list.</summary>
+        [Fact]
+        public void QuestRewardEntryGoesBackWithDown()
+        {
+            GameRun run = GameRun.Run(Script("R", "wait 1", "RightArrow", "UpArrow", "UpArrow", "RightArrow", "DownArrow", "RightArrow"), job: "Quests");
+
+            int reward = run.Said.ToList().FindIndex(s => s.StartsWith("Quest Reward, Exp:120"));
+            Assert.Equal(new[] { "Trial of Illusion", "Trial of Illusion" }, run.Said.Skip(reward + 1).Take(2));
+            Assert.DoesNotContain(run.Said, s => s.StartsWith("Accept Quest Button"));
+        }
+
         /// <summary>Job 42, rewards: a task reward pushed with the accept's reply (2400) speaks each
         /// change with its sign: items gained from the bag count, coins gained, stones lost and
         /// experience.</summary>
