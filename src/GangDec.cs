@@ -660,7 +660,10 @@ public class GangDec
 
 	public static void OnGetDrugShop(ActionResult actionResult)
 	{
-		// There is no null check here; a failed reply throws at this line.
+		if (actionResult == null)
+		{
+			return;
+		}
 		ActionResult[] actionResultDrugList = (ActionResult[])actionResult["Children_1"];
 		List<HomeShopInfoItem> list = new List<HomeShopInfoItem>();
 		for (int i = 0; i < actionResultDrugList.Length; i++)
@@ -682,6 +685,10 @@ public class GangDec
 
 	public static void OnBuyDrug(ActionResult actionResult)
 	{
+		if (actionResult == null)
+		{
+			return;
+		}
 		uint contribution = (uint)actionResult["Contribution"];
 		GlobalHome fairyland = Global.GetInstance.Fairyland;
 		fairyland.BangGong = (int)contribution;
@@ -1139,6 +1146,10 @@ public class GangDec
 
 	public static void OnGetGiftCodeList(ActionResult actionResult)
 	{
+		if (actionResult == null)
+		{
+			return;
+		}
 		GiftCodeLayer giftCodeLayer = GameEnvironment.GetInstance.GetSceneLayerController<GiftCodeLayer>("GiftCode");
 		if (giftCodeLayer == null)
 		{
@@ -1157,6 +1168,10 @@ public class GangDec
 
 	public static void OnSetGiftCodeFlag(ActionResult actionResult)
 	{
+		if (actionResult == null)
+		{
+			return;
+		}
 		GiftCodeLayer giftCodeLayer = GameEnvironment.GetInstance.GetSceneLayerController<GiftCodeLayer>("GiftCode");
 		if (giftCodeLayer != null)
 		{
@@ -1167,6 +1182,10 @@ public class GangDec
 
 	public static void OnGangRename(ActionResult actionResult)
 	{
+		if (actionResult == null)
+		{
+			return;
+		}
 		Global.GetInstance.Fairyland.Xianshi = (int)actionResult["XianStone"];
 		GangJyLayer gangJyLayer = GameEnvironment.GetInstance.GetSceneLayerController<GangJyLayer>("GangJy");
 		if (gangJyLayer != null)
@@ -1177,6 +1196,10 @@ public class GangDec
 
 	public static void OnDonate(ActionResult actionResult)
 	{
+		if (actionResult == null)
+		{
+			return;
+		}
 		Global.GetInstance.Fairyland.Xianshi = (int)actionResult["XianStone"];
 		byte num = (byte)actionResult["AddCon"];
 		Global.GetInstance.Fairyland.BangGong += num;
@@ -1185,6 +1208,10 @@ public class GangDec
 
 	public static void OnGetNews(ActionResult actionResult)
 	{
+		if (actionResult == null)
+		{
+			return;
+		}
 		GangNewsLayer gangNewsLayer = GameEnvironment.GetInstance.GetSceneLayerController<GangNewsLayer>("GangNews");
 		if (gangNewsLayer == null)
 		{
@@ -1201,11 +1228,19 @@ public class GangDec
 
 	public static void OnGetLingdi(ActionResult actionResult)
 	{
+		if (actionResult == null)
+		{
+			return;
+		}
 		GameBase.Msg("安排成功", "Successfully arranged", true);
 	}
 
 	public static void OnViewLingdi(ActionResult actionResult)
 	{
+		if (actionResult == null)
+		{
+			return;
+		}
 		string none = PlatformAdaptManage.GetInstance.UseEnglish ? "None" : "无";
 		string name1 = (string)actionResult["Luoxue"];
 		string name2 = (string)actionResult["Jinghong"];
