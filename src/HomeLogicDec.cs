@@ -844,6 +844,10 @@ public class HomeLogicDec
 
     public static void OnAllLandFeed(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         GlobalHome home = Global.GetInstance.Fairyland;
         home.SetBagItemNum(actionResult, "ItemUUID", "", "FreePropNum", "LimitPropNum");
 
@@ -882,6 +886,10 @@ public class HomeLogicDec
 
     public static void OnAllLandWeed(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         GlobalHome home = Global.GetInstance.Fairyland;
         ActionResult[] landList = (ActionResult[])actionResult["LandList"];
         foreach (ActionResult landInfo in landList)
@@ -1012,6 +1020,10 @@ public class HomeLogicDec
 
     public static void OnChangeHomeName(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         string homeName = (string)actionResult["HomeName"];
         GameBase.Msg("修改家园名称成功", "Successfully modified home name", true);
         GlobalHome home = Global.GetInstance.Fairyland;
@@ -1026,6 +1038,10 @@ public class HomeLogicDec
 
     public static void OnGetHomeExp(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         GlobalHome home = Global.GetInstance.Fairyland;
         home.HomeLevel = (int)actionResult["HomeLevel"];
         home.HomeExp = (int)actionResult["HomeExp"];
@@ -1036,6 +1052,10 @@ public class HomeLogicDec
 
     public static void OnChangeHome(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         GameBase.Msg("搬家成功", "Successfully moved", true);
         GlobalHome home = Global.GetInstance.Fairyland;
         home.Lingshi = (int)actionResult["LingStone"];
@@ -1048,6 +1068,10 @@ public class HomeLogicDec
 
     public static void OnSetGuzheng(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         GameBase.Msg("设置成功", "Setup successful", true);
         GuZhengLayer guZhengLayer = GameEnvironment.GetInstance.GetSceneLayerController<GuZhengLayer>("GuZheng");
         if (guZhengLayer != null)
@@ -1058,6 +1082,10 @@ public class HomeLogicDec
 
     public static void OnGetGuzheng(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         GlobalHome home = Global.GetInstance.Fairyland;
         // The score editor opens only in the player's own home. Replies received while visiting
         // are dropped.
@@ -1074,6 +1102,10 @@ public class HomeLogicDec
     // 许愿树
     public static void OnGetWishTree(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         // Count and NextTime are captured by the dialog callback. Count is adjusted inside it
         // before display.
         byte count = (byte)actionResult["Count"];
@@ -1163,6 +1195,10 @@ public class HomeLogicDec
 
     public static void OnGetWishRecord(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         GameEnvironment.GetInstance.LoadScene("WishRecord", false, false, delegate (GameObject uiLayer)
         {
             WishRecordLayer wishRecordLayer = uiLayer.GetComponent<WishRecordLayer>();
