@@ -75,6 +75,9 @@ public class FubenDec {
     }
 
     public static void OnRefuseEnterFuben (ActionResult actionResult) {
+      if (actionResult == null) {
+        return;
+      }
       string str = (string)actionResult["UserName"];
       GameBase.Msg(str);
       // When someone refuses, any open dialog under NormalLayer is removed, so other members no
