@@ -370,6 +370,10 @@ public class CreateRoleDec
     /// </summary>
     public static void OnViewPlayerAttr(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         PlayerAttrLayer playerAttrLayer = GameEnvironment.GetInstance.GetSceneLayerController<PlayerAttrLayer>("PlayerAttr");
         if (playerAttrLayer == null)
         {
@@ -433,7 +437,10 @@ public class CreateRoleDec
     /// </summary>
     public static void OnZhuanZhi(ActionResult actionResult)
     {
-        // There is no null check here, so the handler assumes a non-null reply.
+        if (actionResult == null)
+        {
+            return;
+        }
         ushort costXianshi = (ushort)actionResult["CostXianShi"];
         int feedback = (int)actionResult["XianShi"];
         byte group = (byte)actionResult["Group"];
