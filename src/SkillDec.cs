@@ -109,11 +109,12 @@ public class SkillDec
         AudioManager.StopAudio(11);
         AudioManager.PlayAudio("Sound/Game/shengxing", false, null, 11);
     }
-    /// <summary>
-    /// Has no null guard, unlike the upgrade handler; a null reply throws on the first index.
-    /// </summary>
     public static void OnInnerTransfer(ActionResult actionResult)
     {
+        if (actionResult == null)
+        {
+            return;
+        }
         GlobalHome global = Global.GetInstance.Fairyland;
         HomeSkill skillData = global.FindInnerByType(InnerData.GetInstance.GetType((int)actionResult["XinfaId"]));
         if (skillData != null)
