@@ -61,7 +61,10 @@ public class MarryDec
 
     internal static void OnGetMarryInfo(ActionResult actionResult)
     {
-        // This handler does not check for null, unlike the request handlers above.
+        if (actionResult == null)
+        {
+            return;
+        }
         Global.GetInstance.Fairyland._strSpouseName = (string)actionResult["SpouseName"];
         Global.GetInstance.Fairyland._uSpouseRoleId = (uint)actionResult["SpouseRoleId"];
         Global.GetInstance.Fairyland._byteMarryTitleStyle = (byte)actionResult["MarryTitleStyle"];
