@@ -1,5 +1,5 @@
 /// <summary>
-/// Null tests written as calls (Battle.6: roles[i].IsNull(), sayList.IsNull()).
+/// Null tests written as calls (Battle.RoundPlayback: roles[i].IsNull(), sayList.IsNull()).
 /// </summary>
 public static class ObjectExtensions
 {

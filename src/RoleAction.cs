@@ -1,6 +1,7 @@
 /// <summary>
 /// Battle command of the role, sent in the round request (BattleEnc.BattleRound): 1 skill, 2 item,
-/// 3 defend, 4 protect, 5 retreat, 6 summon (Battle.2 sends the same numbers as literals).
+/// 3 defend, 4 protect, 5 retreat, 6 summon (Battle.RoleCommands sends the same numbers as
+/// literals).
 /// </summary>
 public enum RoleAction : byte
 {
