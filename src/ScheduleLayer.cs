@@ -944,7 +944,7 @@ public class ScheduleLayer : GameBase
                 // limit and route checks.
                 itemTran.transform.Find("GoBtn").GetComponent<Button>().onClick.Invoke();
             }
-        }, dailyIdList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, ctk, null, (this.transform.Find("Bg/DailyScrollView/Viewport").GetComponent<UIWarpContent>()));
+        }, dailyIdList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, OnDailyTabGesture, null, (this.transform.Find("Bg/DailyScrollView/Viewport").GetComponent<UIWarpContent>()));
         // 限时活动
         CreateMainDynamicElement("限时活动", "Limited Events", delegate (DGCallbackParams param)
         {
@@ -1003,7 +1003,7 @@ public class ScheduleLayer : GameBase
             {
                 itemTran.transform.Find("GoBtn").GetComponent<Button>().onClick.Invoke();
             }
-        }, limityIdList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, ctm, null, (this.transform.Find("Bg/LimitScrollView/Viewport").GetComponent<UIWarpContent>()));
+        }, limityIdList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, OnLimitTabGesture, null, (this.transform.Find("Bg/LimitScrollView/Viewport").GetComponent<UIWarpContent>()));
         // 帮派活动
         CreateMainDynamicElement("帮派活动", "Gang Events", delegate (DGCallbackParams param)
         {
@@ -1062,7 +1062,7 @@ public class ScheduleLayer : GameBase
             {
                 itemTran.transform.Find("GoBtn").GetComponent<Button>().onClick.Invoke();
             }
-        }, gangIdList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, cto, null, (this.transform.Find("Bg/GangScrollView/Viewport").GetComponent<UIWarpContent>()));
+        }, gangIdList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, OnGangTabGesture, null, (this.transform.Find("Bg/GangScrollView/Viewport").GetComponent<UIWarpContent>()));
         // 休闲玩法
         CreateMainDynamicElement("休闲活动", "Leisure Events", delegate (DGCallbackParams param)
         {
@@ -1109,20 +1109,20 @@ public class ScheduleLayer : GameBase
             {
                 itemTran.transform.Find("GoBtn").GetComponent<Button>().onClick.Invoke();
             }
-        }, xiuxianIdList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, ctq, null, (this.transform.Find("Bg/XiuxianScrollView/Viewport").GetComponent<UIWarpContent>()));
+        }, xiuxianIdList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, OnXiuxianTabGesture, null, (this.transform.Find("Bg/XiuxianScrollView/Viewport").GetComponent<UIWarpContent>()));
         // 活跃度奖励
         int subMenuId = CreateMainMenuElement("活跃度奖励", "Activity Rewards", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.transform.Find("Bg/Active"));
-        // Reward0 to Reward3 are read by cts to ctv against thresholds of 30, 60, 90 and 120.
-        // These must match the check in UpdatePanel.
-        CreateMenuElement(subMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, ctr, ScreenArea.Screen_PartI, null, this.transform.Find("Bg/ActiveBg"));
-        CreateMenuElement(subMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, cts, ScreenArea.Screen_PartI, null, this.transform.Find("Bg/Active/Reward0"));
-        CreateMenuElement(subMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, ctt, ScreenArea.Screen_PartI, null, this.transform.Find("Bg/Active/Reward1"));
-        CreateMenuElement(subMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, ctu, ScreenArea.Screen_PartI, null, this.transform.Find("Bg/Active/Reward2"));
-        CreateMenuElement(subMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, ctv, ScreenArea.Screen_PartI, null, this.transform.Find("Bg/Active/Reward3"));
+        // Reward0 to Reward3 are read by OnReward0Gesture to OnReward3Gesture against thresholds of
+        // 30, 60, 90 and 120. These must match the check in UpdatePanel.
+        CreateMenuElement(subMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, OnActiveValueGesture, ScreenArea.Screen_PartI, null, this.transform.Find("Bg/ActiveBg"));
+        CreateMenuElement(subMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, OnReward0Gesture, ScreenArea.Screen_PartI, null, this.transform.Find("Bg/Active/Reward0"));
+        CreateMenuElement(subMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, OnReward1Gesture, ScreenArea.Screen_PartI, null, this.transform.Find("Bg/Active/Reward1"));
+        CreateMenuElement(subMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, OnReward2Gesture, ScreenArea.Screen_PartI, null, this.transform.Find("Bg/Active/Reward2"));
+        CreateMenuElement(subMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, OnReward3Gesture, ScreenArea.Screen_PartI, null, this.transform.Find("Bg/Active/Reward3"));
         // 签到按钮
         CreateMainMenuElement("签到", "Sign In", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, this.transform.Find("Bg/signButton").GetComponent<Button>());
         // 每日刷新时间
-        CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, ctw, ScreenArea.Screen_PartI, null, this.transform.Find("Bg/Time"));
+        CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, OnRefreshTimeGesture, ScreenArea.Screen_PartI, null, this.transform.Find("Bg/Time"));
 
         // 查定位
         JumpToLayer(0, 0, ScreenArea.Screen_PartI);
@@ -1132,7 +1132,7 @@ public class ScheduleLayer : GameBase
     /// 切换到日常页签
     /// </summary>
     /// <param name="cb"></param>
-    private void ctk(ref GesturesCb cb)
+    private void OnDailyTabGesture(ref GesturesCb cb)
     {
         // Switching the page on the speak event lets the focused list's page become visible as it
         // is announced.
@@ -1146,7 +1146,7 @@ public class ScheduleLayer : GameBase
     /// 切换到限时页签
     /// </summary>
     /// <param name="cb"></param>
-    private void ctm(ref GesturesCb cb)
+    private void OnLimitTabGesture(ref GesturesCb cb)
     {
         if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
         {
@@ -1158,7 +1158,7 @@ public class ScheduleLayer : GameBase
     /// 切换到帮派页签
     /// </summary>
     /// <param name="cb"></param>
-    private void cto(ref GesturesCb cb)
+    private void OnGangTabGesture(ref GesturesCb cb)
     {
         if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
         {
@@ -1170,7 +1170,7 @@ public class ScheduleLayer : GameBase
     /// 切换到休闲页签
     /// </summary>
     /// <param name="cb"></param>
-    private void ctq(ref GesturesCb cb)
+    private void OnXiuxianTabGesture(ref GesturesCb cb)
     {
         if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
         {
@@ -1182,7 +1182,7 @@ public class ScheduleLayer : GameBase
     /// 活跃度centent
     /// </summary>
     /// <param name="cb"></param>
-    private void ctr(ref GesturesCb cb)
+    private void OnActiveValueGesture(ref GesturesCb cb)
     {
         if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
         {
@@ -1201,7 +1201,7 @@ public class ScheduleLayer : GameBase
     /// 活版领取奖励btn
     /// </summary>
     /// <param name="cb"></param>
-    private void cts(ref GesturesCb cb)
+    private void OnReward0Gesture(ref GesturesCb cb)
     {
         if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
         {
@@ -1260,7 +1260,7 @@ public class ScheduleLayer : GameBase
     /// 活版领取奖励btn
     /// </summary>
     /// <param name="cb"></param>
-    private void ctt(ref GesturesCb cb)
+    private void OnReward1Gesture(ref GesturesCb cb)
     {
         if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
         {
@@ -1316,7 +1316,7 @@ public class ScheduleLayer : GameBase
     /// 活版领取奖励btn
     /// </summary>
     /// <param name="cb"></param>
-    private void ctu(ref GesturesCb cb)
+    private void OnReward2Gesture(ref GesturesCb cb)
     {
         if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
         {
@@ -1372,7 +1372,7 @@ public class ScheduleLayer : GameBase
     /// 活版领取奖励btn
     /// </summary>
     /// <param name="cb"></param>
-    private void ctv(ref GesturesCb cb)
+    private void OnReward3Gesture(ref GesturesCb cb)
     {
         if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
         {
@@ -1428,7 +1428,7 @@ public class ScheduleLayer : GameBase
     /// 每日刷新时间
     /// </summary>
     /// <param name="cb"></param>
-    private void ctw(ref GesturesCb cb)
+    private void OnRefreshTimeGesture(ref GesturesCb cb)
     {
         if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
         {
