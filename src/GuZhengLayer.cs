@@ -279,7 +279,7 @@ public class GuZhengLayer : GameBase
     /// Focus callback for the score. It speaks the text, or usage help when empty, and activating
     /// it toggles playback.
     /// </summary>
-    void bzt(ref GesturesCb cb)
+    void OnScoreGesture(ref GesturesCb cb)
     {
         if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
         {
@@ -409,7 +409,7 @@ public class GuZhengLayer : GameBase
 
     public override void AddComponentTts()
     {
-        CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, bzt, ScreenArea.Screen_PartI, null, text);
+        CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, OnScoreGesture, ScreenArea.Screen_PartI, null, text);
         // Uses the first 31 Board children by sibling order. Broad gets its own entry with a fixed
         // label.
         for (int i = 0; i < 31; i++)

@@ -508,13 +508,13 @@ public class LingmaiLayer : GameBase
 
     public override void AddComponentTts()
     {
-        // The stats line is spoken through chk. It reads the texts that OnUpdateLingmaiLevel last
-        // wrote.
+        // The stats line is spoken through OnStatsGesture. It reads the texts that
+        // OnUpdateLingmaiLevel last wrote.
         CreateMainMenuElement(
             "",
             "",
             GesturesActionType.AT_CALLBACKTEXT,
-            chk,
+            OnStatsGesture,
             ScreenArea.Screen_PartI,
             null,
             transform.Find("Bg/Qipo"),
@@ -538,7 +538,7 @@ public class LingmaiLayer : GameBase
             "",
             "",
             GesturesActionType.AT_CALLBACKTEXT,
-            chl,
+            OnStageGesture,
             ScreenArea.Screen_PartI,
             null,
             transform.Find("Bg/StateBg/State"),
@@ -580,7 +580,7 @@ public class LingmaiLayer : GameBase
     /// <summary>
     /// Only answers sound-text requests. A function gesture on the stats line does nothing.
     /// </summary>
-    private void chk(ref GesturesCb cb)
+    private void OnStatsGesture(ref GesturesCb cb)
     {
         if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
         {
@@ -609,7 +609,7 @@ public class LingmaiLayer : GameBase
     /// The gesture counterpart of the stage label. It speaks and attempts index 20, the same as the
     /// button.
     /// </summary>
-    private void chl(ref GesturesCb cb)
+    private void OnStageGesture(ref GesturesCb cb)
     {
         if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
         {

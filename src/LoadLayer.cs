@@ -41,10 +41,10 @@ public class LoadLayer : GameBase
 
     public override void AddComponentTts()
     {
-        CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, chm, ScreenArea.Screen_PartI, null, null, (GesturesElementControl)0, null, null);
+        CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, OnProgressGesture, ScreenArea.Screen_PartI, null, null, (GesturesElementControl)0, null, null);
     }
 
-    private void chm(ref GesturesCb cb)
+    private void OnProgressGesture(ref GesturesCb cb)
     {
         // Speaks the slider as a whole percent, truncated. For example, 0.457 is read as 45. This
         // is spoken on every callback, whatever the update type.

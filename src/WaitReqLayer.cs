@@ -34,13 +34,13 @@ public class WaitReqLayer :GameBase
     public override void AddComponentTts()
     {
         CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT,
-          dam, ScreenArea.Screen_PartI);
+          OnLoadingGesture, ScreenArea.Screen_PartI);
     }
     /// <summary>
     /// Callback for the screen's voice element; calls within two seconds of enabling stay silent,
     /// so short waits are never announced.
     /// </summary>
-    private void dam(ref GesturesCb cb)
+    private void OnLoadingGesture(ref GesturesCb cb)
     {
         //停留2秒再播报
         if (Time.time - this.startTime > 2f)
