@@ -82,7 +82,7 @@ public class Action2100 : GameAction
 				ActionResult skill_tmp=new ActionResult();
 				reader.recordBegin();
 				int skillId=reader.getInt();
-				skill_tmp["skillId"]=(int)skillId;
+				skill_tmp["skillId"]=skillId;
 				
 				reader.recordEnd();
 				skill_action[j]=skill_tmp;			
@@ -93,10 +93,9 @@ public class Action2100 : GameAction
 			for(int j=0;j<skill_len;++j){
 				ActionResult skill_tmp=new ActionResult();
 				reader.recordBegin();
-				// The cooldown is read as a short, even though the variable is named skillId.
-				short skillId=reader.getShort();
-				UnityEngine.Debug.Log("CoolDown:"+skillId);
-				skill_tmp["coolDown"]=(object)skillId;
+				short coolDown=reader.getShort();
+				UnityEngine.Debug.Log("CoolDown:"+coolDown);
+				skill_tmp["coolDown"]=coolDown;
 				reader.recordEnd();
 				skill_cd[j]=skill_tmp;			
 			}
