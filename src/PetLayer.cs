@@ -33,7 +33,7 @@ public class PetLayer : GameBase
 
     private Drag drag;
 
-    private bool isnull;            //判断是否有宠物
+    private bool hasPet;            //判断是否有宠物
 
     //连续指针菜单ID
     private int part6DetailMenuId;
@@ -193,8 +193,7 @@ public class PetLayer : GameBase
         // Init builds the rows, and onInitPetItem may move nowIndex to a battling pet, so the
         // model load below uses the updated selection.
         petUIUIWarpContent.Init(petList.Length, 0);//初始化得到的图标列表数量为数组长度
-        // True when at least one pet exists, despite the name.
-        isnull = (petList.Length != 0) ? true : false;
+        hasPet = petList.Length != 0;
         transform.Find("Bg/petItemList/bagNum").GetComponent<Text>().text = string.Format(PlatformAdaptManage.GetInstance.UseEnglish ? "Pets: {0}/{1}" : "宠物：{0}/{1}", petList.Length, globalHome.OwnPetMaxNum);
 
         if (petList.Length != 0) {       //如果有宠物时，显示3D模型，并显示宠物的信息
