@@ -163,15 +163,14 @@ public partial class Battle : GameBase
 
         selfTargetListMenuId = CreateMainDynamicElement("", "", (params0) =>
         {
-            // The variable is named enemy, but here it holds an entry from selfTargetList. Both
-            // target lists share this announcement logic.
-            FightRole enemy = selfTargetList[params0.Index];
+            // Both target lists share this announcement logic.
+            FightRole target = selfTargetList[params0.Index];
             switch (params0.Type)
             {
                 case ActionCallBackUpdate.Update_cb_SoundText:
 
                     string menpai = null;
-                    int modelId = int.Parse(enemy.ModelId);
+                    int modelId = int.Parse(target.ModelId);
                     if (modelId < 11)
                     {
                         if (modelId < 3)
@@ -197,29 +196,29 @@ public partial class Battle : GameBase
                     }
                     else
                     {
-                        menpai = enemy.KidMenpai;
+                        menpai = target.KidMenpai;
                     }
 
                     string houseName = null;
-                    if (enemy.Type == 2 || enemy.Type == 5 || enemy.Type == 6)
+                    if (target.Type == 2 || target.Type == 5 || target.Type == 6)
                     {
-                        if ((enemy.posId >= 0 && enemy.posId < 5) || (enemy.posId >= 12 && enemy.posId < 17))
+                        if ((target.posId >= 0 && target.posId < 5) || (target.posId >= 12 && target.posId < 17))
                         {
-                            if (roles[enemy.posId + 6] != null)
+                            if (roles[target.posId + 6] != null)
                             {
-                                houseName = (UseEnglish ? ", belong to " : "，归属") + roles[enemy.posId + 6].Name;
+                                houseName = (UseEnglish ? ", belong to " : "，归属") + roles[target.posId + 6].Name;
                             }
                         }
                     }
 
                     // The self target list passes false to CurHpPercent, while both enemy lists
                     // pass true. Changing the flag changes how health is read for that side.
-                    PlatformAdaptManage.GetInstance.PlayTextSound(string.Format("{0}，{1}{2}{5}，{3}{4}", GetTtsPos(enemy.posId), menpai, enemy.Name, enemy.CurHpPercent(false), enemy.ReadAllBuff(), houseName),
-                        string.Format("{0}, {1}{2}{5}, {3}{4}", GetTtsPos(enemy.posId), menpai, enemy.Name, enemy.CurHpPercent(false), enemy.ReadAllBuff(), houseName));
+                    PlatformAdaptManage.GetInstance.PlayTextSound(string.Format("{0}，{1}{2}{5}，{3}{4}", GetTtsPos(target.posId), menpai, target.Name, target.CurHpPercent(false), target.ReadAllBuff(), houseName),
+                        string.Format("{0}, {1}{2}{5}, {3}{4}", GetTtsPos(target.posId), menpai, target.Name, target.CurHpPercent(false), target.ReadAllBuff(), houseName));
                     break;
                 case ActionCallBackUpdate.Update_cb_function:
 
-                    enemy.ClickTarget();
+                    target.ClickTarget();
 
 
                     break;
