@@ -2602,7 +2602,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
 
                 }
             }
-            , null, transform.Find("Bg/EquipItemList/Viewport").GetComponent<UIWarpContent>(), (GesturesElementControl)0,
+            , null, transform.Find("Bg/EquipItemList/Viewport").GetComponent<UIWarpContent>(), GesturesElementControl.GEC_NONE,
             "角色拥有的所有装备", "All equipment owned by the character");
         part0DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP, null);
 
@@ -2663,7 +2663,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                                 JumpToLayer(part1MenuId, -1, ScreenArea.Screen_PartI, true);
                             }
                         }
-                        , ScreenArea.Screen_PartI, null, toggle, (GesturesElementControl)0, null);
+                        , ScreenArea.Screen_PartI, null, toggle, GesturesElementControl.GEC_NONE, null);
         }
         //属性说明
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
@@ -2689,7 +2689,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                     JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
                 }
             }
-            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Right/Name"), (GesturesElementControl)0, null);
+            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Right/Name"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb)
             {
@@ -2752,7 +2752,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                     JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
                 }
             }
-            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Right/Property"), (GesturesElementControl)0, null);
+            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Right/Property"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb)
             {
@@ -2818,7 +2818,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                     JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
                 }
             }
-            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Right/XianShi"), (GesturesElementControl)0, null);
+            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Right/XianShi"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
           delegate (ref GesturesCb cb)
           {
@@ -2866,7 +2866,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                   JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
               }
           }
-          , ScreenArea.Screen_PartI, null, transform.Find("Bg/Right/Skill"), (GesturesElementControl)0, null);
+          , ScreenArea.Screen_PartI, null, transform.Find("Bg/Right/Skill"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb)
             {
@@ -2903,7 +2903,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                     JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
                 }
             }
-            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Right/Enchant"), (GesturesElementControl)0, null);
+            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Right/Enchant"), GesturesElementControl.GEC_NONE, null);
 
         //锻造
         CreateMenuElement(part2DetailMenuId[0], "", "", GesturesActionType.AT_CALLBACKTEXT,
@@ -2926,7 +2926,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/forgingPanel/currentProperty/Text"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/forgingPanel/currentProperty/Text"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[0], "", "", GesturesActionType.AT_CALLBACKTEXT,
     delegate (ref GesturesCb cb)
     {
@@ -2946,7 +2946,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
             JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
         }
     }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/forgingPanel/forgingTip/Text"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/forgingPanel/forgingTip/Text"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[0], "", "", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -2959,7 +2959,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/forgingPanel/costTip/costText"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/forgingPanel/costTip/costText"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[0], "", "", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -2983,7 +2983,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/forgingPanel/costTip/spiritOfEquipment"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/forgingPanel/costTip/spiritOfEquipment"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[0], "锻造", "Forging", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -2996,7 +2996,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/forgingPanel/forgingBtn").GetComponent<Button>(), (GesturesElementControl)0, 
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/forgingPanel/forgingBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE, 
         "锻造装备可提升装备等级，并不增加属性，需要消耗材料和仙币", "Forging increases equipment level but not stats. Requires materials and Immortal coins.");
 
         //重铸
@@ -3020,7 +3020,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/recastPanel/currentProperty/Text"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/recastPanel/currentProperty/Text"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[1], "", "", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3041,7 +3041,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/recastPanel/maxPropertyTip/Text"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/recastPanel/maxPropertyTip/Text"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[1], "", "", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3054,7 +3054,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/recastPanel/costTip/costText"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/recastPanel/costTip/costText"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[1], "", "", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3077,7 +3077,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/recastPanel/costTip/spiritOfEquipment"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/recastPanel/costTip/spiritOfEquipment"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[1], "重铸1倍", "Recast 1x", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3090,7 +3090,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/recastPanel/recastBtn1").GetComponent<Button>(), (GesturesElementControl)0,
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/recastPanel/recastBtn1").GetComponent<Button>(), GesturesElementControl.GEC_NONE,
         "使用1倍数量道具重铸，倍数越大属性高概率越大", "Recast with 1x items. Higher multiplier increases high stat chance.");
         CreateMenuElement(part2DetailMenuId[1], "重铸5倍", "Recast 5x", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
@@ -3104,7 +3104,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/recastPanel/recastBtn2").GetComponent<Button>(), (GesturesElementControl)0,
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/recastPanel/recastBtn2").GetComponent<Button>(), GesturesElementControl.GEC_NONE,
         "使用5倍数量道具重铸，倍数越大属性高概率越大", "Recast with 5x items. Higher multiplier increases high stat chance.");
         CreateMenuElement(part2DetailMenuId[1], "重铸10倍", "Recast 10x", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
@@ -3118,7 +3118,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/recastPanel/recastBtn3").GetComponent<Button>(), (GesturesElementControl)0, "使用10倍数量道具重铸",
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/recastPanel/recastBtn3").GetComponent<Button>(), GesturesElementControl.GEC_NONE, "使用10倍数量道具重铸",
         "Recast with 10x items.");
 
         //精炼
@@ -3143,7 +3143,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/refinePanel/currentProperty/Text"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/refinePanel/currentProperty/Text"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[2], "", "", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3165,7 +3165,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/refinePanel/refineTip/Text"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/refinePanel/refineTip/Text"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[2], "", "", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3178,7 +3178,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/refinePanel/costTip/costText"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/refinePanel/costTip/costText"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[2], "", "", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3198,7 +3198,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/refinePanel/costTip/spiritOfEquipment"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/refinePanel/costTip/spiritOfEquipment"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[2], "精炼", "Refine", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3211,7 +3211,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/refinePanel/refineBtn").GetComponent<Button>(), (GesturesElementControl)0,
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/refinePanel/refineBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE,
         "精炼装备可提高装备的属性需要消耗材料和仙币", "Refining improves equipment stats. Requires materials and Immortal coins.");
 
         //镶嵌 
@@ -3228,7 +3228,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/setPanel/setProperty/Text"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/setPanel/setProperty/Text"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[3], "转换魂石", "Convert Stone", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3247,7 +3247,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/setPanel/setProperty/disassembleBtn").GetComponent<Button>(), (GesturesElementControl)0, 
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/setPanel/setProperty/disassembleBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE, 
         "转换已镶嵌的魂石类型", "Convert inlaid stone types.");
         CreateMenuElement(part2DetailMenuId[3], "", "", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
@@ -3271,7 +3271,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/setPanel/setTip/Text"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/setPanel/setTip/Text"), GesturesElementControl.GEC_NONE, null);
         CreateDynamicElement(part2DetailMenuId[3], "镶嵌", "Inlay",
             delegate (DGCallbackParams param)
             {
@@ -3310,7 +3310,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                     JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
                 }
             }
-            , null, transform.Find("Bg/Function/setPanel/selectScroll View/Viewport").GetComponent<UIWarpContent>(), (GesturesElementControl)0,
+            , null, transform.Find("Bg/Function/setPanel/selectScroll View/Viewport").GetComponent<UIWarpContent>(), GesturesElementControl.GEC_NONE,
             "镶嵌对应的宝石提高对应的属性需要消耗材料和仙币", "Inlay stones to improve attributes. Requires materials and immortal coins.");
         CreateMenuElement(part3DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT,
             delegate (ref GesturesCb cb)
@@ -3327,7 +3327,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                     transform.Find("Bg/Function/setPanel/disassemblePanel").gameObject.SetActive(false);
                 }
             }
-            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/setPanel/disassemblePanel/Bg/Tip"), (GesturesElementControl)0, null);
+            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/setPanel/disassemblePanel/Bg/Tip"), GesturesElementControl.GEC_NONE, null);
         CreateDynamicElement(part3DetailMenuId, "转换", "Convert",
             delegate (DGCallbackParams param)
             {
@@ -3366,7 +3366,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                     transform.Find("Bg/Function/setPanel/disassemblePanel").gameObject.SetActive(false);
                 }
             }
-            , null, transform.Find("Bg/Function/setPanel/disassemblePanel/Bg/disassembleItemList/Viewport").GetComponent<UIWarpContent>(), (GesturesElementControl)0);
+            , null, transform.Find("Bg/Function/setPanel/disassemblePanel/Bg/disassembleItemList/Viewport").GetComponent<UIWarpContent>(), GesturesElementControl.GEC_NONE);
 
 
 
@@ -3392,7 +3392,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                     JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
                 }
             }
-            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/lightPanel/lightTip/Text"), (GesturesElementControl)0, null);
+            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/lightPanel/lightTip/Text"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[4], "", "", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3406,7 +3406,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/lightPanel/currentSkill/Text"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/lightPanel/currentSkill/Text"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[4], "", "", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3419,7 +3419,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/lightPanel/costTip/costText"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/lightPanel/costTip/costText"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[4], "", "", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3440,7 +3440,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/lightPanel/costTip/spiritOfEquipment"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/lightPanel/costTip/spiritOfEquipment"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[4], "开光预览", "Preview", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3453,7 +3453,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/lightPanel/lightPreviewBtn").GetComponent<Button>(), (GesturesElementControl)0, "预览开光可能获得的特技",
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/lightPanel/lightPreviewBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE, "预览开光可能获得的特技",
         "Preview possible skills from blessing");
         CreateMenuElement(part2DetailMenuId[4], "开光", "Bless", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
@@ -3467,7 +3467,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/lightPanel/lightBtn").GetComponent<Button>(), (GesturesElementControl)0, "装备开光能获得装备特技装备在人物身上，期限30天",
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/lightPanel/lightBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE, "装备开光能获得装备特技装备在人物身上，期限30天",
         "Blessing grants equipment skills for 30 days.");
 
 
@@ -3493,7 +3493,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/currentProperty/Text"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/currentProperty/Text"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[5], "", "", GesturesActionType.AT_CALLBACKTEXT,
       delegate (ref GesturesCb cb)
       {
@@ -3513,7 +3513,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
               JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
           }
       }
-          , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingTip/Text"), (GesturesElementControl)0, null);
+          , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingTip/Text"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[5], "", "", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3533,7 +3533,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingProp/bloodRune"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingProp/bloodRune"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[5], "血气附魔", "HP Enchant", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3546,7 +3546,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingBtn/bloodBtn").GetComponent<Button>(), (GesturesElementControl)0,
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingBtn/bloodBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE,
         "增加血气的符文附着在武器", "Enchant weapon with HP runes.");
         CreateMenuElement(part2DetailMenuId[5], "", "", GesturesActionType.AT_CALLBACKTEXT,
              delegate (ref GesturesCb cb)
@@ -3567,7 +3567,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                      JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
                  }
              }
-            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingProp/psychicRune"), (GesturesElementControl)0, null);
+            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingProp/psychicRune"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[5], "灵力附魔", "Mana Enchant", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3580,7 +3580,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingBtn/psychicBtn").GetComponent<Button>(), (GesturesElementControl)0
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingBtn/psychicBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE
         , "增加灵力的符文附着在武器", "Enchant weapon with Mana runes.");
         CreateMenuElement(part2DetailMenuId[5], "", "", GesturesActionType.AT_CALLBACKTEXT,
           delegate (ref GesturesCb cb)
@@ -3601,7 +3601,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                   JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
               }
           }
-            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingProp/attackRune"), (GesturesElementControl)0, null);
+            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingProp/attackRune"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[5], "攻击附魔", "Atk Enchant", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3614,7 +3614,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingBtn/attackBtn").GetComponent<Button>(), (GesturesElementControl)0,
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingBtn/attackBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE,
         "增加攻击的符文附着在武器", "Enchant weapon with Attack runes.");
         CreateMenuElement(part2DetailMenuId[5], "", "", GesturesActionType.AT_CALLBACKTEXT,
          delegate (ref GesturesCb cb)
@@ -3635,7 +3635,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                  JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
              }
          }
-            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingProp/defenceRune"), (GesturesElementControl)0, null);
+            , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingProp/defenceRune"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[5], "防御附魔", "Def Enchant", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3648,7 +3648,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingBtn/defenceBtn").GetComponent<Button>(), (GesturesElementControl)0,
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingBtn/defenceBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE,
         "增加防御的符文附着在武器", "Enchant weapon with Defense runes.");
         CreateMenuElement(part2DetailMenuId[5], "", "", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
@@ -3670,7 +3670,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingProp/speedRune"), (GesturesElementControl)0, null);
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingProp/speedRune"), GesturesElementControl.GEC_NONE, null);
         CreateMenuElement(part2DetailMenuId[5], "速度附魔", "Spd Enchant", GesturesActionType.AT_CALLBACKTEXT,
         delegate (ref GesturesCb cb)
         {
@@ -3684,7 +3684,7 @@ EquipData.GetInstance.GetEquipLv(Equip.id));
                 JumpToLayer(part0DetailMenuId, GetCurrentSound(part0DetailMenuId, ScreenArea.Screen_PartI), ScreenArea.Screen_PartI, true);
             }
         }
-        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingBtn/speedBtn").GetComponent<Button>(), (GesturesElementControl)0,
+        , ScreenArea.Screen_PartI, null, transform.Find("Bg/Function/enchantingPanel/enchantingBtn/speedBtn").GetComponent<Button>(), GesturesElementControl.GEC_NONE,
         "增加速度的符文附着在武器", "Enchant weapon with Speed runes.");
         // Starts reading at the first entry of the equipment list.
         JumpToLayer(part1MenuId, 0, ScreenArea.Screen_PartI, true);

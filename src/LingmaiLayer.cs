@@ -518,7 +518,7 @@ public class LingmaiLayer : GameBase
             ScreenArea.Screen_PartI,
             null,
             transform.Find("Bg/Qipo"),
-            (GesturesElementControl)0,
+            GesturesElementControl.GEC_NONE,
             null,
             null
         );
@@ -530,7 +530,7 @@ public class LingmaiLayer : GameBase
             ScreenArea.Screen_PartI,
             null,
             transform.Find("Bg/Text"),
-            (GesturesElementControl)0,
+            GesturesElementControl.GEC_NONE,
             null,
             null
         );
@@ -542,7 +542,7 @@ public class LingmaiLayer : GameBase
             ScreenArea.Screen_PartI,
             null,
             transform.Find("Bg/StateBg/State"),
-            (GesturesElementControl)0,
+            GesturesElementControl.GEC_NONE,
             null,
             null
         );
@@ -570,7 +570,7 @@ public class LingmaiLayer : GameBase
                 ScreenArea.Screen_PartI,
                 null,
                 transform.Find("Bg/LingMai").GetChild(index),
-                (GesturesElementControl)0,
+                GesturesElementControl.GEC_NONE,
                 null,
                 null
             );

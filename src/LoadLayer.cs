@@ -41,7 +41,7 @@ public class LoadLayer : GameBase
 
     public override void AddComponentTts()
     {
-        CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, OnProgressGesture, ScreenArea.Screen_PartI, null, null, (GesturesElementControl)0, null, null);
+        CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, OnProgressGesture, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_NONE, null, null);
     }
 
     private void OnProgressGesture(ref GesturesCb cb)
