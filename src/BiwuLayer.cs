@@ -11,36 +11,36 @@ public class BiwuLayer : GameBase
 
 	public override void Init()
 	{
-		((Component)transform.Find("Bg/NewRank/ScrollView/Viewport")).GetComponent<UIWarpContent>().onInitializeItem = delegate(GameObject go, int dataIndex)
+		transform.Find("Bg/NewRank/ScrollView/Viewport").GetComponent<UIWarpContent>().onInitializeItem = delegate(GameObject go, int dataIndex)
 		{
 			// dataIndex must stay below newRankList.Count, which is the count UpdateNewRank passes
 			// to Init. If the list changes without UpdateNewRank running again, this index can go
 			// out of range.
 			onInitRanktem(go, Global.GetInstance.Fairyland.newRankList[dataIndex]);
 		};
-		((Component)transform.Find("Bg/OldRank/ScrollView/Viewport")).GetComponent<UIWarpContent>().onInitializeItem = delegate(GameObject go, int dataIndex)
+		transform.Find("Bg/OldRank/ScrollView/Viewport").GetComponent<UIWarpContent>().onInitializeItem = delegate(GameObject go, int dataIndex)
 		{
 			// The same rule applies to oldRankList and UpdateOldRank.
 			onInitRanktem(go, Global.GetInstance.Fairyland.oldRankList[dataIndex]);
 		};
-		((UnityEvent)((Component)transform.Find("Bg/CloseBtn")).GetComponent<Button>().onClick).AddListener((UnityAction)delegate
+		transform.Find("Bg/CloseBtn").GetComponent<Button>().onClick.AddListener(delegate
 		{
 			SetPanel(0);
 		});
-		((UnityEvent)((Component)transform.Find("Bg/Main/RuleBtn")).GetComponent<Button>().onClick).AddListener((UnityAction)delegate
+		transform.Find("Bg/Main/RuleBtn").GetComponent<Button>().onClick.AddListener(delegate
 		{
 			SetPanel(1);
 		});
-		((UnityEvent)((Component)transform.Find("Bg/Main/RewardBtn")).GetComponent<Button>().onClick).AddListener((UnityAction)delegate
+		transform.Find("Bg/Main/RewardBtn").GetComponent<Button>().onClick.AddListener(delegate
 		{
 			SetPanel(2);
 		});
-		((UnityEvent)((Component)transform.Find("Bg/Main/NewRankBtn")).GetComponent<Button>().onClick).AddListener((UnityAction)delegate
+		transform.Find("Bg/Main/NewRankBtn").GetComponent<Button>().onClick.AddListener(delegate
 		{
 			SetPanel(3);
 			BiwuEnc.GetNewRank();
 		});
-		((UnityEvent)((Component)transform.Find("Bg/Main/OldRankBtn")).GetComponent<Button>().onClick).AddListener((UnityAction)delegate
+		transform.Find("Bg/Main/OldRankBtn").GetComponent<Button>().onClick.AddListener(delegate
 		{
 			SetPanel(4);
 			// The last-season list is only requested when the cached list is empty, so it is
@@ -60,26 +60,26 @@ public class BiwuLayer : GameBase
 		// come from the layer's own labels.
 		if (UseEnglish)
 		{
-			((Component)transform.Find("Bg/Rule/0")).GetComponent<UnityEngine.UI.Text>().text = "Introduction to Righteousness Duel Rules:";
-			((Component)transform.Find("Bg/Rule/1")).GetComponent<UnityEngine.UI.Text>().text = "Participation Time: From 4:10 PM to 4:50 PM and from 9:10 PM to 9:50 PM Beijing time every day. Players can enter 10 minutes in advance.";
-			((Component)transform.Find("Bg/Rule/2")).GetComponent<UnityEngine.UI.Text>().text = "Number of participants: Solo participation only, no teaming allowed.";
-			((Component)transform.Find("Bg/Rule/3")).GetComponent<UnityEngine.UI.Text>().text = "Level Requirement: Roles must be level 40 or above to enter the activity area and participate in matchmaking.";
-			((Component)transform.Find("Bg/Rule/4")).GetComponent<UnityEngine.UI.Text>().text = "Participation Method: After the activity starts, enter the Competition Venue through Luo Haoran. Matches will be automatically generated every two minutes within the venue.";
-			((Component)transform.Find("Bg/Rule/5")).GetComponent<UnityEngine.UI.Text>().text = "Number of participations: 5 match battles per day.";
-			((Component)transform.Find("Bg/Rule/6")).GetComponent<UnityEngine.UI.Text>().text = "Point rules: Points can be earned for winning, losing, or drawing a battle. If a player skips two consecutive rounds, it is also considered a draw, and points are awarded accordingly.";
-			((Component)transform.Find("Bg/Rule/7")).GetComponent<UnityEngine.UI.Text>().text = "Activity Season Duration: Each two weeks constitutes one season. A complete season runs from 0:00 on Thursday of the first week to 0:00 on Thursday of the third week. The points from the previous season are reset at 14:00 on Thursday of the third week.";
-			((Component)transform.Find("Bg/Rule/8")).GetComponent<UnityEngine.UI.Text>().text = "Ranking: Displays a player's score ranking throughout a season, updated in real-time. Rewards are distributed based on the ranking at the end of the season.";
-			((Component)transform.Find("Bg/Rule/9")).GetComponent<UnityEngine.UI.Text>().text = "Win streak bonus points (win streak is only counted after 2 consecutive victories) = Number of win streaks * 5.";
-			((Component)transform.Find("Bg/Rule/10")).GetComponent<UnityEngine.UI.Text>().text = "Break the consecutive win bonus (the bonus is applied only if the loser has had 2 or more consecutive wins) = Number of consecutive wins broken by the loser * 5.";
-			((Component)transform.Find("Bg/Rule/11")).GetComponent<UnityEngine.UI.Text>().text = "Bonus points for defeating a stronger opponent when the loser had fewer points before the battle = (Loser's points before the match – Winner's points before the match) * 0.05, with a maximum bonus of 50 points.";
-			((Component)transform.Find("Bg/Rule/12")).GetComponent<UnityEngine.UI.Text>().text = "A regular win earns 50 points, a draw earns 35 points, and a loss earns 20 points.";
-			((Component)transform.Find("Bg/Reward/0")).GetComponent<UnityEngine.UI.Text>().text = "Introduction to Righteousness Duel Rewards:";
-			((Component)transform.Find("Bg/Reward/1")).GetComponent<UnityEngine.UI.Text>().text = "After the season ends, all participating players will receive a basic experience reward (10 Role Experience Insights) and 2000 Spirit Stones.";
-			((Component)transform.Find("Bg/Reward/2")).GetComponent<UnityEngine.UI.Text>().text = "At the end of the season, the player with the highest faction points for each faction will be awarded the title of \"Faction Chief Disciple\" for a period of 2 weeks. Players holding this title will receive a 30% bonus on task rewards upon completing faction missions.";
-			((Component)transform.Find("Bg/Reward/3")).GetComponent<UnityEngine.UI.Text>().text = "The top three in the points ranking will receive additional rewards of 60,000 Spirit Stones, 40,000 Spirit Stones, and 20,000 Spirit Stones respectively, along with the titles of Champion, Runner-up, and Third-place Winner in the competition.";
-			((Component)transform.Find("Bg/Reward/4")).GetComponent<UnityEngine.UI.Text>().text = "Those ranked 3rd to 10th in the points system will receive an additional reward of 10,000 Spirit Stones.";
-			((Component)transform.Find("Bg/Reward/5")).GetComponent<UnityEngine.UI.Text>().text = "Those ranked 11th to 50th in the points system will receive an additional reward of 4,000 Spirit Stones.";
-			((Component)transform.Find("Bg/Reward/6")).GetComponent<UnityEngine.UI.Text>().text = "Those who participate in 5 battles daily can earn 500 Spirit Stones.";
+			transform.Find("Bg/Rule/0").GetComponent<UnityEngine.UI.Text>().text = "Introduction to Righteousness Duel Rules:";
+			transform.Find("Bg/Rule/1").GetComponent<UnityEngine.UI.Text>().text = "Participation Time: From 4:10 PM to 4:50 PM and from 9:10 PM to 9:50 PM Beijing time every day. Players can enter 10 minutes in advance.";
+			transform.Find("Bg/Rule/2").GetComponent<UnityEngine.UI.Text>().text = "Number of participants: Solo participation only, no teaming allowed.";
+			transform.Find("Bg/Rule/3").GetComponent<UnityEngine.UI.Text>().text = "Level Requirement: Roles must be level 40 or above to enter the activity area and participate in matchmaking.";
+			transform.Find("Bg/Rule/4").GetComponent<UnityEngine.UI.Text>().text = "Participation Method: After the activity starts, enter the Competition Venue through Luo Haoran. Matches will be automatically generated every two minutes within the venue.";
+			transform.Find("Bg/Rule/5").GetComponent<UnityEngine.UI.Text>().text = "Number of participations: 5 match battles per day.";
+			transform.Find("Bg/Rule/6").GetComponent<UnityEngine.UI.Text>().text = "Point rules: Points can be earned for winning, losing, or drawing a battle. If a player skips two consecutive rounds, it is also considered a draw, and points are awarded accordingly.";
+			transform.Find("Bg/Rule/7").GetComponent<UnityEngine.UI.Text>().text = "Activity Season Duration: Each two weeks constitutes one season. A complete season runs from 0:00 on Thursday of the first week to 0:00 on Thursday of the third week. The points from the previous season are reset at 14:00 on Thursday of the third week.";
+			transform.Find("Bg/Rule/8").GetComponent<UnityEngine.UI.Text>().text = "Ranking: Displays a player's score ranking throughout a season, updated in real-time. Rewards are distributed based on the ranking at the end of the season.";
+			transform.Find("Bg/Rule/9").GetComponent<UnityEngine.UI.Text>().text = "Win streak bonus points (win streak is only counted after 2 consecutive victories) = Number of win streaks * 5.";
+			transform.Find("Bg/Rule/10").GetComponent<UnityEngine.UI.Text>().text = "Break the consecutive win bonus (the bonus is applied only if the loser has had 2 or more consecutive wins) = Number of consecutive wins broken by the loser * 5.";
+			transform.Find("Bg/Rule/11").GetComponent<UnityEngine.UI.Text>().text = "Bonus points for defeating a stronger opponent when the loser had fewer points before the battle = (Loser's points before the match – Winner's points before the match) * 0.05, with a maximum bonus of 50 points.";
+			transform.Find("Bg/Rule/12").GetComponent<UnityEngine.UI.Text>().text = "A regular win earns 50 points, a draw earns 35 points, and a loss earns 20 points.";
+			transform.Find("Bg/Reward/0").GetComponent<UnityEngine.UI.Text>().text = "Introduction to Righteousness Duel Rewards:";
+			transform.Find("Bg/Reward/1").GetComponent<UnityEngine.UI.Text>().text = "After the season ends, all participating players will receive a basic experience reward (10 Role Experience Insights) and 2000 Spirit Stones.";
+			transform.Find("Bg/Reward/2").GetComponent<UnityEngine.UI.Text>().text = "At the end of the season, the player with the highest faction points for each faction will be awarded the title of \"Faction Chief Disciple\" for a period of 2 weeks. Players holding this title will receive a 30% bonus on task rewards upon completing faction missions.";
+			transform.Find("Bg/Reward/3").GetComponent<UnityEngine.UI.Text>().text = "The top three in the points ranking will receive additional rewards of 60,000 Spirit Stones, 40,000 Spirit Stones, and 20,000 Spirit Stones respectively, along with the titles of Champion, Runner-up, and Third-place Winner in the competition.";
+			transform.Find("Bg/Reward/4").GetComponent<UnityEngine.UI.Text>().text = "Those ranked 3rd to 10th in the points system will receive an additional reward of 10,000 Spirit Stones.";
+			transform.Find("Bg/Reward/5").GetComponent<UnityEngine.UI.Text>().text = "Those ranked 11th to 50th in the points system will receive an additional reward of 4,000 Spirit Stones.";
+			transform.Find("Bg/Reward/6").GetComponent<UnityEngine.UI.Text>().text = "Those who participate in 5 battles daily can earn 500 Spirit Stones.";
 		}
 	}
 
@@ -87,14 +87,14 @@ public class BiwuLayer : GameBase
 	{
 		Transform other = transform.Find("Bg/Main/Other");
 		bool useEnglish = PlatformAdaptManage.GetInstance.UseEnglish;
-		((Component)transform.Find("Bg/Main/PlayerNumber")).GetComponent<UnityEngine.UI.Text>().text = (useEnglish ? string.Format("Current players in Righteousness Duel: {0}", joinNum) : string.Format("当前正气决场景玩家人数：{0}", joinNum));
-		((Component)other.Find("Number")).GetComponent<UnityEngine.UI.Text>().text = (useEnglish ? string.Format("Remaining attempts: {0}", number) : string.Format("剩余参与次数：{0}", number));
-		((Component)other.Find("Score")).GetComponent<UnityEngine.UI.Text>().text = (useEnglish ? string.Format("My Score: {0}", score) : string.Format("我的积分：{0}", score));
+		transform.Find("Bg/Main/PlayerNumber").GetComponent<UnityEngine.UI.Text>().text = (useEnglish ? string.Format("Current players in Righteousness Duel: {0}", joinNum) : string.Format("当前正气决场景玩家人数：{0}", joinNum));
+		other.Find("Number").GetComponent<UnityEngine.UI.Text>().text = (useEnglish ? string.Format("Remaining attempts: {0}", number) : string.Format("剩余参与次数：{0}", number));
+		other.Find("Score").GetComponent<UnityEngine.UI.Text>().text = (useEnglish ? string.Format("My Score: {0}", score) : string.Format("我的积分：{0}", score));
 		// time is read with DateTime.FromBinary, so the sender must encode it with ToBinary, not
 		// as Unix seconds. The English format rounds down to the hour, for example 05/14/2025
 		// 14:00.
 		string text = ((!useEnglish) ? DateTime.FromBinary(time).ToString("yyyy年MM月dd日HH点") : DateTime.FromBinary(time).ToString("MM/dd/yyyy HH:00"));
-		((Component)other.Find("Time")).GetComponent<UnityEngine.UI.Text>().text = (useEnglish ? string.Format("Season End Time: {0}", text) : string.Format("本赛季结束时间：{0}", text));
+		other.Find("Time").GetComponent<UnityEngine.UI.Text>().text = (useEnglish ? string.Format("Season End Time: {0}", text) : string.Format("本赛季结束时间：{0}", text));
 	}
 
 	private void SetPanel(byte type)
@@ -104,7 +104,7 @@ public class BiwuLayer : GameBase
 		{
 			// Close from the main view (nowType 0) destroys the whole layer; from any sub-view the
 			// same close call only returns to main, through SetPanel(0).
-			Object.Destroy((Object)(object)((Component)this).gameObject);
+			Object.Destroy(gameObject);
 			return;
 		}
 		nowType = type;
@@ -112,11 +112,11 @@ public class BiwuLayer : GameBase
 		// The order of this list must match the type codes: 0 main, 1 rule, 2 reward, 3 new rank,
 		// 4 old rank. Exactly one view is active afterwards; a type of 5 or more hides all of
 		// them.
-		list.Add(((Component)transform.Find("Bg/Main")).gameObject);
-		list.Add(((Component)transform.Find("Bg/Rule")).gameObject);
-		list.Add(((Component)transform.Find("Bg/Reward")).gameObject);
-		list.Add(((Component)transform.Find("Bg/NewRank")).gameObject);
-		list.Add(((Component)transform.Find("Bg/OldRank")).gameObject);
+		list.Add(transform.Find("Bg/Main").gameObject);
+		list.Add(transform.Find("Bg/Rule").gameObject);
+		list.Add(transform.Find("Bg/Reward").gameObject);
+		list.Add(transform.Find("Bg/NewRank").gameObject);
+		list.Add(transform.Find("Bg/OldRank").gameObject);
 		for (int i = 0; i < list.Count; i++)
 		{
 			if (i == nowType)
@@ -139,21 +139,21 @@ public class BiwuLayer : GameBase
 		{
 			obj.SetType((byte)2);
 			obj.SetContent("正在匹配中，正在为你匹配战斗对手，点击取消匹配可退出匹配队列！", "Matching... Looking for an opponent. Click Cancel Match to exit the queue!");
-			obj.AddOption("取消匹配", (UnityAction)delegate
+			obj.AddOption("取消匹配", delegate
 			{
 				BiwuEnc.GetCancelMatch();
 			}, 0, "Cancel Match");
 		});
 		// The panel closes as soon as matchmaking starts. The MakeSelect dialog then owns the
 		// cancel button.
-		Object.Destroy((Object)(object)((Component)this).gameObject);
+		Object.Destroy(gameObject);
 	}
 
 	public void UpdateNewRank()
 	{
 		GlobalHome fairyland = Global.GetInstance.Fairyland;
-		((Component)transform.Find("Bg/NewRank/ScrollView/Viewport")).GetComponent<UIWarpContent>().ClearAll();
-		((Component)transform.Find("Bg/NewRank/ScrollView/Viewport")).GetComponent<UIWarpContent>().Init(fairyland.newRankList.Count, 0);
+		transform.Find("Bg/NewRank/ScrollView/Viewport").GetComponent<UIWarpContent>().ClearAll();
+		transform.Find("Bg/NewRank/ScrollView/Viewport").GetComponent<UIWarpContent>().Init(fairyland.newRankList.Count, 0);
 		bool useEnglish = PlatformAdaptManage.GetInstance.UseEnglish;
 		string text;
 		// A rank of -1 means the player has no entry this season and is shown as text instead of a
@@ -168,14 +168,14 @@ public class BiwuLayer : GameBase
 			text = num.ToString();
 		}
 		string rankText = text;
-		((Component)transform.Find("Bg/NewRank/Rank/Text")).GetComponent<UnityEngine.UI.Text>().text = (useEnglish ? string.Format("Current Rank: {0}", rankText) : string.Format("当前排名：{0}", rankText));
+		transform.Find("Bg/NewRank/Rank/Text").GetComponent<UnityEngine.UI.Text>().text = (useEnglish ? string.Format("Current Rank: {0}", rankText) : string.Format("当前排名：{0}", rankText));
 	}
 
 	public void UpdateOldRank()
 	{
 		GlobalHome fairyland = Global.GetInstance.Fairyland;
-		((Component)transform.Find("Bg/OldRank/ScrollView/Viewport")).GetComponent<UIWarpContent>().ClearAll();
-		((Component)transform.Find("Bg/OldRank/ScrollView/Viewport")).GetComponent<UIWarpContent>().Init(fairyland.oldRankList.Count, 0);
+		transform.Find("Bg/OldRank/ScrollView/Viewport").GetComponent<UIWarpContent>().ClearAll();
+		transform.Find("Bg/OldRank/ScrollView/Viewport").GetComponent<UIWarpContent>().Init(fairyland.oldRankList.Count, 0);
 		bool useEnglish = PlatformAdaptManage.GetInstance.UseEnglish;
 		string text;
 		// A rank of -1 here means the player has no entry for last season.
@@ -189,20 +189,20 @@ public class BiwuLayer : GameBase
 			text = num.ToString();
 		}
 		string rankText = text;
-		((Component)transform.Find("Bg/OldRank/Rank/Text")).GetComponent<UnityEngine.UI.Text>().text = (useEnglish ? string.Format("Last Season Rank: {0}", rankText) : string.Format("上赛季排名：{0}", rankText));
+		transform.Find("Bg/OldRank/Rank/Text").GetComponent<UnityEngine.UI.Text>().text = (useEnglish ? string.Format("Last Season Rank: {0}", rankText) : string.Format("上赛季排名：{0}", rankText));
 	}
 
 	public void onInitRanktem(GameObject go, BiwuInfo item)
 	{
-		((Component)go.transform.Find("Rank")).GetComponent<UnityEngine.UI.Text>().text = item.rank.ToString();
-		((Component)go.transform.Find("Name")).GetComponent<UnityEngine.UI.Text>().text = item.name;
-		((Component)go.transform.Find("Level")).GetComponent<UnityEngine.UI.Text>().text = item.level.ToString();
-		((Component)go.transform.Find("Score")).GetComponent<UnityEngine.UI.Text>().text = item.score.ToString();
-		((Component)go.transform.Find("Sect")).GetComponent<UnityEngine.UI.Text>().text = EstablishData.GetInstance.GetSchoolNameBySchoolId(item.sect);
+		go.transform.Find("Rank").GetComponent<UnityEngine.UI.Text>().text = item.rank.ToString();
+		go.transform.Find("Name").GetComponent<UnityEngine.UI.Text>().text = item.name;
+		go.transform.Find("Level").GetComponent<UnityEngine.UI.Text>().text = item.level.ToString();
+		go.transform.Find("Score").GetComponent<UnityEngine.UI.Text>().text = item.score.ToString();
+		go.transform.Find("Sect").GetComponent<UnityEngine.UI.Text>().text = EstablishData.GetInstance.GetSchoolNameBySchoolId(item.sect);
 		// Warp-content rows are reused, so older listeners are cleared on each init before the
 		// current item's listener is added.
 		go.GetComponent<EXUI>().onClick.RemoveAllListeners();
-		go.GetComponent<EXUI>().onClick.AddListener((UnityAction)delegate
+		go.GetComponent<EXUI>().onClick.AddListener(delegate
 		{
 			ChatEnc.RankRoleInfo(item.id);
 		});
@@ -229,7 +229,7 @@ public class BiwuLayer : GameBase
 			{
 				// The spoken text is read from the label when the gesture fires, so it follows the
 				// latest UpdatePanel values.
-				cb.SoundString = ((Component)transform.Find("Bg/Main/PlayerNumber")).GetComponent<UnityEngine.UI.Text>().text;
+				cb.SoundString = transform.Find("Bg/Main/PlayerNumber").GetComponent<UnityEngine.UI.Text>().text;
 			}
 		}, ScreenArea.Screen_PartI, null, transform.Find("Bg/Main/PlayerNumber"));
 		CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, delegate(ref GesturesCb cb)
@@ -241,11 +241,11 @@ public class BiwuLayer : GameBase
 				{
 					// Both languages read the same three labels. Only the separator changes to
 					// match each language's punctuation.
-					cb.SoundString = string.Format("{0}, {1}, {2}", ((Component)other.Find("Number")).GetComponent<UnityEngine.UI.Text>().text, ((Component)other.Find("Score")).GetComponent<UnityEngine.UI.Text>().text, ((Component)other.Find("Time")).GetComponent<UnityEngine.UI.Text>().text);
+					cb.SoundString = string.Format("{0}, {1}, {2}", other.Find("Number").GetComponent<UnityEngine.UI.Text>().text, other.Find("Score").GetComponent<UnityEngine.UI.Text>().text, other.Find("Time").GetComponent<UnityEngine.UI.Text>().text);
 				}
 				else
 				{
-					cb.SoundString = string.Format("{0}、{1}、{2}", ((Component)other.Find("Number")).GetComponent<UnityEngine.UI.Text>().text, ((Component)other.Find("Score")).GetComponent<UnityEngine.UI.Text>().text, ((Component)other.Find("Time")).GetComponent<UnityEngine.UI.Text>().text);
+					cb.SoundString = string.Format("{0}、{1}、{2}", other.Find("Number").GetComponent<UnityEngine.UI.Text>().text, other.Find("Score").GetComponent<UnityEngine.UI.Text>().text, other.Find("Time").GetComponent<UnityEngine.UI.Text>().text);
 				}
 			}
 		}, ScreenArea.Screen_PartI, null, transform.Find("Bg/Main/Other"));
@@ -274,16 +274,16 @@ public class BiwuLayer : GameBase
 
 	private void MainButtonTTS(string Name, string Path, int JumpID = -1, float time = 0f, string EnName = "")
 	{
-		Button btn = ((Component)transform.Find(Path)).GetComponent<Button>();
+		Button btn = transform.Find(Path).GetComponent<Button>();
 		CreateMainMenuElement(Name, EnName, GesturesActionType.AT_CALLBACKTEXT, delegate(ref GesturesCb cb)
 		{
 			if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
 			{
-				((UnityEvent)btn.onClick).Invoke();
+				btn.onClick.Invoke();
 				// A JumpID of -1 means the button only switches view and moves no gesture focus.
 				if (JumpID != -1)
 				{
-					AnimationMethod.GetInstance.DoInTime((UnityAction)delegate
+					AnimationMethod.GetInstance.DoInTime(delegate
 					{
 						JumpToLayer(JumpID, -1, ScreenArea.Screen_PartI);
 					}, time);
@@ -294,7 +294,7 @@ public class BiwuLayer : GameBase
 
 	private void NTextTTS(int parentMenuId, string Path, bool isParent = false)
 	{
-		UnityEngine.UI.Text text = ((Component)transform.Find(Path)).GetComponent<UnityEngine.UI.Text>();
+		UnityEngine.UI.Text text = transform.Find(Path).GetComponent<UnityEngine.UI.Text>();
 		CreateMenuElement(parentMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, delegate(ref GesturesCb cb)
 		{
 			if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
@@ -307,7 +307,7 @@ public class BiwuLayer : GameBase
 				// layer, because nowType is then not 0.
 				SetPanel(0);
 			}
-		}, ScreenArea.Screen_PartI, null, (isParent ? ((Component)text).transform.parent : ((Component)text).transform));
+		}, ScreenArea.Screen_PartI, null, (isParent ? text.transform.parent : text.transform));
 	}
 
 	private void NDynamicTTS(int parentMenuId, string Name, string Path, List<BiwuInfo> list, string EnName = "")
@@ -334,6 +334,6 @@ public class BiwuLayer : GameBase
 			{
 				SetPanel(0);
 			}
-		}, null, ((Component)transform.Find(Path)).GetComponent<UIWarpContent>());
+		}, null, transform.Find(Path).GetComponent<UIWarpContent>());
 	}
 }

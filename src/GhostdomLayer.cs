@@ -20,35 +20,35 @@ public class GhostdomLayer : GameBase
 	/// </summary>
 	public override void Init()
 	{
-		((Component)base.transform.Find("Bg/Shop/ScrollView/Viewport")).GetComponent<UIWarpContent>().onInitializeItem = OnInitShopItem;
+		base.transform.Find("Bg/Shop/ScrollView/Viewport").GetComponent<UIWarpContent>().onInitializeItem = OnInitShopItem;
 		HomeLogicEnc.ReqHomeShopInfoList(6);
 		GhostdomEnc.GetGhostExploreDetailInfo();
 		ButtonAddListener();
 		string text = string.Format("称号介绍：\n每一个冒险者当冒险积分达到{0}分时，可领取冒险称号，领取称号后，当总冒险积分达到对应分数时，可将称号升级，升级后属性加成更多。", ExploreTitleData.GetInstance.GetNeedFraction(161));
 		string text2 = string.Format("Title Introduction:\nEvery adventurer can claim an adventure title when their adventure score reaches {0}. After claiming, when the total adventure score reaches the corresponding amount, the title can be upgraded for more attribute bonuses.", ExploreTitleData.GetInstance.GetNeedFraction(161));
-		((Component)base.transform.Find("Bg/Title/Text")).GetComponent<Text>().text = (PlatformAdaptManage.GetInstance.UseEnglish ? text2 : text);
+		base.transform.Find("Bg/Title/Text").GetComponent<Text>().text = (PlatformAdaptManage.GetInstance.UseEnglish ? text2 : text);
 		if (UseEnglish)
 		{
-			((Component)base.transform.Find("Bg/Left/0/Text")).GetComponent<Text>().text = "Ghost Realm Adventure";
-			((Component)base.transform.Find("Bg/Left/1/Text")).GetComponent<Text>().text = "Medal Shop";
-			((Component)base.transform.Find("Bg/Left/2/Text")).GetComponent<Text>().text = "Claim Title";
-			((Component)base.transform.Find("Bg/Rule/Viewport/Content/0")).GetComponent<Text>().text = "Introduction to Activity Rules:\n1. The Ghost Realm is opened daily from 13:00 to 13:30 and 23:00 to 23:30 Beijing time. Characters reaching level 50 can spend a certain amount of immortal coins to enter the Ghost Realm, which can only be entered once a day.";
-			((Component)base.transform.Find("Bg/Rule/Viewport/Content/1")).GetComponent<Text>().text = "2. The Ghost Realm is divided into 5 levels, and characters of different levels will enter different levels. Level 1: 50 to 69 levels, Level 2: 70 to 89 levels, Level 3: 90 to 109 levels, Level 4: 110 to 129 levels, and Level 5: 130 levels and above.";
-			((Component)base.transform.Find("Bg/Rule/Viewport/Content/2")).GetComponent<Text>().text = "3. There are treasure chests and ghostly creatures scattered in the scene. Talking to a treasure chest can unlock it, earning adventure points. After opening 10 treasure chests, the adventure points earned will decrease. After opening 20 treasure chests, only a small amount of adventure points will be earned. Opening the first 10 treasure chests has a chance to obtain items. Approaching a ghostly creature will initiate a battle. Defeating a ghostly creature can earn a small amount of adventure points.";
-			((Component)base.transform.Find("Bg/Rule/Viewport/Content/3")).GetComponent<Text>().text = "4. Players can also choose to manually initiate challenges with other players. The victorious side will receive 20% of the defeated side's resource points (at least 100 points). In the event of a draw, neither side's resources will change. Each event allows players to earn up to 1500 points by seizing resources from other players.";
-			((Component)base.transform.Find("Bg/Rule/Viewport/Content/4")).GetComponent<Text>().text = "5. After the battle ends, the party who initiated the challenge will enter a 90-second challenge cooldown state, while the defeated party will receive a 150-second protection from challenges.";
-			((Component)base.transform.Find("Bg/Rule/Viewport/Content/5")).GetComponent<Text>().text = "6. Once you leave the Ghost Realm midway, you will not be able to re-enter it.";
-			((Component)base.transform.Find("Bg/Rule/Viewport/Content/6")).GetComponent<Text>().text = "7. After the Ghost Realm is closed, no rewards will be obtained.";
-			((Component)base.transform.Find("Bg/Rule/Viewport/Content/7")).GetComponent<Text>().text = "8. After the event, rewards will be given to each player based on their adventure points: adventure medals, immortal coins, total accumulated adventure points, character experience, etc. Each event can only earn a maximum of 100 adventure medals.";
-			((Component)base.transform.Find("Bg/Rule/Viewport/Content/8")).GetComponent<Text>().text = "9. Adventure medals can be used to purchase items in the medal shop.";
-			((Component)base.transform.Find("Bg/Rule/Viewport/Content/9")).GetComponent<Text>().text = "10. When the total accumulated adventure points reach a certain threshold, you can claim the corresponding title.";
-			((Component)base.transform.Find("Bg/Rule/Viewport/Content/10")).GetComponent<Text>().text = "11. In the event scene, you cannot teleport to other scenes.";
+			base.transform.Find("Bg/Left/0/Text").GetComponent<Text>().text = "Ghost Realm Adventure";
+			base.transform.Find("Bg/Left/1/Text").GetComponent<Text>().text = "Medal Shop";
+			base.transform.Find("Bg/Left/2/Text").GetComponent<Text>().text = "Claim Title";
+			base.transform.Find("Bg/Rule/Viewport/Content/0").GetComponent<Text>().text = "Introduction to Activity Rules:\n1. The Ghost Realm is opened daily from 13:00 to 13:30 and 23:00 to 23:30 Beijing time. Characters reaching level 50 can spend a certain amount of immortal coins to enter the Ghost Realm, which can only be entered once a day.";
+			base.transform.Find("Bg/Rule/Viewport/Content/1").GetComponent<Text>().text = "2. The Ghost Realm is divided into 5 levels, and characters of different levels will enter different levels. Level 1: 50 to 69 levels, Level 2: 70 to 89 levels, Level 3: 90 to 109 levels, Level 4: 110 to 129 levels, and Level 5: 130 levels and above.";
+			base.transform.Find("Bg/Rule/Viewport/Content/2").GetComponent<Text>().text = "3. There are treasure chests and ghostly creatures scattered in the scene. Talking to a treasure chest can unlock it, earning adventure points. After opening 10 treasure chests, the adventure points earned will decrease. After opening 20 treasure chests, only a small amount of adventure points will be earned. Opening the first 10 treasure chests has a chance to obtain items. Approaching a ghostly creature will initiate a battle. Defeating a ghostly creature can earn a small amount of adventure points.";
+			base.transform.Find("Bg/Rule/Viewport/Content/3").GetComponent<Text>().text = "4. Players can also choose to manually initiate challenges with other players. The victorious side will receive 20% of the defeated side's resource points (at least 100 points). In the event of a draw, neither side's resources will change. Each event allows players to earn up to 1500 points by seizing resources from other players.";
+			base.transform.Find("Bg/Rule/Viewport/Content/4").GetComponent<Text>().text = "5. After the battle ends, the party who initiated the challenge will enter a 90-second challenge cooldown state, while the defeated party will receive a 150-second protection from challenges.";
+			base.transform.Find("Bg/Rule/Viewport/Content/5").GetComponent<Text>().text = "6. Once you leave the Ghost Realm midway, you will not be able to re-enter it.";
+			base.transform.Find("Bg/Rule/Viewport/Content/6").GetComponent<Text>().text = "7. After the Ghost Realm is closed, no rewards will be obtained.";
+			base.transform.Find("Bg/Rule/Viewport/Content/7").GetComponent<Text>().text = "8. After the event, rewards will be given to each player based on their adventure points: adventure medals, immortal coins, total accumulated adventure points, character experience, etc. Each event can only earn a maximum of 100 adventure medals.";
+			base.transform.Find("Bg/Rule/Viewport/Content/8").GetComponent<Text>().text = "9. Adventure medals can be used to purchase items in the medal shop.";
+			base.transform.Find("Bg/Rule/Viewport/Content/9").GetComponent<Text>().text = "10. When the total accumulated adventure points reach a certain threshold, you can claim the corresponding title.";
+			base.transform.Find("Bg/Rule/Viewport/Content/10").GetComponent<Text>().text = "11. In the event scene, you cannot teleport to other scenes.";
 		}
 	}
 
 	private void ButtonAddListener()
 	{
-		((UnityEvent)((Component)base.transform.Find("Bg/CloseBtn")).GetComponent<Button>().onClick).AddListener(delegate
+		base.transform.Find("Bg/CloseBtn").GetComponent<Button>().onClick.AddListener(delegate
 		{
 			Object.Destroy(base.gameObject);
 		});
@@ -57,12 +57,12 @@ public class GhostdomLayer : GameBase
 			// The loop variable is copied so each listener keeps its own index and doesn't all
 			// share the final value of i.
 			int type = i;
-			((Component)base.transform.Find($"Bg/Left/{type}")).GetComponent<EXUI>().onClick.AddListener(delegate
+			base.transform.Find($"Bg/Left/{type}").GetComponent<EXUI>().onClick.AddListener(delegate
 			{
 				OnToggleClick(type);
 			});
 		}
-		((UnityEvent)((Component)base.transform.Find("Bg/Rule/SignUpBtn")).GetComponent<Button>().onClick).AddListener(delegate
+		base.transform.Find("Bg/Rule/SignUpBtn").GetComponent<Button>().onClick.AddListener(delegate
 		{
 			// The sign-up cost shown is the role level × 1000 coins. For example, level 60 costs
 			// 60000. This is display only, and the actual charge is handled by the sign-up
@@ -74,7 +74,7 @@ public class GhostdomLayer : GameBase
 				GhostdomEnc.GetSignUpGhostExplore();
 			}, null, text, downNotClose: false);
 		});
-		((UnityEvent)((Component)base.transform.Find("Bg/Rule/FlyBtn")).GetComponent<Button>().onClick).AddListener(delegate
+		base.transform.Find("Bg/Rule/FlyBtn").GetComponent<Button>().onClick.AddListener(delegate
 		{
 			string msgText = $"进入鬼境需要花费{Global.GetInstance.Fairyland.RoleLv * 1000}仙币，是否确定进入？";
 			string text = $"Entering the Ghost Realm costs {Global.GetInstance.Fairyland.RoleLv * 1000} immortal coins. Are you sure you want to enter?";
@@ -86,7 +86,7 @@ public class GhostdomLayer : GameBase
 				Object.Destroy(base.gameObject);
 			}, null, text, downNotClose: false);
 		});
-		((UnityEvent)((Component)base.transform.Find("Bg/Title/Btn")).GetComponent<Button>().onClick).AddListener(delegate
+		base.transform.Find("Bg/Title/Btn").GetComponent<Button>().onClick.AddListener(delegate
 		{
 			GhostdomEnc.GetGhostExploreGetTitleOrUpgrade();
 		});
@@ -129,11 +129,11 @@ public class GhostdomLayer : GameBase
 	{
 		if (PlatformAdaptManage.GetInstance.UseEnglish)
 		{
-			((Component)base.transform.Find("Bg/Shop/Medal/Text")).GetComponent<Text>().text = $"Adventure Medal: {Global.GetInstance.Fairyland.AdventureMedal}";
+			base.transform.Find("Bg/Shop/Medal/Text").GetComponent<Text>().text = $"Adventure Medal: {Global.GetInstance.Fairyland.AdventureMedal}";
 		}
 		else
 		{
-			((Component)base.transform.Find("Bg/Shop/Medal/Text")).GetComponent<Text>().text = $"冒险勋章：{Global.GetInstance.Fairyland.AdventureMedal}";
+			base.transform.Find("Bg/Shop/Medal/Text").GetComponent<Text>().text = $"冒险勋章：{Global.GetInstance.Fairyland.AdventureMedal}";
 		}
 	}
 
@@ -141,13 +141,13 @@ public class GhostdomLayer : GameBase
 	{
 		if (PlatformAdaptManage.GetInstance.UseEnglish)
 		{
-			((Component)base.transform.Find("Bg/Title/TotalScore/Text")).GetComponent<Text>().text = $"Total Adventure Score: {totalScore}";
-			((Component)base.transform.Find("Bg/Title/Score/Text")).GetComponent<Text>().text = $"Current Adventure Score: {score}";
+			base.transform.Find("Bg/Title/TotalScore/Text").GetComponent<Text>().text = $"Total Adventure Score: {totalScore}";
+			base.transform.Find("Bg/Title/Score/Text").GetComponent<Text>().text = $"Current Adventure Score: {score}";
 		}
 		else
 		{
-			((Component)base.transform.Find("Bg/Title/TotalScore/Text")).GetComponent<Text>().text = $"总冒险积分：{totalScore}";
-			((Component)base.transform.Find("Bg/Title/Score/Text")).GetComponent<Text>().text = $"当前冒险积分：{score}";
+			base.transform.Find("Bg/Title/TotalScore/Text").GetComponent<Text>().text = $"总冒险积分：{totalScore}";
+			base.transform.Find("Bg/Title/Score/Text").GetComponent<Text>().text = $"当前冒险积分：{score}";
 		}
 	}
 
@@ -159,13 +159,13 @@ public class GhostdomLayer : GameBase
 		{
 			if (PlatformAdaptManage.GetInstance.UseEnglish)
 			{
-				((Component)base.transform.Find("Bg/Title/Image/Text")).GetComponent<Text>().text = "Max level adventure title claimed";
-				((Component)base.transform.Find("Bg/Title/Btn/Text")).GetComponent<Text>().text = "Upgrade";
+				base.transform.Find("Bg/Title/Image/Text").GetComponent<Text>().text = "Max level adventure title claimed";
+				base.transform.Find("Bg/Title/Btn/Text").GetComponent<Text>().text = "Upgrade";
 			}
 			else
 			{
-				((Component)base.transform.Find("Bg/Title/Image/Text")).GetComponent<Text>().text = "已领取最高级冒险称号";
-				((Component)base.transform.Find("Bg/Title/Btn/Text")).GetComponent<Text>().text = "升级";
+				base.transform.Find("Bg/Title/Image/Text").GetComponent<Text>().text = "已领取最高级冒险称号";
+				base.transform.Find("Bg/Title/Btn/Text").GetComponent<Text>().text = "升级";
 			}
 		}
 		else
@@ -182,21 +182,21 @@ public class GhostdomLayer : GameBase
 				// The cast back to short is needed because C# promotes short + int to int.
 				titleId = (short)(titleId + 1);
 			}
-			((Component)base.transform.Find("Bg/Title/Image/Text")).GetComponent<Text>().text = ExploreTitleData.GetInstance.GetDescribe(titleId);
+			base.transform.Find("Bg/Title/Image/Text").GetComponent<Text>().text = ExploreTitleData.GetInstance.GetDescribe(titleId);
 			if (PlatformAdaptManage.GetInstance.UseEnglish)
 			{
-				((Component)base.transform.Find("Bg/Title/Btn/Text")).GetComponent<Text>().text = ((titleId == 161) ? "Claim" : "Upgrade");
+				base.transform.Find("Bg/Title/Btn/Text").GetComponent<Text>().text = ((titleId == 161) ? "Claim" : "Upgrade");
 			}
 			else
 			{
-				((Component)base.transform.Find("Bg/Title/Btn/Text")).GetComponent<Text>().text = ((titleId == 161) ? "领取" : "升级");
+				base.transform.Find("Bg/Title/Btn/Text").GetComponent<Text>().text = ((titleId == 161) ? "领取" : "升级");
 			}
 		}
 	}
 
 	public void UpdateShopList(List<HomeShopInfoItem> list)
 	{
-		UIWarpContent component = ((Component)base.transform.Find("Bg/Shop/ScrollView/Viewport")).GetComponent<UIWarpContent>();
+		UIWarpContent component = base.transform.Find("Bg/Shop/ScrollView/Viewport").GetComponent<UIWarpContent>();
 		// The scroller is cleared before shopList is replaced, because OnInitShopItem indexes
 		// shopList by dataIndex. Init then sizes the scroller to the new count.
 		component.ClearAll();
@@ -208,25 +208,25 @@ public class GhostdomLayer : GameBase
 	private void OnInitShopItem(GameObject go, int dataIndex)
 	{
 		HomeShopInfoItem item = shopList[dataIndex];
-		((Component)go.transform.Find("Name")).GetComponent<Text>().text = HomeItemData.GetInstance.GetItemName(item.ItemID);
+		go.transform.Find("Name").GetComponent<Text>().text = HomeItemData.GetInstance.GetItemName(item.ItemID);
 		GameEnvironment.GetInstance.LoadAsset<Sprite>("Icon/JyItem", HomeItemData.GetInstance.GetItemIcon(item.ItemID).ToString(), delegate(Object obj)
 		{
-			((Component)go.transform.Find("IconBg/Icon")).GetComponent<Image>().sprite = (Sprite)obj;
+			go.transform.Find("IconBg/Icon").GetComponent<Image>().sprite = (Sprite)obj;
 		});
 		// A CanBuyNum of 255 means unlimited, so the count label is left blank instead of showing
 		// 255.
 		if (item.CanBuyNum == 255)
 		{
-			((Component)go.transform.Find("IconBg/CanBuyNum")).GetComponent<Text>().text = "";
+			go.transform.Find("IconBg/CanBuyNum").GetComponent<Text>().text = "";
 		}
 		else
 		{
-			((Component)go.transform.Find("IconBg/CanBuyNum")).GetComponent<Text>().text = item.CanBuyNum.ToString();
+			go.transform.Find("IconBg/CanBuyNum").GetComponent<Text>().text = item.CanBuyNum.ToString();
 		}
-		((Component)go.transform.Find("Describe")).GetComponent<Text>().text = HomeItemData.GetInstance.GetItemDec(item.ItemID);
-		((Component)go.transform.Find("BuyPrice")).GetComponent<Text>().text = item.MoneyNumber.ToString();
-		((UnityEvent)((Component)go.transform.Find("BuyBtn")).GetComponent<Button>().onClick).RemoveAllListeners();
-		((UnityEvent)((Component)go.transform.Find("BuyBtn")).GetComponent<Button>().onClick).AddListener(delegate
+		go.transform.Find("Describe").GetComponent<Text>().text = HomeItemData.GetInstance.GetItemDec(item.ItemID);
+		go.transform.Find("BuyPrice").GetComponent<Text>().text = item.MoneyNumber.ToString();
+		go.transform.Find("BuyBtn").GetComponent<Button>().onClick.RemoveAllListeners();
+		go.transform.Find("BuyBtn").GetComponent<Button>().onClick.AddListener(delegate
 		{
 			InputNumber(item);
 		});
@@ -336,39 +336,39 @@ public class GhostdomLayer : GameBase
 		{
 			// The loop value is copied for the same closure reason as in ButtonAddListener.
 			int closureInt = i;
-			Toggle go = ((Component)base.transform.Find($"Bg/Left/{closureInt}")).GetComponent<Toggle>();
+			Toggle go = base.transform.Find($"Bg/Left/{closureInt}").GetComponent<Toggle>();
 			CreateMainMenuElement("", "", GesturesActionType.AT_CALLBACKTEXT, delegate(ref GesturesCb cb)
 			{
 				if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
 				{
 					if (PlatformAdaptManage.GetInstance.UseEnglish)
 					{
-						cb.SoundString = ((Component)((Component)go).transform.Find("Text")).GetComponent<Text>().text + " Button";
+						cb.SoundString = go.transform.Find("Text").GetComponent<Text>().text + " Button";
 					}
 					else
 					{
-						cb.SoundString = ((Component)((Component)go).transform.Find("Text")).GetComponent<Text>().text + "按钮";
+						cb.SoundString = go.transform.Find("Text").GetComponent<Text>().text + "按钮";
 					}
 				}
 				else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
 				{
 					go.isOn = true;
-					((Component)go).GetComponent<EXUI>().onClick.Invoke();
+					go.GetComponent<EXUI>().onClick.Invoke();
 				}
-			}, ScreenArea.Screen_PartI, null, ((Component)go).transform);
+			}, ScreenArea.Screen_PartI, null, go.transform);
 		}
 		// The three detail menus are created after the left-side toggles and use GEC_LR_SKIP. They
 		// are entered through OnToggleClick, in toggle order.
 		part1DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP);
 		part2DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP);
 		part3DetailMenuId = CreateMainMenuElement("", "", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, null, GesturesElementControl.GEC_LR_SKIP);
-		CreateMenuElement(part1DetailMenuId, "进入鬼境", "Enter Ghost Realm", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, ((Component)base.transform.Find("Bg/Rule/FlyBtn")).GetComponent<Button>());
+		CreateMenuElement(part1DetailMenuId, "进入鬼境", "Enter Ghost Realm", GesturesActionType.AT_SOUNDTEXT, null, ScreenArea.Screen_PartI, null, base.transform.Find("Bg/Rule/FlyBtn").GetComponent<Button>());
 		// One element is added per rule text child. These are read by index, so the Rule Content
 		// children must be named 0 to n-1.
 		for (int j = 0; j < base.transform.Find("Bg/Rule/Viewport/Content").childCount; j++)
 		{
 			int closureId = j;
-			Text item = ((Component)base.transform.Find($"Bg/Rule/Viewport/Content/{closureId}")).GetComponent<Text>();
+			Text item = base.transform.Find($"Bg/Rule/Viewport/Content/{closureId}").GetComponent<Text>();
 			CreateMenuElement(part1DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, delegate(ref GesturesCb cb)
 			{
 				if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
@@ -404,51 +404,51 @@ public class GhostdomLayer : GameBase
 				InputNumber(homeShopInfoItem);
 				break;
 			}
-		}, shopList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, null, null, ((Component)base.transform.Find("Bg/Shop/ScrollView/Viewport")).GetComponent<UIWarpContent>());
+		}, shopList, ScreenArea.Screen_PartI, GesturesActionType.AT_CALLBACKTEXT, null, null, base.transform.Find("Bg/Shop/ScrollView/Viewport").GetComponent<UIWarpContent>());
 		CreateMenuElement(part2DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, delegate(ref GesturesCb cb)
 		{
 			if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
 			{
-				cb.SoundString = ((Component)base.transform.Find("Bg/Shop/Medal/Text")).GetComponent<Text>().text;
+				cb.SoundString = base.transform.Find("Bg/Shop/Medal/Text").GetComponent<Text>().text;
 			}
 		}, ScreenArea.Screen_PartI, null, base.transform.Find("Bg/Shop/Medal"));
 		CreateMenuElement(part3DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, delegate(ref GesturesCb cb)
 		{
 			if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
 			{
-				cb.SoundString = ((Component)base.transform.Find("Bg/Title/Text")).GetComponent<Text>().text;
+				cb.SoundString = base.transform.Find("Bg/Title/Text").GetComponent<Text>().text;
 			}
 		}, ScreenArea.Screen_PartI, null, base.transform.Find("Bg/Title/Text"));
 		CreateMenuElement(part3DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, delegate(ref GesturesCb cb)
 		{
 			if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
 			{
-				cb.SoundString = ((Component)base.transform.Find("Bg/Title/Image/Text")).GetComponent<Text>().text;
+				cb.SoundString = base.transform.Find("Bg/Title/Image/Text").GetComponent<Text>().text;
 			}
 		}, ScreenArea.Screen_PartI, null, base.transform.Find("Bg/Title/Image"));
 		CreateMenuElement(part3DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, delegate(ref GesturesCb cb)
 		{
 			if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
 			{
-				cb.SoundString = ((Component)base.transform.Find("Bg/Title/Btn/Text")).GetComponent<Text>().text;
+				cb.SoundString = base.transform.Find("Bg/Title/Btn/Text").GetComponent<Text>().text;
 			}
 			else if (cb.UpdateType == ActionCallBackUpdate.Update_cb_function)
 			{
-				((UnityEvent)((Component)base.transform.Find("Bg/Title/Btn")).GetComponent<Button>().onClick).Invoke();
+				base.transform.Find("Bg/Title/Btn").GetComponent<Button>().onClick.Invoke();
 			}
-		}, ScreenArea.Screen_PartI, null, ((Component)base.transform.Find("Bg/Title/Btn")).GetComponent<Button>());
+		}, ScreenArea.Screen_PartI, null, base.transform.Find("Bg/Title/Btn").GetComponent<Button>());
 		CreateMenuElement(part3DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, delegate(ref GesturesCb cb)
 		{
 			if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
 			{
-				cb.SoundString = ((Component)base.transform.Find("Bg/Title/TotalScore/Text")).GetComponent<Text>().text;
+				cb.SoundString = base.transform.Find("Bg/Title/TotalScore/Text").GetComponent<Text>().text;
 			}
 		}, ScreenArea.Screen_PartI, null, base.transform.Find("Bg/Title/TotalScore"));
 		CreateMenuElement(part3DetailMenuId, "", "", GesturesActionType.AT_CALLBACKTEXT, delegate(ref GesturesCb cb)
 		{
 			if (cb.UpdateType == ActionCallBackUpdate.Update_cb_SoundText)
 			{
-				cb.SoundString = ((Component)base.transform.Find("Bg/Title/Score/Text")).GetComponent<Text>().text;
+				cb.SoundString = base.transform.Find("Bg/Title/Score/Text").GetComponent<Text>().text;
 			}
 		}, ScreenArea.Screen_PartI, null, base.transform.Find("Bg/Title/Score"));
 		// At the end, focus is reset to the first element once all the elements exist.
