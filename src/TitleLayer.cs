@@ -78,8 +78,7 @@ public class TitleLayer : GameBase
         tog.onValueChanged.RemoveAllListeners();
         tog.onValueChanged.AddListener((bool b)=>
         {
-            var tempDataIndex = dataIndex;
-            nowIndex = tempDataIndex;
+            nowIndex = dataIndex;
             ShowDec();
         });
 
