@@ -546,7 +546,7 @@ public class LingmaiLayer : GameBase
             null,
             null
         );
-        for (byte b = 0; (int)b < 20; b += 1)
+        for (byte b = 0; b < 20; b += 1)
         {
             // A per-iteration copy, as in Init, so each gesture element speaks and attempts its
             // own acupoint.
