@@ -119,7 +119,7 @@ public class TitleLayer : GameBase
         {
             builder.Append(useEnglish ? "Unique title for marital relationship" : "表示夫妻关系的特有称号");
         }
-        else if (titleId == const_CurrentTitleId_Teacher_Title || (titleId >= 2540 && titleId < 2550))
+        else if (titleId == const_CurrentTitleId_Teacher_Title || (titleId >= (short)STLib.TitleEnum.Shifu && titleId < (short)STLib.TitleEnum.Shifu + 10))
         {
             builder.Append(useEnglish ? "Unique title for mentor-apprentice relationship" : "表示师徒关系的特有称号");
         }

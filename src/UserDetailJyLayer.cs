@@ -184,21 +184,21 @@ public class UserDetailJyLayer : GameBase
         // passed in rather than from TitleData: spouse name plus marriage suffix, teacher-pupil
         // title, and sworn-sibling title. Any other positive id is looked up in TitleData. Zero
         // shows no title. If the matching string is null or empty, nothing is appended.
-        if (titleId == 255)
+        if (titleId == TitleLayer.const_CurrentTitleId_Marry_Title)
         {
             if (!string.IsNullOrEmpty(strSpouseName))
             {
                 roleNameText.text += strRichTextJoinStr + strSpouseName + GetMarryTitle(gender, byteMarryTitleStyle);
             }
         }
-        else if (titleId == 254)
+        else if (titleId == TitleLayer.const_CurrentTitleId_Teacher_Title)
         {
             if (!string.IsNullOrEmpty(strTeacherPupilTitle))
             {
                 roleNameText.text += strRichTextJoinStr + strTeacherPupilTitle;
             }
         }
-        else if (titleId == 253)
+        else if (titleId == TitleLayer.const_CurrentTitleId_Jieyi_Title)
         {
             if (!string.IsNullOrEmpty(strJieyiTitle))
             {
@@ -270,21 +270,21 @@ public class UserDetailJyLayer : GameBase
                     strTitle = "";
                     // This title branch must stay in step with the one that builds roleNameText
                     // above. Otherwise the spoken title and the shown title will differ.
-                    if (titleId == 255)
+                    if (titleId == TitleLayer.const_CurrentTitleId_Marry_Title)
                     {
                         if (!string.IsNullOrEmpty(strSpouseName))
                         {
                             strTitle =", Title " + strSpouseName + UserDetailJyLayer.GetMarryTitle(gender, byteMarryTitleStyle);
                         }
                     }
-                    else if (titleId == 254)
+                    else if (titleId == TitleLayer.const_CurrentTitleId_Teacher_Title)
                     {
                         if (!string.IsNullOrEmpty(strTeacherPupilTitle))
                         {
                             strTitle = ", Title " + strTeacherPupilTitle;
                         }
                     }
-                    else if (titleId == 253)
+                    else if (titleId == TitleLayer.const_CurrentTitleId_Jieyi_Title)
                     {
                         if (!string.IsNullOrEmpty(strJieyiTitle))
                         {
@@ -309,21 +309,21 @@ public class UserDetailJyLayer : GameBase
                 {
                     strTitle = "";
                     
-                    if (titleId == 255)
+                    if (titleId == TitleLayer.const_CurrentTitleId_Marry_Title)
                     {
                         if (!string.IsNullOrEmpty(strSpouseName))
                         {
                             strTitle = "，称号" + strSpouseName + GetMarryTitle(gender, byteMarryTitleStyle);
                         }
                     }
-                    else if (titleId == 254)
+                    else if (titleId == TitleLayer.const_CurrentTitleId_Teacher_Title)
                     {
                         if (!string.IsNullOrEmpty(strTeacherPupilTitle))
                         {
                             strTitle = "，称号" + strTeacherPupilTitle;
                         }
                     }
-                    else if (titleId == 253)
+                    else if (titleId == TitleLayer.const_CurrentTitleId_Jieyi_Title)
                     {
                         if (!string.IsNullOrEmpty(strJieyiTitle))
                         {
