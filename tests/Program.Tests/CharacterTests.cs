@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    /// <summary>Character growth jobs (issue 10): each opened from MyWorld's main menu.</summary>
+    /// <summary>Character growth jobs: each opened from MyWorld's main menu.</summary>
     public class CharacterTests
     {
         /// <summary>EnterWorld, then RightArrow <paramref name="button"/> times along MyWorld's main

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    /// <summary>Mini-games, settings and help (issue 15).</summary>
+    /// <summary>Mini-games, settings and help.</summary>
     public class GameAndSettingTests
     {
         /// <summary>EnterWorld, then F3 (Setting), RightArrow <paramref name="button"/> times along

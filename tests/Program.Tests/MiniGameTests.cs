@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    /// <summary>Mini-games (issue 15, jobs 61-66).</summary>
+    /// <summary>Mini-games (jobs 61-66).</summary>
     public class MiniGameTests
     {
         /// <summary>EnterWorld, then Teleport's My Home (2512: the home with the job's furniture at

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    /// <summary>Social jobs (issue 11): chat, player card, friends, red packets, team, mail,
+    /// <summary>Social jobs: chat, player card, friends, red packets, team, mail,
     /// marriage, mentor, voice messages.</summary>
     public class SocialTests
     {

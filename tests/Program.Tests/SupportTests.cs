@@ -5,7 +5,7 @@ using static Program.Tests.CharacterTests;
 
 namespace Program.Tests
 {
-    /// <summary>Character growth jobs (issue 10) under Support and Enhance: pets, mounts, partners,
+    /// <summary>Character growth jobs under Support and Enhance: pets, mounts, partners,
     /// children, life souls, war spirits and the spirit meridian (a class of their own, so they run
     /// beside CharacterTests).</summary>
     public class SupportTests
