@@ -1021,23 +1021,23 @@ public partial class Battle : GameBase
                                     role.GetComponent<Animator>().Play("atkidle");
                                 }
                             }
-
-                            // The actor's own HP change (for example a cost or recoil) is applied
-                            // after all targets and awaited. A further 1-second pause follows only
-                            // when that change is not zero.
-                            roles[action.posId].ShowDamage(action.hpChange);
-                            yield return StartCoroutine(UpdateHp(action.posId, action.hp));
-                            if (action.hpChange != 0)
-                            {
-                                yield return new WaitForSeconds(1f);
-                            }
-                            // After-action effects, new or removed fighters, and lines play last,
-                            // then a 0.3-second gap before the next action.
-                            yield return StartCoroutine(UpdateBuffEffectList(action.buffEffectList_aftAction));
-                            yield return StartCoroutine(UpdateRoleList(action.roleList_aftAction));
-                            yield return StartCoroutine(UpdateSayList(action.sayList_aftAction));
-                            yield return new WaitForSeconds(0.3f);
                         }
+
+                        // The actor's own HP change (for example a cost or recoil) is applied
+                        // after all targets and awaited. A further 1-second pause follows only
+                        // when that change is not zero.
+                        roles[action.posId].ShowDamage(action.hpChange);
+                        yield return StartCoroutine(UpdateHp(action.posId, action.hp));
+                        if (action.hpChange != 0)
+                        {
+                            yield return new WaitForSeconds(1f);
+                        }
+                        // After-action effects, new or removed fighters, and lines play last,
+                        // then a 0.3-second gap before the next action.
+                        yield return StartCoroutine(UpdateBuffEffectList(action.buffEffectList_aftAction));
+                        yield return StartCoroutine(UpdateRoleList(action.roleList_aftAction));
+                        yield return StartCoroutine(UpdateSayList(action.sayList_aftAction));
+                        yield return new WaitForSeconds(0.3f);
                     }
                 }
 

@@ -54,6 +54,21 @@ namespace Program.Tests
             Assert.Single(run.Requests(2105));
         }
 
+        /// <summary>Job 13, a round whose action has a skill id below 100 (Replies/Battle/2101.defend.txt):
+        /// the Elder defends (skill 0), which plays no animation, and his saying after the action
+        /// (ActiveTime 3) is still spoken before the round's.</summary>
+        [Fact]
+        public void RoundSpeaksTheSayingAfterAnActionBelowSkill100()
+        {
+            GameRun run = GameRun.Run(FightTheElder.Concat(new[]
+            {
+                "RightArrow", "RightArrow", "RightArrow", "RightArrow", "RightArrow", "wait 0.2", "UpArrow", "wait 6",
+            }), job: "Battle", editReplies: dir => System.IO.File.Copy(System.IO.Path.Combine(dir, "2101.defend.txt"), System.IO.Path.Combine(dir, "2101.txt"), true));
+
+            Assert.Equal(new[] { "Enemy 2 Elder: I stand my ground.", "Enemy 2 Elder: You still have much to learn." },
+                run.Said.Where(s => s.StartsWith("Enemy 2 Elder: ")));
+        }
+
         /// <summary>Job 14: after the lost battle, Setting's Battle Record lists it; opening it speaks
         /// the whole battle log; Share to World sends 2718 (channel 1, the gzipped record); Server
         /// battle records (2721) lists the reply's shared battle, whose replay is refused outside
