@@ -79,12 +79,12 @@ public class CardGameLayer : GameBase
                         if (myCamp == 0)
                         {
                             myRole = new MainRole(true, data.groupA, 0, 30, 30, transform.Find("MyRole"),this);
-                            enemyRole = new MainRole(true, data.groupB, 0, 30, 30, transform.Find("EnemyRole"), this);
+                            enemyRole = new MainRole(false, data.groupB, 0, 30, 30, transform.Find("EnemyRole"), this);
                         }
                         else
                         {
                             myRole = new MainRole(true, data.groupB, 0, 30, 30, transform.Find("MyRole"), this);
-                            enemyRole = new MainRole(true, data.groupA, 0, 30, 30, transform.Find("EnemyRole"), this);
+                            enemyRole = new MainRole(false, data.groupA, 0, 30, 30, transform.Find("EnemyRole"), this);
                         }
                         AddLog("对方选择了" + enemyRole.Name + "，你选择了" + myRole.Name);
                         break;
@@ -333,8 +333,8 @@ public class CardGameLayer : GameBase
 
         public override void OnDeath()
         {
-            // IsMine is true for the loser, so the message is a loss for our role and a win
-            // otherwise.
+            // The dying main role is the loser, so the message is a loss for our role and a win
+            // for the enemy's.
             game.AddLog("你" + (IsMine ? "失败了" : "获胜了"));
         }
     }
