@@ -96,6 +96,7 @@ public class MusicController : MonoBehaviour {
 
             case 1: // play
             {
+                audioSource.Play();
                 while (audioSource.volume < AudioManager.MusicVolume)
                 {
                     audioSource.volume += step;
@@ -103,7 +104,6 @@ public class MusicController : MonoBehaviour {
                 }
                 // Clamps the overshoot from the last step back to the configured volume.
                 audioSource.volume = AudioManager.MusicVolume;
-                audioSource.Play();
             }
             break;
 
