@@ -172,12 +172,10 @@ public class MapEnc
 
         //先清理原来线路的NPC
         var keys = Global.GetInstance.Fairyland.npcList.Keys.ToList<ushort>();
-        // keys holds every key in npcList, so keys.Contains(npcId) is always true inside this
-        // loop, and RemoveNpc is never reached.
+        // The keys are copied first because RemoveNpc takes each NPC out of npcList.
         foreach (ushort npcId in keys)
         {
-            if (!keys.Contains(npcId)
-                && npcId > 2000
+            if (npcId > 2000
                 && npcId < 2641)//CONST
                 Global.GetInstance.Fairyland.RemoveNpc(npcId,true,10f);
         }
