@@ -914,6 +914,10 @@ INSERT INTO [NPC_JY] ([ID], [CoordinateX], [CoordinateY], [Direction], [MapID], 
 INSERT INTO [NPC_JY] ([ID], [CoordinateX], [CoordinateY], [Direction], [MapID], [Model], [Name], [Name_En], [ShowName], [ShowNav], [VoiceClickOne], [VoiceClickTwo], [VoiceEnter], [VoiceLeaveOne], [VoiceLeaveTwo], [ScriptOne], [ScriptTwo], [ScriptThree]) VALUES
     (19002, 300, 320, 0, 1, 19001, '药师', 'Apothecary', '1', '1', '0', '0', '0', '0', '0', 0, 1, 0),
     (19003, 0, 0, 0, 1, 19001, '游商', 'Peddler', '1', '1', '0', '0', '0', '0', '0', 0, 1, 0);
+-- A line-bound NPC of map 1 (job 9, the line change): the Slayer 2601 (ids 2001-2640 are taken
+-- off the map when the player changes line), added by the server (2522).
+INSERT INTO [NPC_JY] ([ID], [CoordinateX], [CoordinateY], [Direction], [MapID], [Model], [Name], [Name_En], [ShowName], [ShowNav], [VoiceClickOne], [VoiceClickTwo], [VoiceEnter], [VoiceLeaveOne], [VoiceLeaveTwo], [ScriptOne], [ScriptTwo], [ScriptThree]) VALUES
+    (2601, 300, 310, 0, 1, 19001, '杀戮者', 'Slayer', '1', '1', '0', '0', '0', '0', '0', 0, 1, 0);
 -- A world state (MyWorldLayer's role statuses read ids 100001-999999 here).
 INSERT INTO [WorldBuff_JY] ([ID], [Dec], [Dec_En], [Name], [Name_En]) VALUES
     (109001, '战斗获得的经验翻倍', 'Battles give twice the experience', '双倍经验', 'Double experience');

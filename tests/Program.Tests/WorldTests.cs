@@ -46,6 +46,25 @@ namespace Program.Tests
             Assert.Equal(2, click.Binary[10]);
         }
 
+        /// <summary>Job 9, the line change (Replies/MapLine over World): the Slayer of line 1 (NPC
+        /// 2601, added by 2522 on entry) is on the map's NPC list; choosing line 2 (2532) takes the
+        /// old line's NPCs off the map, so C then lists the Elder and no Slayer.</summary>
+        [Fact]
+        public void ChangingTheLineRemovesTheOldLinesNpcs()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(Enumerable.Repeat("RightArrow", 21)).Concat(new[]
+            {
+                "wait 0.3", "UpArrow", "wait 0.3", "UpArrow", "wait 1", "DownArrow",
+                "C", "wait 0.5", "RightArrow", "wait 0.3", "RightArrow", "wait 0.3",
+            }), job: "World", editReplies: GameRun.LayOver("MapLine"));
+
+            Assert.Contains(run.Said, s => s.StartsWith("Map 1, Click to open the navigation for current map List, Total of 2 items"));
+            Assert.Single(run.Requests(2532));
+            var after = run.Said.SkipWhile(s => !s.StartsWith("2线")).ToList();
+            Assert.Contains("Elder, 10 meters, 310, 300", after);
+            Assert.DoesNotContain(after, s => s.StartsWith("Slayer"));
+        }
+
         /// <summary>Job 9, follow: V jumps to the nearby players; Up on Qinglan opens her card
         /// (2706), whose Follow walks the role after her until it stands by her (X).</summary>
         [Fact]
