@@ -22,7 +22,13 @@ public class TeacherEnc
         ActionParam dicAdd = new ActionParam();
         dicAdd["PupilRoleId"] = uTargetRoleId;
         dicAdd["Agree"] = bAgree;
-        Global.GetInstance.FairylandNet.Send(1305, TeacherDec.OnResponseBreak, dicAdd);
+        // The reply carries no agree flag, and a refusal leaves the tie and its title as they are,
+        // so only an agreement's reply goes on to the handler that reports the break.
+        Global.GetInstance.FairylandNet.Send(1305, actionResult =>
+        {
+            if (bAgree)
+                TeacherDec.OnResponseBreak(actionResult);
+        }, dicAdd);
     }
 
     /// <summary>

@@ -247,6 +247,21 @@ namespace Program.Tests
             Assert.DoesNotContain("Lanfeng received Xiaoyu as an apprentice", run.Said);
         }
 
+        /// <summary>Job 37, refusing a break: a request to end the tie (pushed 1304 with 1303 at
+        /// entry) is refused, sending 1305 with agree 0, and the server's answer is not spoken as
+        /// the tie ended.</summary>
+        [Fact]
+        public void MentorBreakRefusalIsNotSpokenAsEnded()
+        {
+            GameRun run = GameRun.Run(GameRun.EnterWorld.Concat(new[] { "RightArrow", "RightArrow", "UpArrow", "wait 1" }), job: "Mentor",
+                editReplies: dir => File.WriteAllText(Path.Combine(dir, "1303.txt"), string.Join("\n",
+                    "string ", "string ", "push 1304", "uint 20005", "string Xiaoyu", "byte 0", "byte 0")));
+
+            Assert.Contains("Xiaoyu hopes to terminate the master disciple relationship with you, do you accept?", run.Said);
+            Assert.Equal(new byte[] { 0x25, 0x4E, 0, 0, 0 }, Assert.Single(run.Requests(1305)).Binary);
+            Assert.DoesNotContain("Lanfeng and Xiaoyu terminated master disciple relationship", run.Said);
+        }
+
         /// <summary>Job 32 with job 10's item picker: the card's Gift opens SelectTool with the
         /// giftable bag item (1203); choosing it and a quantity sends 1625 after the bank password
         /// (1032), and the reply's count left is heard when the picker opens again. Edit Remark then
